@@ -1,0 +1,34 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class Classes : MonoBehaviour
+{
+    public Classes() {}
+    
+    public static string PriceForm(int p)
+    {
+        
+        string strValue = "" + p;
+        string final = string.Empty;
+        int i = 0;
+        
+        for (int i1 = (strValue.Length - 1); 0 <= i1; i1--) {
+            if (3 == i) {
+                final = (" " + final);
+                i = 0;
+            }
+            
+            final = (strValue[i1] + final);
+            i++;
+        }
+        
+        return final;
+    }
+    
+    public virtual void Main()
+    {
+    }
+}

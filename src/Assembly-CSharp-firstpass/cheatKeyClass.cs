@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public class cheatKeyClass
+{
+    public string name;
+    public string key;
+    public int id;
+}

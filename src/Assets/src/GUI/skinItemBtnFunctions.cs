@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class skinItemBtnFunctions : MonoBehaviour {
+
+	public void OnMouseUpAsButton(){
+		transform.parent.SendMessage("Selected");
+	}
+		
+}

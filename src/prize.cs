@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class prize {
+	public string name;
+	public float angle;
+	}

@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class StatsResetFunctions : MonoBehaviour
+{
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void Checking()
+	{
+		int gameCount = UnityBuiltins.parseInt(PlayerStat.getValue("sum", "game"));
+		if (gameCount != 0)
+		{
+			((UnityEngine.Component)this).collider.enabled = true;
+			TweenColor.Begin(((UnityEngine.Component)this).gameObject, 0.5f, new Color(1f, 1f, 1f, 1f));
+		}
+		else
+		{
+			((UnityEngine.Component)this).collider.enabled = false;
+			TweenColor.Begin(((UnityEngine.Component)this).gameObject, 0.5f, new Color(0.5f, 0.5f, 0.5f, 0.5f));
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

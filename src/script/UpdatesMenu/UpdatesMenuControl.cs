@@ -1,0 +1,239 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class UpdatesMenuControl : MonoBehaviour
+{
+	private bool initialize;
+
+	[NonSerialized]
+	public static bool requestSave;
+
+	[NonSerialized]
+	public static OutfitItemClass[] publicUpdates;
+
+	public GameObject mainCam;
+
+	public GameObject itemPrefab;
+
+	public GameObject listRoot;
+
+	public OutfitItemClass[] itemlist;
+
+	public GameObject parent;
+
+	public virtual void Awake()
+	{
+		int index = 0;
+		OutfitItemClass[] items = itemlist;
+		while (index < Extensions.get_length((Array)items))
+		{
+			items[index].shopId = RuntimeServices.op_Addition(RuntimeServices.op_Addition(items[index].type, "_"), items[index].id);
+			index++;
+		}
+	}
+
+	public virtual void Start()
+	{
+		int i = 0;
+		string data = Settings.loadedData.GetData("Updates");
+		if (data != string.Empty)
+		{
+			string[] entries = data.Split("|"[0]);
+			if (entries[0] == Settings.ApplicationName)
+			{
+				for (int j = 1; j < Extensions.get_length((Array)entries) - 1; j++)
+				{
+					string[] pair = entries[j].Split("="[0]);
+					if (pair[1] == "true")
+					{
+						setValue(pair[0], true);
+					}
+				}
+			}
+		}
+		publicUpdates = itemlist;
+		GameObject gameObject = null;
+		updatesItemFunctions itemFunctions = null;
+		for (i = 0; i < Extensions.get_length((Array)itemlist); i++)
+		{
+			gameObject = NGUITools.AddChild(listRoot, itemPrefab);
+			gameObject.name = RuntimeServices.op_Addition("Item - ", itemlist[i].name);
+			itemFunctions = (gameObject.GetComponent("updatesItemFunctions") as updatesItemFunctions);
+			itemFunctions.type = itemlist[i].type;
+			itemFunctions.id = itemlist[i].id;
+			itemFunctions.shopId = itemlist[i].shopId;
+			itemFunctions.label = itemlist[i].name;
+			itemFunctions.price = itemlist[i].price;
+			itemFunctions.purchased = itemlist[i].purchased;
+			itemFunctions.description = itemlist[i].description;
+			itemFunctions.initialize = true;
+		}
+		initialize = true;
+		((UIGrid)listRoot.GetComponent("UIGrid")).Reposition();
+	}
+
+	public virtual void LateUpdate()
+	{
+		if (initialize)
+		{
+			int screenWidth = 854;
+			GameObject gameObject = null;
+			if (gameControl.aspectRatio == "3:2")
+			{
+				screenWidth = 960;
+			}
+			else if (gameControl.aspectRatio == "16:9")
+			{
+				screenWidth = 1136;
+			}
+			gameObject = GameObject.Find(RuntimeServices.op_Addition(this.gameObject.name, "/btnBack"));
+			int backX = -1 * (screenWidth / 2 - 10);
+			Vector3 localPosition = gameObject.transform.localPosition;
+			localPosition.x = backX;
+			gameObject.transform.localPosition = localPosition;
+			gameObject = GameObject.Find(RuntimeServices.op_Addition(this.gameObject.name, "/Coin"));
+			int coinX = screenWidth / 2 - 10;
+			localPosition = gameObject.transform.localPosition;
+			localPosition.x = coinX;
+			gameObject.transform.localPosition = localPosition;
+			gameObject = GameObject.Find(RuntimeServices.op_Addition(this.gameObject.name, "/Scrollbar"));
+			int scrollbarX = screenWidth / 2 - 10;
+			localPosition = gameObject.transform.localPosition;
+			localPosition.x = scrollbarX;
+			gameObject.transform.localPosition = localPosition;
+			initialize = false;
+			((UnityEngine.Component)this).gameObject.SetActiveRecursively(false);
+		}
+		if (requestSave)
+		{
+			Save();
+			requestSave = false;
+		}
+	}
+
+	public virtual void OnDisable()
+	{
+		Save();
+	}
+
+	public virtual void OnApplicationPause(bool pause)
+	{
+		if (pause)
+		{
+			Save();
+		}
+	}
+
+	public virtual void OnApplicationQuit()
+	{
+		Save();
+	}
+
+	public virtual void Pressed(string type)
+	{
+		if (type == "Back")
+		{
+			parent.SetActiveRecursively(true);
+			int cameraX = -20;
+			Vector3 position = mainCam.transform.position;
+			position.x = cameraX;
+			mainCam.transform.position = position;
+			((UnityEngine.Component)this).gameObject.SetActiveRecursively(false);
+		}
+		((UnityEngine.Component)this).gameObject.SendMessageUpwards("PlaySound", "Button");
+	}
+
+	public virtual void Purchased(string id)
+	{
+		int index = 0;
+		OutfitItemClass[] items = itemlist;
+		while (index < Extensions.get_length((Array)items))
+		{
+			if (items[index].shopId == id)
+			{
+				items[index].purchased = true;
+				if (items[index].type == "break_time")
+				{
+					gameControl.breakTimeUpdate = items[index].id;
+				}
+				else if (items[index].type == "flash_zone")
+				{
+					gameControl.flashZoneUpdate = items[index].id;
+				}
+				else if (items[index].type == "god_time")
+				{
+					gameControl.godTimeUpdate = items[index].id;
+				}
+				else if (items[index].type == "magnet_time")
+				{
+					gameControl.magnetTimeUpdate = items[index].id;
+				}
+				else if (items[index].type == "magnet_zone")
+				{
+					gameControl.magnetZoneUpdate = items[index].id;
+				}
+				((UnityEngine.Component)this).gameObject.SendMessageUpwards("RequestChecking");
+				break;
+			}
+			index++;
+		}
+	}
+
+	public virtual void setValue(string id, bool newValue)
+	{
+		int index = 0;
+		OutfitItemClass[] items = itemlist;
+		while (index < Extensions.get_length((Array)items))
+		{
+			if (items[index].shopId == id)
+			{
+				items[index].purchased = newValue;
+				if (items[index].type == "break_time")
+				{
+					gameControl.breakTimeUpdate = items[index].id;
+				}
+				else if (items[index].type == "flash_zone")
+				{
+					gameControl.flashZoneUpdate = items[index].id;
+				}
+				else if (items[index].type == "god_time")
+				{
+					gameControl.godTimeUpdate = items[index].id;
+				}
+				else if (items[index].type == "magnet_time")
+				{
+					gameControl.magnetTimeUpdate = items[index].id;
+				}
+				else if (items[index].type == "magnet_zone")
+				{
+					gameControl.magnetZoneUpdate = items[index].id;
+				}
+				break;
+			}
+			index++;
+		}
+	}
+
+	public virtual void Save()
+	{
+		string text = RuntimeServices.op_Addition(Settings.ApplicationName, "|");
+		OutfitItemClass[] items = itemlist;
+		int index = 0;
+		while (index < Extensions.get_length((Array)items))
+		{
+			if (items[index].purchased)
+			{
+				text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(items[index].shopId, "=true|"));
+			}
+			index++;
+		}
+		SaveLoadData.SaveDataToFile(Settings.ApplicationDir, "shopupdates.dat", text);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public class eventListClass
+{
+	
+	public @event[] list;
+	
+	public float nextTime;
+}
