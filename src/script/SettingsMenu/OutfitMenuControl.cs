@@ -28,7 +28,7 @@ public class OutfitMenuControl : MonoBehaviour
 	{
 		int index = 0;
 		OutfitItemClass[] items = outfits;
-		while (index < Extensions.get_length((Array)items))
+		while (index < Extensions.get_length((System.Array)items))
 		{
 			items[index].shopId = RuntimeServices.op_Addition(RuntimeServices.op_Addition(items[index].type, "_"), items[index].id);
 			index++;
@@ -45,7 +45,7 @@ public class OutfitMenuControl : MonoBehaviour
 			if (entries[0] == Settings.ApplicationName)
 			{
 				int j;
-				for (j = 1; j < Extensions.get_length((Array)entries) - 1; j++)
+				for (j = 1; j < Extensions.get_length((System.Array)entries) - 1; j++)
 				{
 					string[] pair = entries[j].Split("="[0]);
 					if (pair[0] == "SelectedHead")
@@ -66,7 +66,7 @@ public class OutfitMenuControl : MonoBehaviour
 		publicOutfits = outfits;
 		GameObject gameObject = null;
 		skinItemFunctions itemFunctions = null;
-		for (i = 0; i < Extensions.get_length((Array)outfits); i++)
+		for (i = 0; i < Extensions.get_length((System.Array)outfits); i++)
 		{
 			gameObject = NGUITools.AddChild(listRoot, itemPrefab);
 			gameObject.name = RuntimeServices.op_Addition("Item - ", outfits[i].name);
@@ -158,7 +158,7 @@ public class OutfitMenuControl : MonoBehaviour
 	{
 		int index = 0;
 		OutfitItemClass[] items = outfits;
-		while (index < Extensions.get_length((Array)items))
+		while (index < Extensions.get_length((System.Array)items))
 		{
 			if (items[index].shopId == id)
 			{
@@ -174,7 +174,7 @@ public class OutfitMenuControl : MonoBehaviour
 	{
 		int index = 0;
 		OutfitItemClass[] items = outfits;
-		while (index < Extensions.get_length((Array)items))
+		while (index < Extensions.get_length((System.Array)items))
 		{
 			if (items[index].shopId == id)
 			{
@@ -192,7 +192,7 @@ public class OutfitMenuControl : MonoBehaviour
 		text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(RuntimeServices.op_Addition("SelectedBody=", Settings.playerBody), "|"));
 		int index = 0;
 		OutfitItemClass[] items = outfits;
-		while (index < Extensions.get_length((Array)items))
+		while (index < Extensions.get_length((System.Array)items))
 		{
 			if (items[index].purchased)
 			{

@@ -64,7 +64,7 @@ public class ShopMenuControl : MonoBehaviour
 		publicshopItem = shopItem;
 		GameObject gameObject = null;
 		shopItemFunctions itemFunctions = null;
-		for (int i = 0; i < Extensions.get_length((Array)shopItem); i++)
+		for (int i = 0; i < Extensions.get_length((System.Array)shopItem); i++)
 		{
 			gameObject = NGUITools.AddChild(listRoot, itemPrefab);
 			gameObject.name = RuntimeServices.op_Addition("Item - ", shopItem[i].Name);

@@ -64,7 +64,7 @@ public class StatsMenuControl : MonoBehaviour
 		statItemFunctions itemFunctions = null;
 		int tableIndex = default(int);
 		bool average = false;
-		for (int j = 0; j < ((Array)itemList).Length; j++)
+		for (int j = 0; j < ((System.Array)itemList).Length; j++)
 		{
 			gameObject = NGUITools.AddChild(listRoot, headerPrefab);
 			gameObject.name = RuntimeServices.op_Addition("Header - ", j);
@@ -84,7 +84,7 @@ public class StatsMenuControl : MonoBehaviour
 				tableIndex = itemList[j].id;
 				average = false;
 			}
-			for (int k = 0; k < Extensions.get_length((Array)PlayerStat.StatsDb[tableIndex].data); k++)
+			for (int k = 0; k < Extensions.get_length((System.Array)PlayerStat.StatsDb[tableIndex].data); k++)
 			{
 				gameObject = NGUITools.AddChild(listRoot, itemPrefab);
 				gameObject.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Item - ", j), " - "), k);

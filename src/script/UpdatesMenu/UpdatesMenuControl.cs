@@ -28,7 +28,7 @@ public class UpdatesMenuControl : MonoBehaviour
 	{
 		int index = 0;
 		OutfitItemClass[] items = itemlist;
-		while (index < Extensions.get_length((Array)items))
+		while (index < Extensions.get_length((System.Array)items))
 		{
 			items[index].shopId = RuntimeServices.op_Addition(RuntimeServices.op_Addition(items[index].type, "_"), items[index].id);
 			index++;
@@ -44,7 +44,7 @@ public class UpdatesMenuControl : MonoBehaviour
 			string[] entries = data.Split("|"[0]);
 			if (entries[0] == Settings.ApplicationName)
 			{
-				for (int j = 1; j < Extensions.get_length((Array)entries) - 1; j++)
+				for (int j = 1; j < Extensions.get_length((System.Array)entries) - 1; j++)
 				{
 					string[] pair = entries[j].Split("="[0]);
 					if (pair[1] == "true")
@@ -57,7 +57,7 @@ public class UpdatesMenuControl : MonoBehaviour
 		publicUpdates = itemlist;
 		GameObject gameObject = null;
 		updatesItemFunctions itemFunctions = null;
-		for (i = 0; i < Extensions.get_length((Array)itemlist); i++)
+		for (i = 0; i < Extensions.get_length((System.Array)itemlist); i++)
 		{
 			gameObject = NGUITools.AddChild(listRoot, itemPrefab);
 			gameObject.name = RuntimeServices.op_Addition("Item - ", itemlist[i].name);
@@ -150,7 +150,7 @@ public class UpdatesMenuControl : MonoBehaviour
 	{
 		int index = 0;
 		OutfitItemClass[] items = itemlist;
-		while (index < Extensions.get_length((Array)items))
+		while (index < Extensions.get_length((System.Array)items))
 		{
 			if (items[index].shopId == id)
 			{
@@ -186,7 +186,7 @@ public class UpdatesMenuControl : MonoBehaviour
 	{
 		int index = 0;
 		OutfitItemClass[] items = itemlist;
-		while (index < Extensions.get_length((Array)items))
+		while (index < Extensions.get_length((System.Array)items))
 		{
 			if (items[index].shopId == id)
 			{
@@ -222,7 +222,7 @@ public class UpdatesMenuControl : MonoBehaviour
 		string text = RuntimeServices.op_Addition(Settings.ApplicationName, "|");
 		OutfitItemClass[] items = itemlist;
 		int index = 0;
-		while (index < Extensions.get_length((Array)items))
+		while (index < Extensions.get_length((System.Array)items))
 		{
 			if (items[index].purchased)
 			{

@@ -1,0 +1,93 @@
+// The host's command loop: turns typed lines into frames and input, as a player at the phone would.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+namespace ShipBreakerHost
+{
+	public class Host
+	{
+		readonly TextWriter output;
+		Vector2? held;
+		public bool quit;
+
+		public Host(TextWriter output) { this.output = output; }
+
+		/// <summary>Starts the game as the player does: a fresh engine, saves in dataDir, the loading scene.</summary>
+		public void Start(string dataDir, int? seed = null)
+		{
+			Engine.Reset();
+			Debug.output = output;
+			Directory.CreateDirectory(dataDir);
+			Application.dataPath = Path.GetFullPath(dataDir);
+			if (seed.HasValue) UnityEngine.Random.seed = seed.Value;
+			Scenes.Register();
+			Engine.BeginScene();
+			try { Scenes.Loading(); } finally { Engine.EndScene(); }
+		}
+
+		public void Frames(int n)
+		{
+			for (int i = 0; i < n; i++)
+			{
+				if (held.HasValue) Input.AddTouch(TouchPhase.Stationary, held.Value.x, held.Value.y);
+				Engine.Step();
+			}
+		}
+
+		public void Wait(float seconds) { Frames((int)Math.Round(seconds * 60)); }
+
+		static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+		public void Do(string line)
+		{
+			string[] p = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (p.Length == 0 || p[0].StartsWith("#")) return;
+			output.WriteLine("> " + line.Trim());
+			float x = p.Length > 2 ? F(p[1]) : Screen.width / 2f, y = p.Length > 2 ? F(p[2]) : Screen.height / 2f;
+			switch (p[0])
+			{
+				case "wait": Wait(p.Length > 1 ? F(p[1]) : 1); break;
+				case "tap":
+					Input.AddTouch(TouchPhase.Began, x, y); Frames(1);
+					Input.AddTouch(TouchPhase.Ended, x, y); Frames(1);
+					break;
+				case "press": Input.AddTouch(TouchPhase.Began, x, y); Frames(1); held = new Vector2(x, y); break;
+				case "release":
+					if (held.HasValue) Input.AddTouch(TouchPhase.Ended, held.Value.x, held.Value.y);
+					held = null; Frames(1);
+					break;
+				case "key":
+					string key = p.Length > 1 ? p[1] : "space";
+					Input.AddKey(key, true); Frames(1);
+					Input.AddKey(key, false); Frames(1);
+					break;
+				case "send":
+					if (p.Length < 3) { output.WriteLine("usage: send PATH METHOD [ARG]"); break; }
+					GameObject go = GameObject.Find(p[1]);
+					if (go == null) output.WriteLine("no active object " + p[1]);
+					else go.SendMessage(p[2], p.Length > 3 ? string.Join(" ", p.Skip(3)) : null, SendMessageOptions.DontRequireReceiver);
+					Frames(1);
+					break;
+				case "button": GUI.Click(string.Join(" ", p.Skip(1))); Frames(1); break;
+				case "alert":
+					if (!EtceteraBinding.ClickAlert(string.Join(" ", p.Skip(1)))) output.WriteLine("no alert button " + string.Join(" ", p.Skip(1)));
+					Frames(1);
+					break;
+				case "show": Show(); break;
+				case "quit": Engine.Broadcast("OnApplicationQuit"); quit = true; break;
+				default: output.WriteLine("unknown command " + p[0] + " (wait, tap, press, release, key, send, button, alert, show, quit)"); break;
+			}
+		}
+
+		/// <summary>Prints every active UILabel with its path, and what OnGUI drew.</summary>
+		public void Show()
+		{
+			foreach (GameObject g in Engine.objects.ToList())
+				if (g.activeInHierarchy && g.GetComponent<UILabel>() is UILabel l && l.enabled) output.WriteLine(g.path + ": " + l.text.Replace("\n", "\\n"));
+			foreach (string d in GUI.drawn) output.WriteLine("OnGUI " + d);
+		}
+	}
+}

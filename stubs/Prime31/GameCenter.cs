@@ -1,0 +1,88 @@
+// Stand-in for Prime31's Game Center plug-in (GameCenterBinding, GameCenterManager): the Apple service is not
+// rebuilt; a local player signs in on request, reported scores and achievements are kept in memory and answered
+// back from there through the manager's events on the next frame.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+public enum GameCenterLeaderboardTimeScope { Today, Week, AllTime }
+
+public class GameCenterScore
+{
+	public string playerId, alias, category;
+	public long value;
+	public override string ToString() { return alias + ": " + value; }
+}
+
+public class GameCenterAchievement
+{
+	public string identifier;
+	public float percentComplete;
+	public bool completed;
+}
+
+public static class GameCenterManager
+{
+	public static event Action playerAuthenticated;
+	public static event Action<List<GameCenterScore>> scoresLoaded;
+	public static event Action<List<GameCenterScore>> scoresForPlayerIdLoaded;
+	internal static void Fire(Action a) { Engine.Later(a); }
+	internal static void OnAuthenticated() { playerAuthenticated?.Invoke(); }
+	internal static void OnScores(List<GameCenterScore> s) { scoresLoaded?.Invoke(s); }
+	internal static void OnScoresForPlayer(List<GameCenterScore> s) { scoresForPlayerIdLoaded?.Invoke(s); }
+}
+
+public static class GameCenterBinding
+{
+	public const string LocalPlayerId = "G:local";
+	public static string localAlias = "Me";
+	public static bool authenticated;
+	/// <summary>Every score on each leaderboard, the local player's and any other player's, best kept.</summary>
+	public static List<GameCenterScore> scores = new List<GameCenterScore>();
+	public static Dictionary<string, float> achievements = new Dictionary<string, float>();
+	public static int bannersShown;
+
+	static GameCenterBinding() { Engine.ResetStatics += () => { authenticated = false; scores.Clear(); achievements.Clear(); bannersShown = 0; }; }
+
+	public static bool isGameCenterAvailable() { return true; }
+	public static void authenticateLocalPlayer()
+	{
+		authenticated = true;
+		GameCenterManager.Fire(GameCenterManager.OnAuthenticated);
+	}
+	public static string playerIdentifier() { return authenticated ? LocalPlayerId : null; }
+
+	/// <summary>Keeps a player's score on a leaderboard, as Game Center keeps the best.</summary>
+	public static void AddScore(string playerId, string alias, long value, string board)
+	{
+		GameCenterScore s = scores.FirstOrDefault(x => x.playerId == playerId && x.category == board);
+		if (s == null) scores.Add(new GameCenterScore { playerId = playerId, alias = alias, value = value, category = board });
+		else if (value > s.value) s.value = value;
+	}
+
+	public static void reportScore(long score, string leaderboardId)
+	{
+		if (!authenticated) return;
+		AddScore(LocalPlayerId, localAlias, score, leaderboardId);
+	}
+	public static void reportAchievement(string id, float percent)
+	{
+		if (!authenticated) return;
+		achievements[id] = achievements.TryGetValue(id, out float old) ? Math.Max(old, percent) : percent;
+	}
+	public static void showCompletionBannerForAchievements() { bannersShown++; }
+
+	public static void retrieveScores(bool friendsOnly, GameCenterLeaderboardTimeScope scope, int start, int end, string leaderboardId)
+	{
+		if (!authenticated) return;
+		List<GameCenterScore> list = scores.Where(s => s.category == leaderboardId).OrderByDescending(s => s.value).Skip(Math.Max(0, start - 1)).Take(end - start + 1).ToList();
+		GameCenterManager.Fire(() => GameCenterManager.OnScores(list));
+	}
+	public static void retrieveScoresForPlayerId(string playerId, string leaderboardId)
+	{
+		if (!authenticated) return;
+		List<GameCenterScore> list = scores.Where(s => s.category == leaderboardId && s.playerId == playerId).ToList();
+		GameCenterManager.Fire(() => GameCenterManager.OnScoresForPlayer(list));
+	}
+}
