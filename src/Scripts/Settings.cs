@@ -163,6 +163,7 @@ public class Settings : MonoBehaviour
 			loading.loadIsDone[i].data = SaveLoadData.LoadDataFromFile(ApplicationDir,loading.loadIsDone[i].file);
 			loading.loadIsDone[i].finish = true;
 		}
+		loadedData = loading;
 	}
 	
 	public virtual void CheckAdvert()
