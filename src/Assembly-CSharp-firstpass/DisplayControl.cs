@@ -16,10 +16,14 @@ public class DisplayControl : MonoBehaviour
     
     public virtual void OnEnable()
     {
+        GameCenterManager.scoresLoaded += scoresLoaded;
+        GameCenterManager.scoresForPlayerIdLoaded += scoresForPlayerIdLoaded;
     }
     
     public virtual void OnDisable()
     {
+        GameCenterManager.scoresLoaded -= scoresLoaded;
+        GameCenterManager.scoresForPlayerIdLoaded -= scoresForPlayerIdLoaded;
     }
     
     public virtual void Start()

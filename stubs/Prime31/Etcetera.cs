@@ -9,6 +9,7 @@ using UnityEngine;
 
 public static class EtceteraManager
 {
+	static EtceteraManager() { Engine.ResetStatics += () => { alertButtonClickedEvent = saveImageToPhotoAlbumFailedEvent = null; saveImageToPhotoAlbumSucceededEvent = null; }; }
 	public static event Action<string> alertButtonClickedEvent;
 	public static event Action<string> saveImageToPhotoAlbumFailedEvent;
 	public static event Action saveImageToPhotoAlbumSucceededEvent;

@@ -6,6 +6,7 @@ using UnityEngine;
 
 public static class FacebookManager
 {
+	static FacebookManager() { Engine.ResetStatics += () => { sessionOpenedEvent = null; loginFailedEvent = dialogFailedEvent = null; }; }
 	public static event Action sessionOpenedEvent;
 	public static event Action<string> loginFailedEvent;
 	public static event Action<string> dialogFailedEvent;

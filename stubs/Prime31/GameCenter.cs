@@ -24,13 +24,21 @@ public class GameCenterAchievement
 
 public static class GameCenterManager
 {
+	static GameCenterManager() { Engine.ResetStatics += () => { playerAuthenticated = null; scoresLoaded = scoresForPlayerIdLoaded = null; }; }
 	public static event Action playerAuthenticated;
 	public static event Action<List<GameCenterScore>> scoresLoaded;
 	public static event Action<List<GameCenterScore>> scoresForPlayerIdLoaded;
 	internal static void Fire(Action a) { Engine.Later(a); }
-	internal static void OnAuthenticated() { playerAuthenticated?.Invoke(); }
-	internal static void OnScores(List<GameCenterScore> s) { scoresLoaded?.Invoke(s); }
-	internal static void OnScoresForPlayer(List<GameCenterScore> s) { scoresForPlayerIdLoaded?.Invoke(s); }
+	internal static void OnAuthenticated() { Each(playerAuthenticated, d => ((Action)d)()); }
+	internal static void OnScores(List<GameCenterScore> s) { Each(scoresLoaded, d => ((Action<List<GameCenterScore>>)d)(s)); }
+	internal static void OnScoresForPlayer(List<GameCenterScore> s) { Each(scoresForPlayerIdLoaded, d => ((Action<List<GameCenterScore>>)d)(s)); }
+	// Each listener hears the event even when another one throws; the throw is logged as Unity logs it.
+	static void Each(Delegate ev, Action<Delegate> call)
+	{
+		if (ev == null) return;
+		foreach (Delegate d in ev.GetInvocationList())
+			try { call(d); } catch (Exception e) { Debug.LogError(e.GetType().Name + ": " + e.Message); }
+	}
 }
 
 public static class GameCenterBinding
