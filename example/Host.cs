@@ -2,10 +2,13 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Runtime.CompilerServices;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 
 namespace ShipBreakerHost
@@ -49,6 +52,7 @@ namespace ShipBreakerHost
 		/// <summary>Starts the game as the player does: a fresh engine, saves in dataDir, the loading scene.</summary>
 		public void Start(string dataDir, int? seed = null)
 		{
+			ResetStatics();
 			Engine.Reset();
 			ResetGameStatics();
 			Debug.output = output;
@@ -58,6 +62,23 @@ namespace ShipBreakerHost
 			Scenes.Register();
 			Engine.BeginScene();
 			try { Scenes.Loading(); } finally { Engine.EndScene(); }
+		}
+
+		/// <summary>A fresh start is a fresh process: the game's static fields take their first values again.</summary>
+		static void ResetStatics()
+		{
+			foreach (Type t in typeof(gameControl).Assembly.GetTypes())
+			{
+				if (t.ContainsGenericParameters || t.Name.Contains("<")) continue;
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+				if (t.TypeInitializer == null) continue;
+				DynamicMethod run = new DynamicMethod("cctor", null, Type.EmptyTypes, t.Module, true);
+				ILGenerator il = run.GetILGenerator();
+				il.Emit(OpCodes.Call, t.TypeInitializer);
+				il.Emit(OpCodes.Ret);
+				run.Invoke(null, null);
+			}
 		}
 
 		public void Frames(int n)
@@ -78,7 +99,8 @@ namespace ShipBreakerHost
 			string[] p = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (p.Length == 0 || p[0].StartsWith("#")) return;
 			output.WriteLine("> " + line.Trim());
-			float x = p.Length > 2 ? F(p[1]) : Screen.width / 2f, y = p.Length > 2 ? F(p[2]) : Screen.height / 2f;
+			bool at = p.Length > 2 && (p[0] == "tap" || p[0] == "press");
+			float x = at ? F(p[1]) : Screen.width / 2f, y = at ? F(p[2]) : Screen.height / 2f;
 			switch (p[0])
 			{
 				case "wait": Wait(p.Length > 1 ? F(p[1]) : 1); break;
