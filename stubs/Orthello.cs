@@ -59,6 +59,8 @@ public class OT : MonoBehaviour
 public class OTObject : MonoBehaviour
 {
 	internal Component callbackTarget;
+	// An Orthello sprite brings its mesh renderer along.
+	internal protected override void OnAdded() { if (GetComponent<Renderer>() == null) gameObject.AddComponent<MeshRenderer>(); }
 	public Vector2 position
 	{
 		get { return transform.position; }

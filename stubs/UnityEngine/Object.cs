@@ -102,6 +102,7 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
 			components.Add(c);
+			c.OnAdded();
 			Engine.ComponentAdded(c);
 			return c;
 		}
@@ -181,6 +182,9 @@ namespace UnityEngine
 		public void BroadcastMessage(string method) { gameObject.BroadcastMessage(method); }
 		public void BroadcastMessage(string method, object value) { gameObject.BroadcastMessage(method, value); }
 		public void BroadcastMessage(string method, object value, SendMessageOptions o) { gameObject.BroadcastMessage(method, value, o); }
+
+		/// <summary>Called when AddComponent puts this on its object, so a stand-in can add what it brings along.</summary>
+		internal protected virtual void OnAdded() { }
 
 		/// <summary>Called on a fresh clone made by Instantiate, so a stand-in can copy state it must not share.</summary>
 		internal protected virtual void OnCloned() { }
