@@ -39,7 +39,7 @@ public class obstacleControl : MonoBehaviour {
 	
 	public	virtual void  myCreateObstacleDown ( int itemId  ){
 		if (itemId==0){
-			itemId = obstaclesDown[Random.Range(0,obstaclesDown.Length-1)];
+			itemId = obstaclesDown[Random.Range(0,obstaclesDown.Length)];
 		}
 		obstacle = OT.CreateObject("ObstacleDown" + itemId);
 		
@@ -73,7 +73,7 @@ public class obstacleControl : MonoBehaviour {
 	
 	public	virtual void  myCreateObstacleUp ( int itemId  ){
 		if (itemId==0){
-			itemId = obstaclesUp[Random.Range(0,obstaclesUp.Length-1)];
+			itemId = obstaclesUp[Random.Range(0,obstaclesUp.Length)];
 		}
 		obstacle = OT.CreateObject("ObstacleUp" + itemId);
 		

@@ -23,7 +23,7 @@ public class decalsControl : MonoBehaviour {
 	public virtual void myCreateDecalDown(int itemId)
 	{
 		if(itemId == 0)
-			itemId = decalsDown[Random.Range(0, decalsDown.Length-1)];
+			itemId = decalsDown[Random.Range(0, decalsDown.Length)];
 			
 		obstacle = OT.CreateObject("Decal_"+itemId);
 		obstacle.transform.parent = layer;
@@ -35,7 +35,7 @@ public class decalsControl : MonoBehaviour {
 	public virtual void myCreateDecalUp(int itemId)
 	{
 		if(itemId == 0)
-			itemId = decalsUp[Random.Range(0, decalsUp.Length-1)];
+			itemId = decalsUp[Random.Range(0, decalsUp.Length)];
 			
 		obstacle = OT.CreateObject("DecalCeil_"+itemId);
 		obstacle.transform.parent = layer;
