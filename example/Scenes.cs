@@ -46,6 +46,7 @@ namespace ShipBreakerHost
 			Add<loadingbarFunction>(Obj("LoadingBar", ui, -300, -250));
 			UILabel tip = Label("Tip", ui);
 			Add<labelControl>(tip.gameObject).label = tip;
+			GroupLists();
 		}
 
 		/// <summary>The "Settings" object: Settings, SaveLoadData and PlayerStat with the stats schema.</summary>
