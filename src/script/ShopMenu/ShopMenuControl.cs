@@ -24,6 +24,11 @@ public class ShopMenuControl : MonoBehaviour
 
 	public GameObject parent;
 
+	public virtual void Start()
+	{
+		CreateList();
+	}
+
 	public virtual void LateUpdate()
 	{
 		if (initialize)

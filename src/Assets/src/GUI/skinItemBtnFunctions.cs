@@ -3,7 +3,7 @@ using UnityEngine;
 public class skinItemBtnFunctions : MonoBehaviour {
 
 	public void OnMouseUpAsButton(){
-		transform.parent.SendMessage("Selected");
+		transform.parent.SendMessage("Select");
 	}
 		
 }
