@@ -3,6 +3,8 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 
 namespace ShipBreakerHost
@@ -19,6 +21,7 @@ namespace ShipBreakerHost
 		public void Start(string dataDir, int? seed = null)
 		{
 			Engine.Reset();
+			ResetGameStatics();
 			Debug.output = output;
 			Directory.CreateDirectory(dataDir);
 			Application.dataPath = Path.GetFullPath(dataDir);
@@ -26,6 +29,25 @@ namespace ShipBreakerHost
 			Scenes.Register();
 			Engine.BeginScene();
 			try { Scenes.Loading(); } finally { Engine.EndScene(); }
+		}
+
+		/// <summary>A new process starts with the game's static fields at their first values: clear them and run
+		/// each class's static initializer again.</summary>
+		static void ResetGameStatics()
+		{
+			foreach (Type t in typeof(Settings).Assembly.GetTypes())
+			{
+				if (t.ContainsGenericParameters) continue;
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+				if (t.TypeInitializer == null) continue;
+				// reflection will not run a static constructor twice: call it from a small dynamic method
+				DynamicMethod m = new DynamicMethod("cctor", null, Type.EmptyTypes, t.Module, true);
+				ILGenerator il = m.GetILGenerator();
+				il.Emit(OpCodes.Call, t.TypeInitializer);
+				il.Emit(OpCodes.Ret);
+				m.Invoke(null, null);
+			}
 		}
 
 		public void Frames(int n)
@@ -46,7 +68,8 @@ namespace ShipBreakerHost
 			string[] p = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (p.Length == 0 || p[0].StartsWith("#")) return;
 			output.WriteLine("> " + line.Trim());
-			float x = p.Length > 2 ? F(p[1]) : Screen.width / 2f, y = p.Length > 2 ? F(p[2]) : Screen.height / 2f;
+			bool at = p.Length > 2 && (p[0] == "tap" || p[0] == "press");
+			float x = at ? F(p[1]) : Screen.width / 2f, y = at ? F(p[2]) : Screen.height / 2f;
 			switch (p[0])
 			{
 				case "wait": Wait(p.Length > 1 ? F(p[1]) : 1); break;
@@ -66,9 +89,12 @@ namespace ShipBreakerHost
 					break;
 				case "send":
 					if (p.Length < 3) { output.WriteLine("usage: send PATH METHOD [ARG]"); break; }
-					GameObject go = GameObject.Find(p[1]);
+					// the path may hold spaces ("List/Item - Helmet"): the longest run of words naming an object
+					GameObject go = null;
+					int k = p.Length - 2;
+					while (k > 0 && (go = GameObject.Find(string.Join(" ", p, 1, k))) == null) k--;
 					if (go == null) output.WriteLine("no active object " + p[1]);
-					else go.SendMessage(p[2], p.Length > 3 ? string.Join(" ", p.Skip(3)) : null, SendMessageOptions.DontRequireReceiver);
+					else go.SendMessage(p[k + 1], p.Length > k + 2 ? string.Join(" ", p.Skip(k + 2)) : null, SendMessageOptions.DontRequireReceiver);
 					Frames(1);
 					break;
 				case "button": GUI.Click(string.Join(" ", p.Skip(1))); Frames(1); break;

@@ -292,7 +292,12 @@ namespace UnityEngine
 			List<Action> now = later;
 			later = new List<Action>();
 			foreach (Action a in now) try { a(); } catch (Exception ex) { Log(ex); }
-			foreach (Behaviour b in Live()) if (!b.started) { b.started = true; Call(b, "Start"); }
+			// as in Unity, what a Start instantiates starts (and updates) in the same frame
+			for (bool any = true; any;)
+			{
+				any = false;
+				foreach (Behaviour b in Live()) if (!b.started) { b.started = any = true; Call(b, "Start"); }
+			}
 			fixedAccumulator += Time.deltaTime;
 			while (fixedAccumulator >= FixedTime * Time.timeScale && Time.timeScale > 0)
 			{
