@@ -118,6 +118,7 @@ namespace ShipBreakerHost
 		{
 			GameObject settingsPrefab = Engine.Prefab("Settings", MakeSettings);
 			Add<MainPage>(Obj("MainPage")).settingJs = settingsPrefab.transform;
+			Menus(MenuCore());
 		}
 	}
 }
