@@ -1,5 +1,9 @@
 // The host's command loop: turns typed lines into frames and input, as a player at the phone would.
 using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Reflection.Emit;
+using System.Runtime.CompilerServices;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -17,9 +21,38 @@ namespace ShipBreakerHost
 
 		public Host(TextWriter output) { this.output = output; }
 
+		static Dictionary<FieldInfo, object> initialStatics;
+
+		/// <summary>Puts every static field of the game's scripts back to its value at the first start, as a new
+		/// process would have it (arrays and lists are copied), so several starts can run in one process.</summary>
+		static void ResetGameStatics()
+		{
+			bool first = initialStatics == null;
+			if (first) initialStatics = new Dictionary<FieldInfo, object>();
+			foreach (Type t in typeof(Settings).Assembly.GetTypes())
+			{
+				if (t.ContainsGenericParameters) continue;
+				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.IsLiteral || f.IsInitOnly) continue;
+					if (first) initialStatics[f] = Copy(f.GetValue(null));
+					else f.SetValue(null, Copy(initialStatics[f]));
+				}
+			}
+		}
+
+		static object Copy(object v)
+		{
+			if (v is Array a) return a.Clone();
+			if (v is UnityScript.Lang.Array l) return new UnityScript.Lang.Array(l.ToArray());
+			return v;
+		}
+
 		/// <summary>Starts the game as the player does: a fresh engine, saves in dataDir, the loading scene.</summary>
 		public void Start(string dataDir, int? seed = null)
 		{
+			ResetStatics();
 			Engine.Reset();
 			ResetGameStatics();
 			Debug.output = output;
@@ -31,22 +64,20 @@ namespace ShipBreakerHost
 			try { Scenes.Loading(); } finally { Engine.EndScene(); }
 		}
 
-		/// <summary>A new process starts with the game's static fields at their first values: clear them and run
-		/// each class's static initializer again.</summary>
-		static void ResetGameStatics()
+		/// <summary>A fresh start is a fresh process: the game's static fields take their first values again.</summary>
+		static void ResetStatics()
 		{
-			foreach (Type t in typeof(Settings).Assembly.GetTypes())
+			foreach (Type t in typeof(gameControl).Assembly.GetTypes())
 			{
-				if (t.ContainsGenericParameters) continue;
+				if (t.ContainsGenericParameters || t.Name.Contains("<")) continue;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 				if (t.TypeInitializer == null) continue;
-				// reflection will not run a static constructor twice: call it from a small dynamic method
-				DynamicMethod m = new DynamicMethod("cctor", null, Type.EmptyTypes, t.Module, true);
-				ILGenerator il = m.GetILGenerator();
+				DynamicMethod run = new DynamicMethod("cctor", null, Type.EmptyTypes, t.Module, true);
+				ILGenerator il = run.GetILGenerator();
 				il.Emit(OpCodes.Call, t.TypeInitializer);
 				il.Emit(OpCodes.Ret);
-				m.Invoke(null, null);
+				run.Invoke(null, null);
 			}
 		}
 

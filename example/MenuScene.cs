@@ -56,8 +56,8 @@ namespace ShipBreakerHost
 		static readonly string[] Shop = { "btnBack", "Coin/Text", "Scrollbar" };
 		static readonly string[] ShopRow = { "Left/Icon", "Left/Label", "Right/Price", "Right/btnBuy", "Right3/Text", "NormalMask", "SelectedMask" };
 
-		/// <summary>MenuControl with every menu; cam is the camera the menus move.</summary>
-		public static void Menus(GameObject cam)
+		/// <summary>MenuControl with every menu (the start screens' menuObj); cam is the camera the menus move.</summary>
+		public static GameObject Menus(GameObject cam)
 		{
 			GameObject root = Obj("Menu");
 			MenuControl mc = Add<MenuControl>(root);
@@ -219,6 +219,7 @@ namespace ShipBreakerHost
 			ai.finishedMask = Find(ai.gameObject, "FinishedMask");
 
 			mm.menus = new[] { items, settings, stats, free, achi };
+			return root;
 		}
 
 		static void SkinRow(skinItemFunctions f)
@@ -239,19 +240,5 @@ namespace ShipBreakerHost
 		}
 
 		static GameObject Find(GameObject g, string path) { return g.transform.Find(path).gameObject; }
-
-		/// <summary>Until the core scene (branch run) is merged: the camera the menus move (at gameControl.cameraPosition)
-		/// and shoesControl's bars. Made only when the scene has none, so the core scene's own take over.</summary>
-		static GameObject MenuCore()
-		{
-			if (Resources.FindObjectsOfTypeAll(typeof(shoesControl)).Length == 0)
-				Add<shoesControl>(Obj("shoesControl")).shoes = new[] { new ShoesClass(0, 0, 0), new ShoesClass(1, 0, 0), new ShoesClass(1, 1, 0), new ShoesClass(2, 1, 1), new ShoesClass(2, 2, 2) };
-			if (Camera.main != null) return Camera.main.gameObject;
-			GameObject cam = Obj("Main Camera", null, gameControl.cameraPosition.x, gameControl.cameraPosition.y, gameControl.cameraPosition.z);
-			cam.tag = "MainCamera";
-			Add<Camera>(cam);
-			Add<UICamera>(cam);
-			return cam;
-		}
 	}
 }

@@ -118,7 +118,8 @@ namespace ShipBreakerHost
 		{
 			GameObject settingsPrefab = Engine.Prefab("Settings", MakeSettings);
 			Add<MainPage>(Obj("MainPage")).settingJs = settingsPrefab.transform;
-			Menus(MenuCore());
+			GameCore();
+			Scene1.GetComponent<startScreenControl>().menuObj = Scene2.GetComponent<startScreenControl>().menuObj = Menus(Cam);
 		}
 	}
 }

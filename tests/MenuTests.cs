@@ -94,7 +94,7 @@ public class MenuTests
 		Assert.Equal(2, Settings.playerFoot);
 		Assert.Equal("2000", Coins);
 		Assert.True(On(S + "Runner boots/Right3"));
-		Assert.Equal(50, Play.Find(S + "Runner boots/Left/Bar1/Bar").transform.localScale.x);
+		Assert.Equal(40 + 10 * shoesControl.publicShoes[1].increase, Play.Find(S + "Runner boots/Left/Bar1/Bar").transform.localScale.x);
 		Assert.Equal("4", Text(S + "Jumper boots/Right4/LvlReq"));
 		p.Do("send Menu/Shoes Pressed Back");
 		Assert.Equal("ShipBreaker|SelectedFoot=2|foot_0=true|foot_1=true|", Saved(p, "shopshoes.dat"));
