@@ -141,7 +141,7 @@ namespace ShipBreakerHost
 		{
 			foreach (GameObject g in Engine.objects.ToList())
 				if (g.activeInHierarchy && g.GetComponent<UILabel>() is UILabel l && l.enabled) output.WriteLine(g.path + ": " + l.text.Replace("\n", "\\n"));
-			foreach (string d in GUI.drawn) output.WriteLine("OnGUI " + d);
+			foreach (string d in GUI.drawn) output.WriteLine("OnGUI " + d.Replace("\n", "\\n"));
 		}
 	}
 }

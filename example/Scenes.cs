@@ -119,6 +119,7 @@ namespace ShipBreakerHost
 			GameObject settingsPrefab = Engine.Prefab("Settings", MakeSettings);
 			Add<MainPage>(Obj("MainPage")).settingJs = settingsPrefab.transform;
 			GameCore();
+			GameCenterParts();
 		}
 	}
 }
