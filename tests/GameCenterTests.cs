@@ -16,7 +16,7 @@ public class GameCenterTests
 		Play p = new Play();
 		GameCenterBinding.AddScore(GameCenterBinding.LocalPlayerId, "Me", 250, "best_distance");
 		GameCenterBinding.AddScore("G:anna", "Anna", 400, "best_distance");
-		p.ToGame().Do("wait 1");
+		p.Load().Do("wait 1");
 		Assert.Equal("250", PlayerStat.getValue("best", "dist"));
 		Assert.Equal("250", GameObject.Find("StartScreen/BestDist").GetComponent<UILabel>().text);
 		Assert.Equal(new[] { "Anna's \nBest@48.7", "Your\nBest@29.9" }, Markers());
@@ -31,7 +31,7 @@ public class GameCenterTests
 		Play p = new Play();
 		GameCenterBinding.AddScore(GameCenterBinding.LocalPlayerId, "Me", 250, "best_distance");
 		GameCenterBinding.AddScore("G:bob", "Bob", 252, "best_distance");
-		p.ToGame().Do("wait 1");
+		p.Load().Do("wait 1");
 		Assert.Contains("scores.Count: 2, friends.length: 3", p.Log);
 		Assert.Equal(new[] { "Your\nBest@29.9" }, Markers());
 	}
@@ -39,7 +39,7 @@ public class GameCenterTests
 	[Fact]
 	public void ConsentDialogBlocksTheStartUntilAnswered()
 	{
-		Play p = new Play().ToGame();
+		Play p = new Play().Load();
 		Assert.Contains("button: Yes", GUI.drawn);
 		startScreenControl start = GameObject.Find("StartScreen").GetComponent<startScreenControl>();
 		start.StartGame();
@@ -57,14 +57,14 @@ public class GameCenterTests
 	[Fact]
 	public void ConsentAnswersAreKept()
 	{
-		Play no = new Play().ToGame().Do("button No", "wait 0.1");
+		Play no = new Play().Load().Do("button No", "wait 0.1");
 		Assert.Equal(2, PlayerPrefs.GetInt("AllowGPG", 0));
 		GPGHandler.ReportScore(50, GPGHandler.LB_BEST_DISTANCE);
 		Assert.False(Social.localUser.authenticated);
 		Assert.Empty(Social.scores);
 		Play yes = new Play();
 		PlayerPrefs.SetInt("AllowGPG", 1);
-		yes.ToGame();
+		yes.Load();
 		Assert.DoesNotContain("button: Yes", GUI.drawn);
 		Assert.True(Social.localUser.authenticated);
 	}

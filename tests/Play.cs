@@ -28,7 +28,11 @@ public class Play
 	}
 
 	/// <summary>Waits out the loading scene until the game scene is up.</summary>
-	public Play ToGame() { return Do("wait 3"); }
+	public Play Load() { return Do("wait 3"); }
+
+	/// <summary>Loads the game scene and answers the first start's Google Play Games dialog with "No", as a player
+	/// does before the start screen takes a touch.</summary>
+	public Play ToGame() { return Do("wait 3", "button No"); }
 
 	public string Log { get { return Out.ToString(); } }
 
