@@ -120,9 +120,12 @@ namespace ShipBreakerHost
 					break;
 				case "send":
 					if (p.Length < 3) { output.WriteLine("usage: send PATH METHOD [ARG]"); break; }
-					GameObject go = GameObject.Find(p[1]);
+					// the path may hold spaces ("List/Item - Helmet"): the longest run of words naming an object
+					GameObject go = null;
+					int k = p.Length - 2;
+					while (k > 0 && (go = GameObject.Find(string.Join(" ", p, 1, k))) == null) k--;
 					if (go == null) output.WriteLine("no active object " + p[1]);
-					else go.SendMessage(p[2], p.Length > 3 ? string.Join(" ", p.Skip(3)) : null, SendMessageOptions.DontRequireReceiver);
+					else go.SendMessage(p[k + 1], p.Length > k + 2 ? string.Join(" ", p.Skip(k + 2)) : null, SendMessageOptions.DontRequireReceiver);
 					Frames(1);
 					break;
 				case "button": GUI.Click(string.Join(" ", p.Skip(1))); Frames(1); break;
@@ -141,7 +144,7 @@ namespace ShipBreakerHost
 		{
 			foreach (GameObject g in Engine.objects.ToList())
 				if (g.activeInHierarchy && g.GetComponent<UILabel>() is UILabel l && l.enabled) output.WriteLine(g.path + ": " + l.text.Replace("\n", "\\n"));
-			foreach (string d in GUI.drawn) output.WriteLine("OnGUI " + d);
+			foreach (string d in GUI.drawn) output.WriteLine("OnGUI " + d.Replace("\n", "\\n"));
 		}
 	}
 }
