@@ -21,40 +21,11 @@ namespace ShipBreakerHost
 
 		public Host(TextWriter output) { this.output = output; }
 
-		static Dictionary<FieldInfo, object> initialStatics;
-
-		/// <summary>Puts every static field of the game's scripts back to its value at the first start, as a new
-		/// process would have it (arrays and lists are copied), so several starts can run in one process.</summary>
-		static void ResetGameStatics()
-		{
-			bool first = initialStatics == null;
-			if (first) initialStatics = new Dictionary<FieldInfo, object>();
-			foreach (Type t in typeof(Settings).Assembly.GetTypes())
-			{
-				if (t.ContainsGenericParameters) continue;
-				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (f.IsLiteral || f.IsInitOnly) continue;
-					if (first) initialStatics[f] = Copy(f.GetValue(null));
-					else f.SetValue(null, Copy(initialStatics[f]));
-				}
-			}
-		}
-
-		static object Copy(object v)
-		{
-			if (v is Array a) return a.Clone();
-			if (v is UnityScript.Lang.Array l) return new UnityScript.Lang.Array(l.ToArray());
-			return v;
-		}
-
 		/// <summary>Starts the game as the player does: a fresh engine, saves in dataDir, the loading scene.</summary>
 		public void Start(string dataDir, int? seed = null)
 		{
 			ResetStatics();
 			Engine.Reset();
-			ResetGameStatics();
 			Debug.output = output;
 			Directory.CreateDirectory(dataDir);
 			Application.dataPath = Path.GetFullPath(dataDir);
@@ -139,11 +110,12 @@ namespace ShipBreakerHost
 			}
 		}
 
-		/// <summary>Prints every active UILabel with its path, and what OnGUI drew.</summary>
+		/// <summary>Prints every active UILabel and TextMesh with its path, and what OnGUI drew.</summary>
 		public void Show()
 		{
 			foreach (GameObject g in Engine.objects.ToList())
 				if (g.activeInHierarchy && g.GetComponent<UILabel>() is UILabel l && l.enabled) output.WriteLine(g.path + ": " + l.text.Replace("\n", "\\n"));
+				else if (g.activeInHierarchy && g.GetComponent<TextMesh>() is TextMesh t && t.text != "") output.WriteLine(g.path + ": " + t.text);
 			foreach (string d in GUI.drawn) output.WriteLine("OnGUI " + d.Replace("\n", "\\n"));
 		}
 	}

@@ -122,6 +122,8 @@ namespace ShipBreakerHost
 			GameCore();
 			GameCenterParts();
 			Scene1.GetComponent<startScreenControl>().menuObj = Scene2.GetComponent<startScreenControl>().menuObj = Menus(Cam);
+			Obstacles(Cam, GamePlace, GUIgo);
+			Powerups();
 		}
 	}
 }

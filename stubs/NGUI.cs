@@ -34,7 +34,7 @@ public class UISpriteAnimation : MonoBehaviour
 	public string namePrefix = "";
 }
 
-public class UICamera : Behaviour { }
+public class UICamera : MonoBehaviour { }
 
 public class UIGrid : MonoBehaviour
 {

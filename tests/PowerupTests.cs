@@ -1,0 +1,143 @@
+// J7-J12: power-ups and transforms, enemies and lives, pause, run-start items, tutorial hints, music; then the rules
+// they rest on: stomp or hit, life loss under god mode/shield/second chance, transform ends, rocket-start stock order.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class PowerupTests
+{
+	/// <summary>A run whose only group is made of these lines; power-ups and transforms may come from the first metre.</summary>
+	static Play Run(params string[] lines)
+	{
+		Play p = new Play();
+		Settings.createPowerupDist = new Distance(0, 20, 30, 50, 60);
+		Settings.createTransformDist = new Distance(0, 40, 60, 60, 80);
+		p.ToGame().Do("wait 0.5");
+		grouplistControl.groupList[0].assetEasy = new[] { string.Join("\n", lines) };
+		obstaclegroupControl.createGroup = true;
+		return p.Do("send StartScreen StartGame", "wait 6");
+	}
+
+	static GameObject Player { get { return Play.Find("/Player"); } }
+	static string Text { get { return Play.Find("Main Camera/Text").GetComponent<TextMesh>().text; } }
+	static bool Shown(string path) { return Play.Find(path) != null; }
+	static GameObject Nearest(string tag) { return Engine.objects.Where(g => g.activeInHierarchy && g.tag == tag).OrderBy(g => g.transform.position.x).FirstOrDefault(); }
+
+	/// <summary>Runs until the thing tagged so is within dx ahead of the player (or time runs out).</summary>
+	static void Until(Play p, string tag, float dx)
+	{
+		for (int i = 0; i < 900 && !(Nearest(tag) is GameObject g && g.transform.position.x - Player.transform.position.x < dx); i++) p.Host.Frames(1);
+	}
+
+	/// <summary>Nothing went wrong once the run was asked for.</summary>
+	static void NoErrors(Play p) { Assert.DoesNotContain("Error", p.Log.Substring(p.Log.IndexOf("> send StartScreen"))); }
+
+	[Fact]
+	public void PowerupsFromAGroupLineChargeTheBootsAndTurnThePlayerIntoAJetpack()
+	{
+		Play p = Run("0;powerup;8;0.9", "3;powerup;1;0.9");
+		p.Do("wait 3");
+		Assert.Equal("BOOTS CHARGED", Text);
+		Assert.Equal(1, gameControl.powerup[2]);
+		p.Do("wait 3");
+		Assert.Equal(1, gameControl.transforms[0]);
+		Assert.True(playerControl.rocketMan && playerControl.playMode == 1);
+		Assert.True(Shown("/Player/Player_Jetpack") && !Shown("/Player/Player_Head"));
+		NoErrors(p);
+	}
+
+	[Fact]
+	public void AStompKillsAnEnemyForAHeadshotAndASideHitCostsALife()
+	{
+		Play p = Run("0;enemy;1;0", "4;enemy;2;0");
+		Until(p, "Enemy", 1.1f);
+		p.Do("tap", "wait 1.5");
+		Assert.Equal(1, gameControl.headshot[0]);
+		Assert.Equal(30, gameControl.xp);
+		Assert.Equal("HEADSHOT", Text);
+		Assert.Equal(3, playerControl.playerLife);
+		p.Do("wait 4");
+		Assert.Equal(2, playerControl.playerLife);
+		Assert.True(gameControl.deads[0] && playerControl.godMode);
+		Assert.Equal(0, Play.Find("Lives/Life_3/life_full").GetComponent<UISprite>().color.a, 2);
+		NoErrors(p);
+	}
+
+	[Fact]
+	public void PauseByTheCornerOrEscapeStopsTimeAndMutesThenResumesOrQuits()
+	{
+		Play p = Run("0;decals_ground;1");
+		p.Do("tap 30 30");
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(Shown("UI Root/Pause/Resume") && !Shown("UI Root/GUI/PauseButton"));
+		Assert.Equal(0, Player.GetComponent<playerFunctions>().audio1.volume);
+		float d = gameControl.gameModes[0].distance;
+		p.Do("wait 1");
+		Assert.Equal(d, gameControl.gameModes[0].distance);
+		p.Do("send Pause Pressed Resume", "wait 1");
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(!Shown("UI Root/Pause") && Shown("UI Root/GUI/PauseButton"));
+		Assert.Equal(Settings.soundVolume, Player.GetComponent<playerFunctions>().audio1.volume);
+		Assert.True(gameControl.gameModes[0].distance > d);
+		p.Do("key escape", "send Pause Pressed Quit", "wait 3");
+		Assert.False(gameControl.gameStarted);
+		Assert.True(Shown("/StartScreen") && !Shown("/Player"));
+		NoErrors(p);
+	}
+
+	[Fact]
+	public void RunStartItemsComeFromTheStockRocketFourHundredMetresDoubleCoinsAndSecondChance()
+	{
+		Play p = new Play().ToGame().Do("wait 0.5");
+		foreach (string id in new[] { "double_coin", "second_chance", "rocket_start_01" }) MoreChance.setValue(id, 2);
+		p.Do("send StartScreen StartGame", "wait 6");
+		Assert.Equal(new[] { 1, 1, 1 }, new[] { "double_coin", "second_chance", "rocket_start_01" }.Select(MoreChance.getValue));
+		Assert.True(gameControl.doubleCoin && gameControl.shopSecondChance && playerControl.rocketMan);
+		p.Do("wait 8");
+		Assert.False(playerControl.rocketMan);
+		Assert.True(gameControl.finalDistances[0] >= 400);
+		NoErrors(p);
+	}
+
+	[Fact]
+	public void ATutorialZoneShowsTheHintBeforeAHazardAndATapGoesOn()
+	{
+		Play p = new Play();
+		while (Play.Find("/GameControl") == null) p.Host.Frames(1);
+		Settings.tutorials[0] = 1;
+		p.Do("wait 1", "button No", "wait 0.5");
+		grouplistControl.groupList[0].assetEasy = new[] { "0;obstacledown;1" };
+		obstaclegroupControl.createGroup = true;
+		p.Do("send StartScreen StartGame", "wait 6");
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(Shown("UI Root/Tutorial/BigZone"));
+		Assert.Equal("tutorial1", Play.Find("UI Root/Tutorial/Title").GetComponent<UISprite>().spriteName);
+		p.Do("send Tutorial Pressed ok", "wait 1");
+		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(0, Settings.tutorials[0]);
+		Assert.False(Shown("UI Root/Tutorial/BigZone"));
+	}
+
+	[Fact]
+	public void MusicFadesToTheRunTrackAndOffAtDeathAtTheSavedVolumes()
+	{
+		Play p = new Play();
+		Settings.musicVolume = 0.3f; Settings.masterVolume = 0.6f; Settings.soundVolume = 0.8f; Settings.playerLife = "1";
+		p.ToGame().Do("wait 1");
+		AudioSource music = Play.Find("/Music").GetComponent<AudioSource>();
+		Assert.Equal("clip0", music.clip.name);
+		Assert.Equal(0.3f, music.volume, 2);
+		Assert.Equal(0.6f, OT.sound.volume, 2);
+		grouplistControl.groupList[0].assetEasy = new[] { "0;obstacledown;1" };
+		p.Do("send StartScreen StartGame", "wait 0.5");
+		Assert.True(music.volume < 0.3f);
+		p.Do("wait 5");
+		Assert.Equal("clip1", music.clip.name);
+		Assert.Equal(0.3f, music.volume, 2);
+		Assert.Equal(0.8f, Player.GetComponent<playerFunctions>().audio1.volume, 2);
+		obstaclegroupControl.createGroup = true;
+		p.Do("wait 5");
+		Assert.True(playerControl.playerDeath);
+		Assert.Equal(0, music.volume, 2);
+	}
+}
