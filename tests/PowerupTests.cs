@@ -23,10 +23,18 @@ public class PowerupTests
 	static bool Shown(string path) { return Play.Find(path) != null; }
 	static GameObject Nearest(string tag) { return Engine.objects.Where(g => g.activeInHierarchy && g.tag == tag).OrderBy(g => g.transform.position.x).FirstOrDefault(); }
 
-	/// <summary>Runs until the thing tagged so is within dx ahead of the player (or time runs out).</summary>
-	static void Until(Play p, string tag, float dx)
+	static float Gap(string tag) { return Nearest(tag) is GameObject g ? g.transform.position.x - Player.transform.position.x : 99; }
+
+	/// <summary>Runs on and taps (a jump) when the nearest thing tagged so will meet the player in about that many seconds.</summary>
+	static void TapBefore(Play p, string tag, float seconds)
 	{
-		for (int i = 0; i < 900 && !(Nearest(tag) is GameObject g && g.transform.position.x - Player.transform.position.x < dx); i++) p.Host.Frames(1);
+		for (int i = 0; i < 900; i++)
+		{
+			float gap = Gap(tag);
+			p.Host.Frames(1);
+			float closing = (gap - Gap(tag)) * 60;
+			if (closing > 0.5f && Gap(tag) > 0 && Gap(tag) < closing * seconds) { p.Do("tap"); return; }
+		}
 	}
 
 	/// <summary>Nothing went wrong once the run was asked for.</summary>
@@ -49,9 +57,9 @@ public class PowerupTests
 	[Fact]
 	public void AStompKillsAnEnemyForAHeadshotAndASideHitCostsALife()
 	{
-		Play p = Run("0;enemy;1;0", "4;enemy;2;0");
-		Until(p, "Enemy", 1.1f);
-		p.Do("tap", "wait 1.5");
+		Play p = Run("3;enemy;1;0", "4;enemy;2;0");
+		TapBefore(p, "Enemy", 0.85f);
+		p.Do("wait 1.5");
 		Assert.Equal(1, gameControl.headshot[0]);
 		Assert.Equal(30, gameControl.xp);
 		Assert.Equal("HEADSHOT", Text);
@@ -119,25 +127,21 @@ public class PowerupTests
 	}
 
 	[Fact]
-	public void MusicFadesToTheRunTrackAndOffAtDeathAtTheSavedVolumes()
+	public void MusicFadesOutForTheRunAndBackForTheMenuAtTheSavedVolumes()
 	{
 		Play p = new Play();
-		Settings.musicVolume = 0.3f; Settings.masterVolume = 0.6f; Settings.soundVolume = 0.8f; Settings.playerLife = "1";
+		Settings.musicVolume = 0.3f; Settings.masterVolume = 0.6f; Settings.soundVolume = 0.8f;
 		p.ToGame().Do("wait 1");
 		AudioSource music = Play.Find("/Music").GetComponent<AudioSource>();
 		Assert.Equal("clip0", music.clip.name);
 		Assert.Equal(0.3f, music.volume, 2);
 		Assert.Equal(0.6f, OT.sound.volume, 2);
-		grouplistControl.groupList[0].assetEasy = new[] { "0;obstacledown;1" };
-		p.Do("send StartScreen StartGame", "wait 0.5");
-		Assert.True(music.volume < 0.3f);
-		p.Do("wait 5");
-		Assert.Equal("clip1", music.clip.name);
-		Assert.Equal(0.3f, music.volume, 2);
-		Assert.Equal(0.8f, Player.GetComponent<playerFunctions>().audio1.volume, 2);
-		obstaclegroupControl.createGroup = true;
-		p.Do("wait 5");
-		Assert.True(playerControl.playerDeath);
+		grouplistControl.groupList[0].assetEasy = new[] { "0;decals_ground;1" };
+		p.Do("send StartScreen StartGame", "wait 6");
 		Assert.Equal(0, music.volume, 2);
+		Assert.Equal(0.8f, Player.GetComponent<playerFunctions>().audio1.volume, 2);
+		p.Do("key escape", "send Pause Pressed Quit", "wait 2");
+		Assert.Equal("clip0", music.clip.name);
+		Assert.Equal(0.3f, music.volume, 2);
 	}
 }

@@ -101,8 +101,8 @@ namespace UnityEngine
 		static void Hook()
 		{
 			contacts.Clear();
-			Engine.FixedStep += Step;
-			Engine.FrameEnd += Visibility;
+			Engine.FixedStep -= Step; Engine.FixedStep += Step;
+			Engine.FrameEnd -= Visibility; Engine.FrameEnd += Visibility;
 		}
 
 		static IEnumerable<T> Live<T>() where T : Component
