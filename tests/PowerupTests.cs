@@ -23,6 +23,13 @@ public class PowerupTests
 	static bool Shown(string path) { return Play.Find(path) != null; }
 	static GameObject Nearest(string tag) { return Engine.objects.Where(g => g.activeInHierarchy && g.tag == tag).OrderBy(g => g.transform.position.x).FirstOrDefault(); }
 
+	/// <summary>Runs frames until the condition holds (at most that many seconds), and asserts it.</summary>
+	static void Await(Play p, System.Func<bool> condition, float seconds = 10)
+	{
+		for (int i = 0; i < seconds * 60 && !condition(); i++) p.Host.Frames(1);
+		Assert.True(condition());
+	}
+
 	static float Gap(string tag) { return Nearest(tag) is GameObject g ? g.transform.position.x - Player.transform.position.x : 99; }
 
 	/// <summary>Runs on and taps (a jump) when the nearest thing tagged so will meet the player in about that many seconds.</summary>
@@ -143,5 +150,70 @@ public class PowerupTests
 		p.Do("key escape", "send Pause Pressed Quit", "wait 2");
 		Assert.Equal("clip0", music.clip.name);
 		Assert.Equal(0.3f, music.volume, 2);
+	}
+
+	// ---------- rules ----------
+
+	[Fact]
+	public void ASecondChanceRevivesOnceThenTheLastLifeEndsTheRunOnTheEndScreen()
+	{
+		Play p = new Play();
+		Settings.playerLife = "1";
+		p.ToGame().Do("wait 0.5");
+		MoreChance.setValue("second_chance", 1);
+		grouplistControl.groupList[0].assetEasy = new[] { "3;obstacledown;1" };
+		obstaclegroupControl.createGroup = true;
+		p.Do("send StartScreen StartGame");
+		Await(p, () => playerControl.godMode, 15);
+		p.Do("wait 0.1");
+		Assert.Equal(1, playerControl.playerLife);
+		Assert.True(!playerControl.playerDeath && playerControl.godMode && !gameControl.shopSecondChance);
+		Assert.Equal("SECOND CHANCE", Text);
+		Await(p, () => playerControl.playerDeath, 15);
+		Assert.Equal("theend", ShipBreakerHost.Scenes.Fade.GetComponent<fadeFunction>().fadingTarget);
+		Assert.False(Shown("UI Root/GUI/Left/DistGUI"));
+	}
+
+	[Fact]
+	public void UnderGodModeHazardsCostNoLifeUntilItsTimeRunsOut()
+	{
+		Play p = Run("3;powerup;7;0.9", "1;obstacledown;1", "1;obstacledown;2");
+		Await(p, () => playerControl.godMan);
+		p.Do("wait 0.1");
+		Assert.True(Shown("UI Root/GUI/GodGUI"));
+		Assert.Equal(1, gameControl.transforms[4]);
+		Await(p, () => !playerControl.godMan);
+		Assert.Equal(3, playerControl.playerLife);
+		p.Do("wait 0.1");
+		Assert.True(playerControl.normalMan && !Shown("UI Root/GUI/GodGUI"));
+	}
+
+	[Fact]
+	public void FlashEndsAfterItsDurationAndAJetpackEndsOnADroneItSmashes()
+	{
+		Play p = Run("3;powerup;4;0.9");
+		Await(p, () => playerControl.flashMan);
+		float start = Time.time;
+		Await(p, () => !playerControl.flashMan);
+		Assert.Equal(gameControl.FlashSettings.duration, Time.time - start, 0);
+		Assert.True(playerControl.normalMan);
+
+		p = Run("3;powerup;1;0.9");
+		grouplistControl.groupList[1].assetEasy = new[] { "2;scdrone;1;0.9;0" };
+		Await(p, () => playerControl.rocketMan);
+		GameObject drone = null;
+		Await(p, () => (drone = drone ?? Nearest("Drone")) != null && !playerControl.rocketMan);
+		Assert.Equal(0, playerControl.playMode);
+		Assert.False(drone.renderer.enabled);
+	}
+
+	[Fact]
+	public void TheLongestRocketStartInStockIsUsedFirst()
+	{
+		Play p = new Play().ToGame().Do("wait 0.5");
+		foreach (string id in new[] { "rocket_start_01", "rocket_start_02", "rocket_start_03" }) MoreChance.setValue(id, 1);
+		p.Do("send StartScreen StartGame", "wait 6");
+		Assert.True(gameControl.rocketStart);
+		Assert.Equal(new[] { 1, 1, 0 }, new[] { "rocket_start_01", "rocket_start_02", "rocket_start_03" }.Select(MoreChance.getValue));
 	}
 }
