@@ -13,8 +13,6 @@ namespace ShipBreakerHost
 		public static GameObject Cam, UI, GUIgo, Scene1, Scene2, StartBg, KarakterGroup, PlayerCtl, Fade, GamePlace, Layers;
 		public static gameControl GameCtl;
 
-		public static T Sprite<T>(GameObject g) where T : OTSprite { Add<MeshRenderer>(g); return Add<T>(g); }
-
 		public static OTAnimation Anim(string name, float fps, params object[] sets)
 		{
 			OTAnimation a = Add<OTAnimation>(Obj(name, GameObject.Find("/Animations") ?? Obj("Animations")));
@@ -99,13 +97,13 @@ namespace ShipBreakerHost
 		{
 			StartBg = Obj("StartBg", null, 4.44f, 2.5f);
 			StartBg.tag = "startScreen";
-			Sprite<OTSprite>(StartBg).size = new Vector2(8.88f, 5);
+			Add<OTSprite>(StartBg).size = new Vector2(8.88f, 5);
 			Add<startbgFunctions>(StartBg);
 
 			KarakterGroup = Obj("Karakter");
 			KarakterGroup.tag = "startScreen";
 			GameObject k = Obj("Karakter", KarakterGroup, 2, 0.88f, -1);
-			Sprite<OTAnimatingSprite>(k).animation = Anim("KarakterAnim", 30, "idle", 10, "standup", 15, "runin", 30, "jump", 15);
+			Add<OTAnimatingSprite>(k).animation = Anim("KarakterAnim", 30, "idle", 10, "standup", 15, "runin", 30, "jump", 15);
 			Add<startbgFunctions>(k);
 			karakterControl kc = Add<karakterControl>(k);
 			kc.waitAnimTime = 0.5f;
@@ -147,7 +145,7 @@ namespace ShipBreakerHost
 			t.alphaAnimTime = 0.5f;
 			t.animWaitTime = 0.5f;
 			GameObject red = Obj("RedLight", s, 7, 4);
-			Sprite<OTSprite>(red);
+			Add<OTSprite>(red);
 			redlightControl r = Add<redlightControl>(red);
 			r.alphaAnimTime = 0.4f;
 			r.animWaitTime = 1;
@@ -157,7 +155,7 @@ namespace ShipBreakerHost
 			rl.times = new[] { 1f, 2f };
 			rl.activeTime = 0.2f;
 			GameObject zarlat = Obj("RobotZarlat", s, 2.5f, 3.5f);
-			Sprite<OTAnimatingSprite>(zarlat).animation = Anim("ZarlatAnim", 30, "Anim", 8);
+			Add<OTAnimatingSprite>(zarlat).animation = Anim("ZarlatAnim", 30, "Anim", 8);
 			zarlat.GetComponent<OTAnimatingSprite>().animationFrameset = "Anim";
 			zarlat.GetComponent<OTAnimatingSprite>().looping = false;
 			Add<robotzarlat_control>(zarlat).animWaitTime = 1.5f;
@@ -221,7 +219,7 @@ namespace ShipBreakerHost
 			pc.shadowPrefab = Engine.Prefab("playerShadow", g =>
 			{
 				g.transform.localScale = new Vector3(0.3f, 0.06f, 1);
-				Sprite<OTAnimatingSprite>(g).animation = shadow;
+				Add<OTAnimatingSprite>(g).animation = shadow;
 			});
 			string[] turns = { "Normal", "12", "Plaff", "10", "Turn1", "10", "Turn2", "10", "Up", "8" };
 			OTAnimation[] forms = new OTAnimation[6];
@@ -254,10 +252,10 @@ namespace ShipBreakerHost
 			f.sounds = Clips(14);
 			f.audio1 = Add<AudioSource>(p);
 			f.audio2 = Add<AudioSource>(p);
-			foreach (string n in new[] { "Head", "Hand", "Foot" }) Sprite<OTAnimatingSprite>(Obj("Player_" + n, p));
-			for (int i = 0; i < forms.Length; i++) Sprite<OTAnimatingSprite>(Obj("Player_" + PlayerForms[i], p)).animation = forms[i];
+			foreach (string n in new[] { "Head", "Hand", "Foot" }) Add<OTAnimatingSprite>(Obj("Player_" + n, p));
+			for (int i = 0; i < forms.Length; i++) Add<OTAnimatingSprite>(Obj("Player_" + PlayerForms[i], p)).animation = forms[i];
 			Add<ParticleEmitter>(Obj("Trail", p.transform.Find("Player_Deszka").gameObject)).emit = false;
-			Sprite<OTAnimatingSprite>(Obj("RocketStart", p, 0, -0.4f));
+			Add<OTAnimatingSprite>(Obj("RocketStart", p, 0, -0.4f));
 		}
 
 		static object[] Sets(string[] pairs)
@@ -302,7 +300,7 @@ namespace ShipBreakerHost
 			{
 				p.tag = tag; p.layer = layer;
 				p.transform.localScale = new Vector3(w, h, 1);
-				S sprite = Sprite<S>(p);
+				S sprite = Add<S>(p);
 				foreach (Type t in scripts) Wire(p.AddComponent(t), sprite);
 			});
 			OT.prototypes[name] = g;
@@ -343,7 +341,7 @@ namespace ShipBreakerHost
 			Add<AudioSource>(music);
 			Add<musicControl>(music).musics = Clips(3);
 			Fade = Obj("Fade", Cam, 0, 0, 1);
-			Sprite<OTSprite>(Fade).alpha = 0;
+			Add<OTSprite>(Fade).alpha = 0;
 			fadeFunction f = Add<fadeFunction>(Fade);
 			f.mainCamera = Cam.transform;
 			f.scene1 = Scene1;

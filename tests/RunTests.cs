@@ -1,0 +1,61 @@
+// J2-J4: the start screen and the character's run-in, the run (distance, speed, backgrounds), jumps and gravity
+// boots; then the rules they rest on.
+using UnityEngine;
+using Xunit;
+
+public class RunTests
+{
+	static Play Started() { return new Play().ToGame().Do("send StartScreen StartGame", "wait 6"); }
+	static float Y { get { return Play.Find("/Player").transform.position.y; } }
+	static float Boot { get { return Play.Find("UI Root/GUI/Right/BootGUI").transform.localScale.x; } }
+
+	[Fact]
+	public void TouchToPlayRunsTheCharacterInAndStartsTheRun()
+	{
+		Play p = new Play().ToGame();
+		Assert.NotNull(Play.Find("/StartScreen/Touch2Play"));
+		Assert.False(gameControl.gameStarted);
+		p.Do("wait 2", "send StartScreen StartGame");
+		Assert.Null(Play.Find("/StartScreen"));
+		Assert.NotNull(Play.Find("/Karakter/Karakter"));
+		p.Do("wait 2");
+		Assert.True(gameControl.gameStarted);
+		Assert.NotNull(Play.Find("/Player/Player_Head"));
+		Assert.NotNull(Play.Find("UI Root/GUI/Left/DistGUI"));
+		Assert.DoesNotContain("Error", p.Log);
+	}
+
+	[Fact]
+	public void TheRunScrollsCountsDistanceAndSpeedsUpEveryTimeStep()
+	{
+		Play p = Started();
+		float cam = Camera.main.transform.position.x, start = gameControl.gameModes[0].targetSpeed;
+		p.Do("wait 7");
+		Assert.True(Camera.main.transform.position.x > cam + 10);
+		Assert.Matches("^[1-9][0-9]*M$", Play.Find("UI Root/GUI/Left/DistGUI").GetComponent<UILabel>().text);
+		Assert.Equal("0", Play.Find("UI Root/GUI/Left/CoinGUI").GetComponent<UILabel>().text);
+		Assert.Equal(start + Settings.speedStep, gameControl.gameModes[0].targetSpeed, 3);
+		Assert.True(Play.Find("/Layers/Layer2").transform.position.x > 7.5f);
+		Assert.DoesNotContain("Error", p.Log);
+	}
+
+	[Fact]
+	public void ATapOnTheGroundJumpsAndATapInTheAirFlipsTheBoots()
+	{
+		Play p = Started();
+		Assert.True(playerControl.publicCanMove && playerControl.onGround);
+		float ground = Y;
+		p.Do("tap", "wait 0.1");
+		Assert.True(Y > ground + 0.3f && !playerControl.onGround);
+		p.Do("wait 1.5");
+		Assert.True(playerControl.onGround);
+		Assert.Equal(ground, Y, 1);
+		p.Do("tap", "wait 0.1", "tap", "wait 2");
+		Assert.True(playerControl.gravityBoot && playerControl.onGround, Y + " " + playerControl.gravityBoot);
+		Assert.True(Y > 4 && Boot < 240);
+		p.Do("tap", "wait 0.1", "tap", "wait 2");
+		Assert.False(playerControl.gravityBoot);
+		Assert.Equal(ground, Y, 1);
+		Assert.DoesNotContain("Error", p.Log);
+	}
+}
