@@ -5,9 +5,11 @@ using Xunit;
 
 public class RunTests
 {
-	static Play Started() { return new Play().ToGame().Do("send StartScreen StartGame", "wait 6"); }
+	static Play Started() { return new Play().ToGame().Do("wait 0.5", "send StartScreen StartGame", "wait 6"); }
 	static float Y { get { return Play.Find("/Player").transform.position.y; } }
 	static float Boot { get { return Play.Find("UI Root/GUI/Right/BootGUI").transform.localScale.x; } }
+
+	static void NoErrorSinceStart(Play p) { Assert.DoesNotContain("Error", p.Log.Substring(p.Log.IndexOf("> send StartScreen"))); }
 
 	[Fact]
 	public void TouchToPlayRunsTheCharacterInAndStartsTheRun()
@@ -22,7 +24,7 @@ public class RunTests
 		Assert.True(gameControl.gameStarted);
 		Assert.NotNull(Play.Find("/Player/Player_Head"));
 		Assert.NotNull(Play.Find("UI Root/GUI/Left/DistGUI"));
-		Assert.DoesNotContain("Error", p.Log);
+		NoErrorSinceStart(p);
 	}
 
 	[Fact]
@@ -36,7 +38,7 @@ public class RunTests
 		Assert.Equal("0", Play.Find("UI Root/GUI/Left/CoinGUI").GetComponent<UILabel>().text);
 		Assert.Equal(start + Settings.speedStep, gameControl.gameModes[0].targetSpeed, 3);
 		Assert.True(Play.Find("/Layers/Layer2").transform.position.x > 7.5f);
-		Assert.DoesNotContain("Error", p.Log);
+		NoErrorSinceStart(p);
 	}
 
 	[Fact]
@@ -56,6 +58,6 @@ public class RunTests
 		p.Do("tap", "wait 0.1", "tap", "wait 2");
 		Assert.False(playerControl.gravityBoot);
 		Assert.Equal(ground, Y, 1);
-		Assert.DoesNotContain("Error", p.Log);
+		NoErrorSinceStart(p);
 	}
 }

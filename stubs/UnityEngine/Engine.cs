@@ -50,7 +50,7 @@ namespace UnityEngine
 		{
 			objects.Clear(); destroyQueue.Clear(); later.Clear(); built.Clear(); building = 0; pendingScene = null;
 			fixedAccumulator = 0; Time.Reset(); Input.Clear(); GUI.Clear(); PlayerPrefs.Clear();
-			ResetStatics?.Invoke();
+			FixedStep = null; FrameEnd = null; ResetStatics?.Invoke();
 		}
 		/// <summary>Stand-ins with static state hook here to be cleared by Reset.</summary>
 		public static event Action ResetStatics;
