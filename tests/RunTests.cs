@@ -60,4 +60,39 @@ public class RunTests
 		Assert.Equal(ground, Y, 1);
 		NoErrorSinceStart(p);
 	}
+
+	[Fact]
+	public void BootPowerDrainsWhileOnAndRechargesAfterTheChargeTime()
+	{
+		Play p = Started().Do("tap", "wait 0.1", "tap", "wait 2");
+		Assert.True(playerControl.gravityBoot);
+		Assert.InRange(Boot, 240 * 0.55f, 240 * 0.65f);
+		p.Do("wait 3.2");
+		Assert.False(playerControl.gravityBoot);
+		Assert.True(Boot < 5);
+		p.Do("wait 0.8");
+		Assert.True(Boot < 5);
+		p.Do("wait 1");
+		Assert.InRange(Boot, 5, 100);
+		p.Do("wait 8");
+		Assert.Equal(240, Boot, 1);
+	}
+
+	[Fact]
+	public void DifficultyAndTheSpeedCapFollowTheDistance()
+	{
+		GameModeClass m = new GameModeClass("Normal", 1.7f, 2.2f, 60, 2.9f, 150, 3.6f);
+		m.targetSpeed = 2.5f;
+		Assert.Equal(0, m.getDifficult());
+		Assert.False(m.canAccelerate());
+		m.distance = 60.5f;
+		Assert.Equal(1, m.getDifficult());
+		Assert.True(m.canAccelerate());
+		m.distance = 150;
+		Assert.Equal(1, m.getDifficult());
+		m.distance = 151;
+		m.targetSpeed = 3.6f;
+		Assert.Equal(2, m.getDifficult());
+		Assert.False(m.canAccelerate());
+	}
 }
