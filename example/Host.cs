@@ -1,14 +1,10 @@
 // The host's command loop: turns typed lines into frames and input, as a player at the phone would.
 using System;
-using System.Collections.Generic;
 using System.Reflection;
 using System.Reflection.Emit;
-using System.Runtime.CompilerServices;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Reflection.Emit;
 using UnityEngine;
 
 namespace ShipBreakerHost
@@ -21,40 +17,11 @@ namespace ShipBreakerHost
 
 		public Host(TextWriter output) { this.output = output; }
 
-		static Dictionary<FieldInfo, object> initialStatics;
-
-		/// <summary>Puts every static field of the game's scripts back to its value at the first start, as a new
-		/// process would have it (arrays and lists are copied), so several starts can run in one process.</summary>
-		static void ResetGameStatics()
-		{
-			bool first = initialStatics == null;
-			if (first) initialStatics = new Dictionary<FieldInfo, object>();
-			foreach (Type t in typeof(Settings).Assembly.GetTypes())
-			{
-				if (t.ContainsGenericParameters) continue;
-				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (f.IsLiteral || f.IsInitOnly) continue;
-					if (first) initialStatics[f] = Copy(f.GetValue(null));
-					else f.SetValue(null, Copy(initialStatics[f]));
-				}
-			}
-		}
-
-		static object Copy(object v)
-		{
-			if (v is Array a) return a.Clone();
-			if (v is UnityScript.Lang.Array l) return new UnityScript.Lang.Array(l.ToArray());
-			return v;
-		}
-
 		/// <summary>Starts the game as the player does: a fresh engine, saves in dataDir, the loading scene.</summary>
 		public void Start(string dataDir, int? seed = null)
 		{
 			ResetStatics();
 			Engine.Reset();
-			ResetGameStatics();
 			Debug.output = output;
 			Directory.CreateDirectory(dataDir);
 			Application.dataPath = Path.GetFullPath(dataDir);
