@@ -1,10 +1,10 @@
 // The host's command loop: turns typed lines into frames and input, as a player at the phone would.
 using System;
+using System.Reflection;
+using System.Reflection.Emit;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Reflection.Emit;
 using UnityEngine;
 
 namespace ShipBreakerHost
@@ -87,9 +87,12 @@ namespace ShipBreakerHost
 					break;
 				case "send":
 					if (p.Length < 3) { output.WriteLine("usage: send PATH METHOD [ARG]"); break; }
-					GameObject go = GameObject.Find(p[1]);
+					// the path may hold spaces ("List/Item - Helmet"): the longest run of words naming an object
+					GameObject go = null;
+					int k = p.Length - 2;
+					while (k > 0 && (go = GameObject.Find(string.Join(" ", p, 1, k))) == null) k--;
 					if (go == null) output.WriteLine("no active object " + p[1]);
-					else go.SendMessage(p[2], p.Length > 3 ? string.Join(" ", p.Skip(3)) : null, SendMessageOptions.DontRequireReceiver);
+					else go.SendMessage(p[k + 1], p.Length > k + 2 ? string.Join(" ", p.Skip(k + 2)) : null, SendMessageOptions.DontRequireReceiver);
 					Frames(1);
 					break;
 				case "button": GUI.Click(string.Join(" ", p.Skip(1))); Frames(1); break;

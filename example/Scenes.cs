@@ -120,6 +120,7 @@ namespace ShipBreakerHost
 			Add<MainPage>(Obj("MainPage")).settingJs = settingsPrefab.transform;
 			GameCore();
 			GameCenterParts();
+			Scene1.GetComponent<startScreenControl>().menuObj = Scene2.GetComponent<startScreenControl>().menuObj = Menus(Cam);
 		}
 	}
 }
