@@ -111,6 +111,7 @@ namespace ShipBreakerHost
 		{
 			foreach (GameObject g in Engine.objects.ToList())
 				if (g.activeInHierarchy && g.GetComponent<UILabel>() is UILabel l && l.enabled) output.WriteLine(g.path + ": " + l.text.Replace("\n", "\\n"));
+			if (GameObject.Find("/Player") is GameObject player) output.WriteLine("Player at " + player.transform.position);
 			foreach (string d in GUI.drawn) output.WriteLine("OnGUI " + d.Replace("\n", "\\n"));
 		}
 	}
