@@ -295,12 +295,19 @@ namespace ShipBreakerHost
 		/// code expects; the scripts' sprite and myTransform fields point at it, as the prefab's inspector does.</summary>
 		public static GameObject Proto<S>(string name, string tag, int layer, float w, float h, params Type[] scripts) where S : OTSprite
 		{
+			return Proto<S>(name, tag, layer, w, h, null, scripts);
+		}
+
+		/// <summary>The same, with a builder run after the scripts are on, for the prototype's children (colliders, hit zones, ...).</summary>
+		public static GameObject Proto<S>(string name, string tag, int layer, float w, float h, Action<GameObject> build, params Type[] scripts) where S : OTSprite
+		{
 			GameObject g = Engine.Prefab(name, p =>
 			{
 				p.tag = tag; p.layer = layer;
 				p.transform.localScale = new Vector3(w, h, 1);
 				S sprite = Add<S>(p);
 				foreach (Type t in scripts) Wire(p.AddComponent(t), sprite);
+				build?.Invoke(p);
 			});
 			OT.prototypes[name] = g;
 			return g;
@@ -324,7 +331,7 @@ namespace ShipBreakerHost
 			foreach (int i in new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 14, 15 }) Proto<OTSprite>("ObstacleUp" + i, "Obstacle", 0, 0.5f, 0.5f);
 			for (int i = 1; i <= 9; i++) { Proto<OTSprite>("Decal_" + i, "Untagged", 0, 1, 0.5f); Proto<OTSprite>("DecalCeil_" + i, "Untagged", 0, 1, 0.5f); }
 			Proto<OTAnimatingSprite>("Coin", "Coin", 0, 0.25f, 0.25f, typeof(coinFunction));
-			for (int i = 1; i <= 5; i++) Proto<OTAnimatingSprite>("Enemy" + i, "Enemy", 0, 0.5f, 0.5f, typeof(enemyFunctions));
+			for (int i = 1; i <= 5; i++) Proto<OTAnimatingSprite>("Enemy" + i, "Enemy", 0, 0.5f, 0.5f, Enemy, typeof(enemyFunctions));
 			Proto<OTAnimatingSprite>("Shadow", "Shadow", 0, 0.4f, 0.06f);
 			Proto<OTAnimatingSprite>("Energysphere", "EnergySphere", 0, 0.5f, 0.5f, typeof(energysphereFunctions));
 			foreach (string p in new[] { "Jetpack", "Deszka", "Super", "Flash", "Magnet", "Slow", "Godmode", "Battery", "HealthPack" })
@@ -332,8 +339,20 @@ namespace ShipBreakerHost
 			foreach (string d in new[] { "Drone1", "Drone3" }) Proto<OTSprite>(d, "Drone", 0, 0.5f, 0.5f, typeof(droneFunctions));
 		}
 
-		/// <summary>Objects owned by later parts that the run's scripts already reach: the fade (deaths) and the music
-		/// (StartGame turns it off).</summary>
+		/// <summary>An enemy's hit zone (the stomp/hit trigger enemyFunctions switches with the layer it walks on).</summary>
+		static void Enemy(GameObject e)
+		{
+			GameObject hit = Box("Hit", e, 0, 0, 1, 1);
+			hit.tag = "EnemyHit";
+			hit.GetComponent<BoxCollider>().isTrigger = true;
+			enemyFunctions f = e.GetComponent<enemyFunctions>();
+			Add<enemyHitFunctions>(hit).js = f;
+			f.myCollider = hit.GetComponent<BoxCollider>();
+			f.defScaleX = f.defScaleY = 0.5f;
+		}
+
+		/// <summary>Objects owned by later parts that the run's scripts already reach: the fade (deaths), the music
+		/// (StartGame turns it off) and enemyControl (bgControl's far walkers).</summary>
 		static void GamePlaceholders()
 		{
 			GameObject music = Obj("Music");
@@ -349,6 +368,14 @@ namespace ShipBreakerHost
 			f.alphaAnimTime = 0.5f;
 			f.animWaitTime = 0.5f;
 			Fade.SetActive(false);
+			// bgControl sends walkers to the far layers of some background sets
+			enemyControl ec = Add<enemyControl>(Obj("EnemyControl"));
+			ec.enemysNum = 5;
+			ec.maxSpeed = new[] { 5, 7, 9 };
+			ec.layer = GamePlace.transform;
+			ec.layer2 = Layers.transform.Find("Layer2");
+			ec.layer3 = Layers.transform.Find("Layer3");
+			ec.mainCamera = Cam.transform;
 		}
 	}
 }
