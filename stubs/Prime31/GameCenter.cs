@@ -91,6 +91,8 @@ public static class GameCenterBinding
 	{
 		if (!authenticated) return;
 		List<GameCenterScore> list = scores.Where(s => s.category == leaderboardId && s.playerId == playerId).ToList();
-		GameCenterManager.Fire(() => GameCenterManager.OnScoresForPlayer(list));
+		// a player without a score on the board gets no loaded event (the request fails), as the listeners expect one score
+		if (list.Count == 0) Debug.Log("Game Center: no " + leaderboardId + " score for " + playerId);
+		else GameCenterManager.Fire(() => GameCenterManager.OnScoresForPlayer(list));
 	}
 }
