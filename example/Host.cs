@@ -1,8 +1,14 @@
 // The host's command loop: turns typed lines into frames and input, as a player at the phone would.
 using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Reflection.Emit;
+using System.Runtime.CompilerServices;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 
 namespace ShipBreakerHost
@@ -15,10 +21,40 @@ namespace ShipBreakerHost
 
 		public Host(TextWriter output) { this.output = output; }
 
+		static Dictionary<FieldInfo, object> initialStatics;
+
+		/// <summary>Puts every static field of the game's scripts back to its value at the first start, as a new
+		/// process would have it (arrays and lists are copied), so several starts can run in one process.</summary>
+		static void ResetGameStatics()
+		{
+			bool first = initialStatics == null;
+			if (first) initialStatics = new Dictionary<FieldInfo, object>();
+			foreach (Type t in typeof(Settings).Assembly.GetTypes())
+			{
+				if (t.ContainsGenericParameters) continue;
+				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.IsLiteral || f.IsInitOnly) continue;
+					if (first) initialStatics[f] = Copy(f.GetValue(null));
+					else f.SetValue(null, Copy(initialStatics[f]));
+				}
+			}
+		}
+
+		static object Copy(object v)
+		{
+			if (v is Array a) return a.Clone();
+			if (v is UnityScript.Lang.Array l) return new UnityScript.Lang.Array(l.ToArray());
+			return v;
+		}
+
 		/// <summary>Starts the game as the player does: a fresh engine, saves in dataDir, the loading scene.</summary>
 		public void Start(string dataDir, int? seed = null)
 		{
+			ResetStatics();
 			Engine.Reset();
+			ResetGameStatics();
 			Debug.output = output;
 			Directory.CreateDirectory(dataDir);
 			Application.dataPath = Path.GetFullPath(dataDir);
@@ -26,6 +62,23 @@ namespace ShipBreakerHost
 			Scenes.Register();
 			Engine.BeginScene();
 			try { Scenes.Loading(); } finally { Engine.EndScene(); }
+		}
+
+		/// <summary>A fresh start is a fresh process: the game's static fields take their first values again.</summary>
+		static void ResetStatics()
+		{
+			foreach (Type t in typeof(gameControl).Assembly.GetTypes())
+			{
+				if (t.ContainsGenericParameters || t.Name.Contains("<")) continue;
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+				if (t.TypeInitializer == null) continue;
+				DynamicMethod run = new DynamicMethod("cctor", null, Type.EmptyTypes, t.Module, true);
+				ILGenerator il = run.GetILGenerator();
+				il.Emit(OpCodes.Call, t.TypeInitializer);
+				il.Emit(OpCodes.Ret);
+				run.Invoke(null, null);
+			}
 		}
 
 		public void Frames(int n)
@@ -46,7 +99,8 @@ namespace ShipBreakerHost
 			string[] p = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (p.Length == 0 || p[0].StartsWith("#")) return;
 			output.WriteLine("> " + line.Trim());
-			float x = p.Length > 2 ? F(p[1]) : Screen.width / 2f, y = p.Length > 2 ? F(p[2]) : Screen.height / 2f;
+			bool at = p.Length > 2 && (p[0] == "tap" || p[0] == "press");
+			float x = at ? F(p[1]) : Screen.width / 2f, y = at ? F(p[2]) : Screen.height / 2f;
 			switch (p[0])
 			{
 				case "wait": Wait(p.Length > 1 ? F(p[1]) : 1); break;
@@ -87,7 +141,7 @@ namespace ShipBreakerHost
 		{
 			foreach (GameObject g in Engine.objects.ToList())
 				if (g.activeInHierarchy && g.GetComponent<UILabel>() is UILabel l && l.enabled) output.WriteLine(g.path + ": " + l.text.Replace("\n", "\\n"));
-			foreach (string d in GUI.drawn) output.WriteLine("OnGUI " + d);
+			foreach (string d in GUI.drawn) output.WriteLine("OnGUI " + d.Replace("\n", "\\n"));
 		}
 	}
 }

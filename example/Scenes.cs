@@ -119,6 +119,8 @@ namespace ShipBreakerHost
 		{
 			GameObject settingsPrefab = Engine.Prefab("Settings", MakeSettings);
 			Add<MainPage>(Obj("MainPage")).settingJs = settingsPrefab.transform;
+			GameCore();
+			GameCenterParts();
 		}
 	}
 }
