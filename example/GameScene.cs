@@ -323,9 +323,6 @@ namespace ShipBreakerHost
 			for (int i = 2; i <= 9; i++) Proto<OTSprite>("mainBG_" + i, "bgSprite", 0, 5, 5, typeof(bgFunctions));
 			Proto<OTFilledSprite>("mainBG_layer4", "bgStarSprite", 0, 10, 5, typeof(starFunctions));
 			for (int i = 1; i <= 3; i++) Proto<OTAnimatingSprite>("Decor_" + i, "Untagged", 0, 1, 1, typeof(decorFunctions));
-			foreach (int i in new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 16, 17, 18 }) Proto<OTSprite>("ObstacleDown" + i, "Obstacle", 0, 0.5f, 0.5f);
-			foreach (int i in new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 14, 15 }) Proto<OTSprite>("ObstacleUp" + i, "Obstacle", 0, 0.5f, 0.5f);
-			for (int i = 1; i <= 9; i++) { Proto<OTSprite>("Decal_" + i, "Untagged", 0, 1, 0.5f); Proto<OTSprite>("DecalCeil_" + i, "Untagged", 0, 1, 0.5f); }
 			Proto<OTAnimatingSprite>("Coin", "Coin", 0, 0.25f, 0.25f, typeof(coinFunction));
 			for (int i = 1; i <= 5; i++) Proto<OTAnimatingSprite>("Enemy" + i, "Enemy", 0, 0.5f, 0.5f, typeof(enemyFunctions));
 			Proto<OTAnimatingSprite>("Shadow", "Shadow", 0, 0.4f, 0.06f);

@@ -8,7 +8,7 @@ namespace ShipBreakerHost
 	public static partial class Scenes
 	{
 		/// <summary>Heights of the run: sprites on the ground, sprites under the ceiling.</summary>
-		public const float ObstacleDownY = 0.75f, ObstacleUpY = 4.25f;
+		public const float ObstacleDownY = 0.83f, ObstacleUpY = 4.17f;
 		public static readonly int[] ObstaclesDown = { 1, 2, 3, 4, 5, 6, 7, 8, 12, 13, 16, 17, 18 }, ObstaclesUp = { 1, 2, 3, 4, 5, 9, 10, 11, 14, 15 };
 		public static readonly int[] LoopsDown = { 9, 10, 11 }, LoopsUp = { 6, 7, 8 };
 
@@ -19,11 +19,12 @@ namespace ShipBreakerHost
 				new groupListClass { name = "Normal" }, new groupListClass { name = "Rocketeer" }, new groupListClass { name = "Deszkas" } };
 		}
 
-		/// <summary>The spawners and their prototypes. Things are made at spawn.x - 1.5, just past the view's right edge.</summary>
-		public static void Obstacles(GameObject camera, GameObject place, GameObject guiLayer)
+		/// <summary>The spawners and the prototypes they make: obstacles and decals come from here, the core's coin
+		/// prototype gets its pickup trigger. Things are made at SpawnPoint.x - 1.5, just past the view's right edge.</summary>
+		public static void Obstacles()
 		{
-			Transform spawn = Obj("SpawnPoint", camera, 7).transform;
-			GameObject layer = Obj("Obstacles", place);
+			Transform spawn = Obj("SpawnPoint", Cam, 7).transform;
+			GameObject layer = Obj("Obstacles", GamePlace);
 			Add<loopAnimHelperFunction>(layer);
 			Add<obstaclegroupControl>(Obj("obstaclegroupControl"));
 			obstacleControl oc = Add<obstacleControl>(Obj("obstacleControl"));
@@ -34,64 +35,44 @@ namespace ShipBreakerHost
 			dc.layer = layer.transform; dc.mainCamera = spawn;
 			dc.decalsDown = dc.decalsUp = new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 };
 			coinControl cc = Add<coinControl>(Obj("coinControl"));
-			cc.layer = Obj("Coins", place).transform; cc.mainCamera = spawn;
+			cc.layer = Obj("Coins", GamePlace).transform; cc.mainCamera = spawn;
 			cc.Coins = new[] { new Coin("Coin", 100) };
 
-			foreach (int id in ObstaclesDown) Obstacle("ObstacleDown" + id, ObstacleDownY, false);
-			foreach (int id in ObstaclesUp) Obstacle("ObstacleUp" + id, ObstacleUpY, false);
-			foreach (int id in LoopsDown) Obstacle("ObstacleDown" + id, ObstacleDownY, true);
-			foreach (int id in LoopsUp) Obstacle("ObstacleUp" + id, ObstacleUpY, true);
-			GameObject down4 = OT.prototypes["ObstacleDown4"];
-			obstacle4Functions o4 = Add<obstacle4Functions>(down4);
-			o4.sprite = down4.GetComponent<OTAnimatingSprite>(); o4.minY = ObstacleDownY; o4.maxY = ObstacleDownY + 1;
-			foreach (string n in new[] { "ObstacleDown5", "ObstacleUp5" }) { obstacleTurning t = Add<obstacleTurning>(OT.prototypes[n]); t.onIndex = 0; t.offIndex = 1; }
-			for (int i = 1; i <= 9; i++) { Decal("Decal_" + i, ObstacleDownY - 0.2f); Decal("DecalCeil_" + i, ObstacleUpY + 0.2f); }
-
-			OT.prototypes["Coin"] = Engine.Prefab("Coin", g =>
+			foreach (int id in ObstaclesDown) Obstacle("ObstacleDown" + id, ObstacleDownY, typeof(obstacleFunctions));
+			foreach (int id in ObstaclesUp) Obstacle("ObstacleUp" + id, ObstacleUpY, typeof(obstacleFunctions));
+			foreach (int id in LoopsDown) Obstacle("ObstacleDown" + id, ObstacleDownY, typeof(obstacleFunctionsLoop));
+			foreach (int id in LoopsUp) Obstacle("ObstacleUp" + id, ObstacleUpY, typeof(obstacleFunctionsLoop));
+			obstacle4Functions o4 = Add<obstacle4Functions>(OT.prototypes["ObstacleDown4"]);
+			Wire(o4, o4.GetComponent<OTAnimatingSprite>());
+			o4.minY = ObstacleDownY; o4.maxY = ObstacleDownY + 0.8f;
+			foreach (string n in new[] { "ObstacleDown5", "ObstacleUp5" }) Add<obstacleTurning>(OT.prototypes[n]).offIndex = 1;
+			for (int i = 1; i <= 9; i++)
 			{
-				g.tag = "Coin";
-				g.transform.localScale = new Vector3(0.25f, 0.25f, 1);
-				Add<Renderer>(g);
-				coinFunction f = Add<coinFunction>(g);
-				f.sprite = Add<OTAnimatingSprite>(g); f.myTransform = g.transform;
-				GameObject hit = Obj("CoinHit", g);
-				hit.layer = 9;
-				Add<BoxCollider>(hit).isTrigger = true;
-				Add<coinHitFunction>(hit).Value = 1;
-			});
-			HitEffects(layer, guiLayer);
+				Proto<OTAnimatingSprite>("Decal_" + i, "Untagged", 0, 1, 0.2f, typeof(decorFunctions)).transform.position = new Vector3(0, 0.68f, 0);
+				Proto<OTAnimatingSprite>("DecalCeil_" + i, "Untagged", 0, 1, 0.2f, typeof(decorFunctions)).transform.position = new Vector3(0, 4.32f, 0);
+			}
+			GameObject hit = Child("CoinHit", OT.prototypes["Coin"], "Untagged");
+			hit.layer = 9;
+			Add<coinHitFunction>(hit).Value = 1;
+			HitEffects(layer, UI);
+		}
+
+		/// <summary>A prototype's child with a trigger box the size of its sprite.</summary>
+		static GameObject Child(string name, GameObject proto, string tag)
+		{
+			GameObject c = Engine.Prefab(name);
+			c.transform.parent = proto.transform;
+			c.tag = tag;
+			Add<BoxCollider>(c).isTrigger = true;
+			return c;
 		}
 
 		/// <summary>A hazard: a sprite whose child trigger (tag helperDeath) costs the player a life.</summary>
-		static void Obstacle(string name, float y, bool loop)
+		static void Obstacle(string name, float y, System.Type script)
 		{
-			OT.prototypes[name] = Engine.Prefab(name, g =>
-			{
-				g.tag = "Obstacle";
-				g.transform.position = new Vector3(0, y, 0);
-				g.transform.localScale = new Vector3(0.4f, 0.5f, 1);
-				Add<Renderer>(g);
-				OTAnimatingSprite s = Add<OTAnimatingSprite>(g);
-				GameObject hit = Obj("Hit", g);
-				hit.tag = "helperDeath";
-				BoxCollider c = Add<BoxCollider>(hit);
-				c.isTrigger = true;
-				if (loop) { obstacleFunctionsLoop f = Add<obstacleFunctionsLoop>(g); f.sprite = s; f.myTransform = g.transform; f.myCollider = c; }
-				else { obstacleFunctions f = Add<obstacleFunctions>(g); f.sprite = s; f.myTransform = g.transform; f.myCollider = c; }
-			});
-		}
-
-		/// <summary>A decal: a sprite on the ground or the ceiling, given back to its pool when it leaves the view.</summary>
-		static void Decal(string name, float y)
-		{
-			OT.prototypes[name] = Engine.Prefab(name, g =>
-			{
-				g.transform.position = new Vector3(0, y, 0);
-				g.transform.localScale = new Vector3(0.5f, 0.2f, 1);
-				Add<Renderer>(g);
-				decorFunctions f = Add<decorFunctions>(g);
-				f.sprite = Add<OTAnimatingSprite>(g); f.myTransform = g.transform;
-			});
+			GameObject g = Proto<OTAnimatingSprite>(name, "Obstacle", 0, 0.4f, 0.5f, script);
+			g.transform.position = new Vector3(0, y, 0);
+			script.GetField("myCollider").SetValue(g.GetComponent(script), Child("Hit", g, "helperDeath").GetComponent<BoxCollider>());
 		}
 
 		/// <summary>hitControl and the effect prefabs it pools: a particle puff with a sound, and the "+1" coin label.</summary>

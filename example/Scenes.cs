@@ -120,6 +120,7 @@ namespace ShipBreakerHost
 			GameObject settingsPrefab = Engine.Prefab("Settings", MakeSettings);
 			Add<MainPage>(Obj("MainPage")).settingJs = settingsPrefab.transform;
 			GameCore();
+			Obstacles();
 			GameCenterParts();
 		}
 	}
