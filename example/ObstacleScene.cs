@@ -62,6 +62,7 @@ namespace ShipBreakerHost
 		{
 			GameObject c = Engine.Prefab(name);
 			c.transform.parent = proto.transform;
+			c.transform.localPosition = Vector3.zero;
 			c.tag = tag;
 			Add<BoxCollider>(c).isTrigger = true;
 			return c;
