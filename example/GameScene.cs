@@ -128,7 +128,6 @@ namespace ShipBreakerHost
 			c.startscreen2 = KarakterGroup.transform;
 			c.actBg = "scifi_startscreen_01";
 			c.nextBg = "scifi_startscreen_02";
-			c.menuObj = Obj("Menu", s);
 			c.BestDistLabelObj = Label("BestDist", s).gameObject;
 			c.effects = Obj("Effects", s);
 			c.MusicObj = Obj("StartMusic", s);

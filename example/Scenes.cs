@@ -122,6 +122,7 @@ namespace ShipBreakerHost
 			GameCore();
 			Obstacles();
 			GameCenterParts();
+			Scene1.GetComponent<startScreenControl>().menuObj = Scene2.GetComponent<startScreenControl>().menuObj = Menus(Cam);
 		}
 	}
 }
