@@ -9,7 +9,7 @@ public class ObstacleTests
 	static int Active(string name) { return Engine.objects.Count(g => g.name == name && g.activeInHierarchy); }
 	static int Active(string prefix, int from, int to) { return Enumerable.Range(from, to - from + 1).Sum(i => Active(prefix + i)); }
 
-	static Play Run() { return new Play().ToGame().Do("button No", "wait 0.5", "send StartScreen StartGame", "wait 6"); }
+	static Play Run() { return new Play().ToGame().Do("wait 0.5", "send StartScreen StartGame", "wait 6"); }
 	static GameObject[] Live(string kind) { return Engine.objects.Where(g => g.activeInHierarchy && Regex.IsMatch(g.name, "^" + kind + "[0-9]*$")).ToArray(); }
 
 	[Fact]
@@ -35,7 +35,7 @@ public class ObstacleTests
 		Assert.Equal(new[] { "Coin", "DecalCeil_", "Decal_", "ObstacleDown", "ObstacleUp" }, seen.OrderBy(n => n, System.StringComparer.Ordinal));
 		Assert.True(edge > 4.44f, "groups spawn past the view's right edge");
 		Assert.True(playerControl.playerLife < 3 && gameControl.deads[1]);
-		Assert.DoesNotContain("Exception", p.Log.Substring(p.Log.IndexOf("> button")));
+		Assert.DoesNotContain("Error", p.Log.Substring(p.Log.IndexOf("> send")));
 	}
 
 	[Fact]
