@@ -329,8 +329,8 @@ namespace ShipBreakerHost
 			foreach (string d in new[] { "Drone1", "Drone3" }) Proto<OTSprite>(d, "Drone", 0, 0.5f, 0.5f, typeof(droneFunctions));
 		}
 
-		/// <summary>Objects owned by later parts that the run's scripts already reach: the fade (deaths), the music
-		/// (StartGame turns it off) and the more-chance stock list (read when a run starts).</summary>
+		/// <summary>Objects owned by later parts that the run's scripts already reach: the fade (deaths) and the music
+		/// (StartGame turns it off).</summary>
 		static void GamePlaceholders()
 		{
 			GameObject music = Obj("Music");
@@ -346,11 +346,6 @@ namespace ShipBreakerHost
 			f.alphaAnimTime = 0.5f;
 			f.animWaitTime = 0.5f;
 			Fade.SetActive(false);
-			// the menu's component is switched off in the inspector until the menus are built: its Awake hands the stock list over
-			MoreChanceMenuControl more = Add<MoreChanceMenuControl>(Obj("MoreChanceList"));
-			more.enabled = false;
-			more.itemlist = new MoreChanceItemClass[MoreChanceIds.Length];
-			for (int i = 0; i < MoreChanceIds.Length; i++) more.itemlist[i] = new MoreChanceItemClass { name = MoreChanceIds[i], shopId = MoreChanceIds[i], price = 500 };
 		}
 	}
 }
