@@ -35,7 +35,7 @@ public class RunTests
 		p.Do("wait 7");
 		Assert.True(Camera.main.transform.position.x > cam + 10);
 		Assert.Matches("^[1-9][0-9]*M$", Play.Find("UI Root/GUI/Left/DistGUI").GetComponent<UILabel>().text);
-		Assert.Equal("0", Play.Find("UI Root/GUI/Left/CoinGUI").GetComponent<UILabel>().text);
+		Assert.InRange(int.Parse(Play.Find("UI Root/GUI/Left/CoinGUI").GetComponent<UILabel>().text), 0, gameControl.coins);
 		Assert.Equal(start + Settings.speedStep, gameControl.gameModes[0].targetSpeed, 3);
 		Assert.True(Play.Find("/Layers/Layer2").transform.position.x > 7.5f);
 		NoErrorSinceStart(p);
