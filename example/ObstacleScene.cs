@@ -30,13 +30,11 @@ namespace ShipBreakerHost
 			obstacleControl oc = Add<obstacleControl>(Obj("obstacleControl"));
 			oc.layer = layer.transform; oc.mainCamera = spawn;
 			oc.obstaclesDown = ObstaclesDown; oc.obstaclesUp = ObstaclesUp;
-			oc.obstaclesNum = ObstaclesDown.Length + ObstaclesUp.Length;
 			decalsControl dc = Add<decalsControl>(Obj("decalsControl"));
 			dc.layer = layer.transform; dc.mainCamera = spawn;
 			dc.decalsDown = dc.decalsUp = new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 };
 			coinControl cc = Add<coinControl>(Obj("coinControl"));
 			cc.layer = Obj("Coins", GamePlace).transform; cc.mainCamera = spawn;
-			cc.Coins = new[] { new Coin("Coin", 100) };
 
 			foreach (int id in ObstaclesDown) Obstacle("ObstacleDown" + id, ObstacleDownY, typeof(obstacleFunctions));
 			foreach (int id in ObstaclesUp) Obstacle("ObstacleUp" + id, ObstacleUpY, typeof(obstacleFunctions));
