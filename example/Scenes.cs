@@ -46,6 +46,7 @@ namespace ShipBreakerHost
 			Add<loadingbarFunction>(Obj("LoadingBar", ui, -300, -250));
 			UILabel tip = Label("Tip", ui);
 			Add<labelControl>(tip.gameObject).label = tip;
+			GroupLists();
 		}
 
 		/// <summary>The "Settings" object: Settings, SaveLoadData and PlayerStat with the stats schema.</summary>
@@ -119,6 +120,7 @@ namespace ShipBreakerHost
 			GameObject settingsPrefab = Engine.Prefab("Settings", MakeSettings);
 			Add<MainPage>(Obj("MainPage")).settingJs = settingsPrefab.transform;
 			GameCore();
+			Obstacles();
 			GameCenterParts();
 			Scene1.GetComponent<startScreenControl>().menuObj = Scene2.GetComponent<startScreenControl>().menuObj = Menus(Cam);
 		}
