@@ -13,8 +13,6 @@ namespace ShipBreakerHost
 		public static GameObject Cam, UI, GUIgo, Scene1, Scene2, StartBg, KarakterGroup, PlayerCtl, Fade, GamePlace, Layers;
 		public static gameControl GameCtl;
 
-		public static T Sprite<T>(GameObject g) where T : OTSprite { Add<MeshRenderer>(g); return Add<T>(g); }
-
 		public static OTAnimation Anim(string name, float fps, params object[] sets)
 		{
 			OTAnimation a = Add<OTAnimation>(Obj(name, GameObject.Find("/Animations") ?? Obj("Animations")));
@@ -99,13 +97,13 @@ namespace ShipBreakerHost
 		{
 			StartBg = Obj("StartBg", null, 4.44f, 2.5f);
 			StartBg.tag = "startScreen";
-			Sprite<OTSprite>(StartBg).size = new Vector2(8.88f, 5);
+			Add<OTSprite>(StartBg).size = new Vector2(8.88f, 5);
 			Add<startbgFunctions>(StartBg);
 
 			KarakterGroup = Obj("Karakter");
 			KarakterGroup.tag = "startScreen";
 			GameObject k = Obj("Karakter", KarakterGroup, 2, 0.88f, -1);
-			Sprite<OTAnimatingSprite>(k).animation = Anim("KarakterAnim", 30, "idle", 10, "standup", 15, "runin", 30, "jump", 15);
+			Add<OTAnimatingSprite>(k).animation = Anim("KarakterAnim", 30, "idle", 10, "standup", 15, "runin", 30, "jump", 15);
 			Add<startbgFunctions>(k);
 			karakterControl kc = Add<karakterControl>(k);
 			kc.waitAnimTime = 0.5f;
@@ -146,7 +144,7 @@ namespace ShipBreakerHost
 			t.alphaAnimTime = 0.5f;
 			t.animWaitTime = 0.5f;
 			GameObject red = Obj("RedLight", s, 7, 4);
-			Sprite<OTSprite>(red);
+			Add<OTSprite>(red);
 			redlightControl r = Add<redlightControl>(red);
 			r.alphaAnimTime = 0.4f;
 			r.animWaitTime = 1;
@@ -156,7 +154,7 @@ namespace ShipBreakerHost
 			rl.times = new[] { 1f, 2f };
 			rl.activeTime = 0.2f;
 			GameObject zarlat = Obj("RobotZarlat", s, 2.5f, 3.5f);
-			Sprite<OTAnimatingSprite>(zarlat).animation = Anim("ZarlatAnim", 30, "Anim", 8);
+			Add<OTAnimatingSprite>(zarlat).animation = Anim("ZarlatAnim", 30, "Anim", 8);
 			zarlat.GetComponent<OTAnimatingSprite>().animationFrameset = "Anim";
 			zarlat.GetComponent<OTAnimatingSprite>().looping = false;
 			Add<robotzarlat_control>(zarlat).animWaitTime = 1.5f;
@@ -220,7 +218,7 @@ namespace ShipBreakerHost
 			pc.shadowPrefab = Engine.Prefab("playerShadow", g =>
 			{
 				g.transform.localScale = new Vector3(0.3f, 0.06f, 1);
-				Sprite<OTAnimatingSprite>(g).animation = shadow;
+				Add<OTAnimatingSprite>(g).animation = shadow;
 			});
 			string[] turns = { "Normal", "12", "Plaff", "10", "Turn1", "10", "Turn2", "10", "Up", "8" };
 			OTAnimation[] forms = new OTAnimation[6];
@@ -253,10 +251,10 @@ namespace ShipBreakerHost
 			f.sounds = Clips(14);
 			f.audio1 = Add<AudioSource>(p);
 			f.audio2 = Add<AudioSource>(p);
-			foreach (string n in new[] { "Head", "Hand", "Foot" }) Sprite<OTAnimatingSprite>(Obj("Player_" + n, p));
-			for (int i = 0; i < forms.Length; i++) Sprite<OTAnimatingSprite>(Obj("Player_" + PlayerForms[i], p)).animation = forms[i];
+			foreach (string n in new[] { "Head", "Hand", "Foot" }) Add<OTAnimatingSprite>(Obj("Player_" + n, p));
+			for (int i = 0; i < forms.Length; i++) Add<OTAnimatingSprite>(Obj("Player_" + PlayerForms[i], p)).animation = forms[i];
 			Add<ParticleEmitter>(Obj("Trail", p.transform.Find("Player_Deszka").gameObject)).emit = false;
-			Sprite<OTAnimatingSprite>(Obj("RocketStart", p, 0, -0.4f));
+			Add<OTAnimatingSprite>(Obj("RocketStart", p, 0, -0.4f));
 		}
 
 		static object[] Sets(string[] pairs)
@@ -297,12 +295,19 @@ namespace ShipBreakerHost
 		/// code expects; the scripts' sprite and myTransform fields point at it, as the prefab's inspector does.</summary>
 		public static GameObject Proto<S>(string name, string tag, int layer, float w, float h, params Type[] scripts) where S : OTSprite
 		{
+			return Proto<S>(name, tag, layer, w, h, null, scripts);
+		}
+
+		/// <summary>The same, with a builder run after the scripts are on, for the prototype's children (colliders, hit zones, ...).</summary>
+		public static GameObject Proto<S>(string name, string tag, int layer, float w, float h, Action<GameObject> build, params Type[] scripts) where S : OTSprite
+		{
 			GameObject g = Engine.Prefab(name, p =>
 			{
 				p.tag = tag; p.layer = layer;
 				p.transform.localScale = new Vector3(w, h, 1);
-				S sprite = Sprite<S>(p);
+				S sprite = Add<S>(p);
 				foreach (Type t in scripts) Wire(p.AddComponent(t), sprite);
+				build?.Invoke(p);
 			});
 			OT.prototypes[name] = g;
 			return g;
@@ -322,11 +327,8 @@ namespace ShipBreakerHost
 			for (int i = 2; i <= 9; i++) Proto<OTSprite>("mainBG_" + i, "bgSprite", 0, 5, 5, typeof(bgFunctions));
 			Proto<OTFilledSprite>("mainBG_layer4", "bgStarSprite", 0, 10, 5, typeof(starFunctions));
 			for (int i = 1; i <= 3; i++) Proto<OTAnimatingSprite>("Decor_" + i, "Untagged", 0, 1, 1, typeof(decorFunctions));
-			foreach (int i in new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 16, 17, 18 }) Proto<OTSprite>("ObstacleDown" + i, "Obstacle", 0, 0.5f, 0.5f);
-			foreach (int i in new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 14, 15 }) Proto<OTSprite>("ObstacleUp" + i, "Obstacle", 0, 0.5f, 0.5f);
-			for (int i = 1; i <= 9; i++) { Proto<OTSprite>("Decal_" + i, "Untagged", 0, 1, 0.5f); Proto<OTSprite>("DecalCeil_" + i, "Untagged", 0, 1, 0.5f); }
 			Proto<OTAnimatingSprite>("Coin", "Coin", 0, 0.25f, 0.25f, typeof(coinFunction));
-			for (int i = 1; i <= 5; i++) Proto<OTAnimatingSprite>("Enemy" + i, "Enemy", 0, 0.5f, 0.5f, typeof(enemyFunctions));
+			for (int i = 1; i <= 5; i++) Proto<OTAnimatingSprite>("Enemy" + i, "Enemy", 0, 0.5f, 0.5f, Enemy, typeof(enemyFunctions));
 			Proto<OTAnimatingSprite>("Shadow", "Shadow", 0, 0.4f, 0.06f);
 			Proto<OTAnimatingSprite>("Energysphere", "EnergySphere", 0, 0.5f, 0.5f, typeof(energysphereFunctions));
 			foreach (string p in new[] { "Jetpack", "Deszka", "Super", "Flash", "Magnet", "Slow", "Godmode", "Battery", "HealthPack" })
@@ -334,15 +336,27 @@ namespace ShipBreakerHost
 			foreach (string d in new[] { "Drone1", "Drone3" }) Proto<OTSprite>(d, "Drone", 0, 0.5f, 0.5f, typeof(droneFunctions));
 		}
 
+		/// <summary>An enemy's hit zone (the stomp/hit trigger enemyFunctions switches with the layer it walks on).</summary>
+		static void Enemy(GameObject e)
+		{
+			GameObject hit = Box("Hit", e, 0, 0, 1, 1);
+			hit.tag = "EnemyHit";
+			hit.GetComponent<BoxCollider>().isTrigger = true;
+			enemyFunctions f = e.GetComponent<enemyFunctions>();
+			Add<enemyHitFunctions>(hit).js = f;
+			f.myCollider = hit.GetComponent<BoxCollider>();
+			f.defScaleX = f.defScaleY = 0.5f;
+		}
+
 		/// <summary>Objects owned by later parts that the run's scripts already reach: the fade (deaths), the music
-		/// (StartGame turns it off) and the more-chance stock list (read when a run starts).</summary>
+		/// (StartGame turns it off) and enemyControl (bgControl's far walkers).</summary>
 		static void GamePlaceholders()
 		{
 			GameObject music = Obj("Music");
 			Add<AudioSource>(music);
 			Add<musicControl>(music).musics = Clips(3);
 			Fade = Obj("Fade", Cam, 0, 0, 1);
-			Sprite<OTSprite>(Fade).alpha = 0;
+			Add<OTSprite>(Fade).alpha = 0;
 			fadeFunction f = Add<fadeFunction>(Fade);
 			f.mainCamera = Cam.transform;
 			f.scene1 = Scene1;
@@ -351,11 +365,14 @@ namespace ShipBreakerHost
 			f.alphaAnimTime = 0.5f;
 			f.animWaitTime = 0.5f;
 			Fade.SetActive(false);
-			// the menu's component is switched off in the inspector until the menus are built: its Awake hands the stock list over
-			MoreChanceMenuControl more = Add<MoreChanceMenuControl>(Obj("MoreChanceList"));
-			more.enabled = false;
-			more.itemlist = new MoreChanceItemClass[MoreChanceIds.Length];
-			for (int i = 0; i < MoreChanceIds.Length; i++) more.itemlist[i] = new MoreChanceItemClass { name = MoreChanceIds[i], shopId = MoreChanceIds[i], price = 500 };
+			// bgControl sends walkers to the far layers of some background sets
+			enemyControl ec = Add<enemyControl>(Obj("EnemyControl"));
+			ec.enemysNum = 5;
+			ec.maxSpeed = new[] { 5, 7, 9 };
+			ec.layer = GamePlace.transform;
+			ec.layer2 = Layers.transform.Find("Layer2");
+			ec.layer3 = Layers.transform.Find("Layer3");
+			ec.mainCamera = Cam.transform;
 		}
 	}
 }

@@ -50,23 +50,11 @@ namespace ShipBreakerHost
 				});
 			}
 
-			enemyControl ec = Add<enemyControl>(Obj("enemyControl"));
-			ec.enemysNum = 5; ec.maxSpeed = new[] { 5, 7, 9 };
+			// the core's enemyControl and enemy prototypes: group lines make walkers at the spawn point, with their framesets
+			enemyControl ec = GameObject.Find("/EnemyControl").GetComponent<enemyControl>();
 			ec.layer = layer; ec.mainCamera = spawn;
-			ec.layer2 = Layers.transform.Find("Layer2"); ec.layer3 = Layers.transform.Find("Layer3");
 			OTAnimation enemyAnim = Anim("EnemyAnim", 24, "Move", 12, "Idle1", 10, "Idle2", 10, "Idle3", 10, "Plaff", 8);
-			for (int i = 1; i <= 5; i++)
-				OT.prototypes["Enemy" + i] = Engine.Prefab("Enemy" + i, g =>
-				{
-					g.tag = "Enemy";
-					g.transform.localScale = new Vector3(0.5f, 0.5f, 1);
-					enemyFunctions f = Add<enemyFunctions>(g);
-					f.myTransform = g.transform; f.mySprite = Add<OTAnimatingSprite>(g);
-					f.mySprite.animation = enemyAnim;
-					f.defScaleX = f.defScaleY = 0.5f;
-					f.myCollider = Trigger(g, "Hit", "EnemyHit", 0.6f, 0.8f);
-					Add<enemyHitFunctions>(f.myCollider.gameObject).js = f;
-				});
+			for (int i = 1; i <= 5; i++) OT.prototypes["Enemy" + i].GetComponent<OTAnimatingSprite>().animation = enemyAnim;
 
 			droneControl dc = Add<droneControl>(Obj("droneControl"));
 			dc.layer = layer; dc.mainCamera = spawn;

@@ -120,9 +120,9 @@ namespace ShipBreakerHost
 			GameObject settingsPrefab = Engine.Prefab("Settings", MakeSettings);
 			Add<MainPage>(Obj("MainPage")).settingJs = settingsPrefab.transform;
 			GameCore();
+			Obstacles();
 			GameCenterParts();
 			Scene1.GetComponent<startScreenControl>().menuObj = Scene2.GetComponent<startScreenControl>().menuObj = Menus(Cam);
-			Obstacles(Cam, GamePlace, GUIgo);
 			Powerups();
 		}
 	}
