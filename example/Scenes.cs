@@ -89,6 +89,7 @@ namespace ShipBreakerHost
 			"transformflash", "Flash transforms", "transformgod", "God modes",
 			"double_coin", "Double coins used", "second_chance", "Second chances used", "rocket_start_01", "Rocket starts 400 m used",
 			"rocket_start_02", "Rocket starts 600 m used", "rocket_start_03", "Rocket starts 800 m used",
+			"powerupbreak", "Slow power-ups", "powerupmagnet", "Magnet power-ups", "powerupbattery", "Battery power-ups",
 		};
 
 		/// <summary>Every (table, id) the scripts use. Table 0 "player" survives a reset; table 7 holds the averages
@@ -103,7 +104,10 @@ namespace ShipBreakerHost
 				Table("player", "Player", "coin", "Coins", "xp", "XP", "level", "Level", "levelstart", "Level start", "nextlevel", "Next level"),
 				Table("sum", "Summary", SumPairs),
 				Table("best", "Best", "dist", "Best distance", "distfloor", "Best on the floor", "distceil", "Best on the ceiling",
-					"distair", "Best in the air", "headshot", "Most headshots", "doubleheadshot", "Most double headshots", "tripleheadshot", "Most triple headshots"),
+					"distair", "Best in the air", "headshot", "Most headshots", "doubleheadshot", "Most double headshots", "tripleheadshot", "Most triple headshots",
+					"time", "Longest game", "coin", "Most coins", "item", "Most items", "distrocket", "Best with jetpack", "distairboard", "Best with airboard",
+					"distsuper", "Best as super", "transformrocket", "Most jetpacks", "transformairboard", "Most airboards", "transformflash", "Most flashes",
+					"transformsuper", "Most supers", "transformgod", "Most god modes", "powerupbreak", "Most slows", "powerupmagnet", "Most magnets", "powerupbattery", "Most batteries"),
 				Table("shoes", "Shoes", ShoesIds),
 				Table("death", "Deaths", "deathalien", "Killed by aliens", "deathobstacle", "Killed by obstacles", "deathenergy", "Out of energy"),
 				Table("lucky", "Lucky wheel", lucky.ToArray()),
@@ -120,6 +124,7 @@ namespace ShipBreakerHost
 			GameObject settingsPrefab = Engine.Prefab("Settings", MakeSettings);
 			Add<MainPage>(Obj("MainPage")).settingJs = settingsPrefab.transform;
 			GameCore();
+			AfterRun();
 		}
 	}
 }

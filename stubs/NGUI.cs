@@ -34,7 +34,7 @@ public class UISpriteAnimation : MonoBehaviour
 	public string namePrefix = "";
 }
 
-public class UICamera : Behaviour { }
+public class UICamera : MonoBehaviour { } // scripts switch it with (GetComponent("UICamera") as MonoBehaviour).enabled
 
 public class UIGrid : MonoBehaviour
 {

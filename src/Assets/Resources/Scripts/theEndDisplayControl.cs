@@ -267,6 +267,7 @@ if (Application.platform==RuntimePlatform.Android && Input.GetKeyUp(KeyCode.Esca
 	
 	public virtual void PopupReview() {
 		var buttons = new string[]{"I want!","No, thanks"};
+		EtceteraBinding.showAlertWithTitleMessageAndButtons("Free coins", "Review ShipBreaker and get 1000 coins!", buttons);
 	}
 	
 
