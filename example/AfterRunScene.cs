@@ -87,7 +87,11 @@ namespace ShipBreakerHost
 		{
 			GameObject e = Obj("TheEnd", null, 0, 10);
 			Add<AudioSource>(e);
+			// the data sheet's script comes first on the end screen's object: it reads the XP and level before the
+			// end screen adds the run's, then counts them up (iTween on this object)
+			enddatasheetFunctions d = Add<enddatasheetFunctions>(e);
 			theEndDisplayControl c = Add<theEndDisplayControl>(e);
+			c.datasheet = e;
 			c.mainCamera = Cam.transform;
 			c.cameraFade = fade;
 			c.buttonSound = new AudioClip { name = "button" };
@@ -114,8 +118,6 @@ namespace ShipBreakerHost
 			c.smallPicText = Label("PicText", e, "Tap to zoom").gameObject;
 
 			GameObject sheet = Obj("DataSheet", e, 0, 100);
-			enddatasheetFunctions d = Add<enddatasheetFunctions>(sheet);
-			c.datasheet = sheet;
 			d.headIcon = Add<UISprite>(Obj("Head", sheet, -200, 0));
 			d.lvlLabel = Label("Level", sheet);
 			d.xpLabel = Label("Xp", sheet);
