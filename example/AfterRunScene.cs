@@ -17,19 +17,9 @@ namespace ShipBreakerHost
 			fadeFunction fade = Fade.GetComponent<fadeFunction>();
 			fade.luckywheel = LuckyWheel(fade);
 			fade.endscene = TheEnd(fade);
-			// parts of other jobs that the end screen and gameControl's restart call, made here while the scene has none:
-			// the achievements (the menus' list), the friends' best-distance markers and the power-up spawner
-			if (None<AchievementsControl>()) Add<AchievementsControl>(Obj("AchievementsControl")).defAchievements = new AchievementsClass[0];
-			if (None<DisplayControl>())
-			{
-				DisplayControl d = Add<DisplayControl>(Obj("DisplayControl"));
-				d.layer = GamePlace.transform;
-				d.prefab = Engine.Prefab("Display", g => { g.tag = "Display"; Label("Label", g); });
-			}
-			if (None<powerupControl>()) Add<powerupControl>(Obj("PowerupControl")).PowerUps = new PowerUp[0];
+			// gameControl's restart calls the power-up spawner: made here while the scene has none
+			if (Resources.FindObjectsOfTypeAll(typeof(powerupControl)).Length == 0) Add<powerupControl>(Obj("PowerupControl")).PowerUps = new PowerUp[0];
 		}
-
-		static bool None<T>() where T : Object { return Resources.FindObjectsOfTypeAll(typeof(T)).Length == 0; }
 
 		static GameObject LuckyWheel(fadeFunction fade)
 		{

@@ -1,14 +1,10 @@
 // The host's command loop: turns typed lines into frames and input, as a player at the phone would.
 using System;
-using System.Collections.Generic;
 using System.Reflection;
 using System.Reflection.Emit;
-using System.Runtime.CompilerServices;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Reflection.Emit;
 using UnityEngine;
 
 namespace ShipBreakerHost
@@ -21,40 +17,11 @@ namespace ShipBreakerHost
 
 		public Host(TextWriter output) { this.output = output; }
 
-		static Dictionary<FieldInfo, object> initialStatics;
-
-		/// <summary>Puts every static field of the game's scripts back to its value at the first start, as a new
-		/// process would have it (arrays and lists are copied), so several starts can run in one process.</summary>
-		static void ResetGameStatics()
-		{
-			bool first = initialStatics == null;
-			if (first) initialStatics = new Dictionary<FieldInfo, object>();
-			foreach (Type t in typeof(Settings).Assembly.GetTypes())
-			{
-				if (t.ContainsGenericParameters) continue;
-				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (f.IsLiteral || f.IsInitOnly) continue;
-					if (first) initialStatics[f] = Copy(f.GetValue(null));
-					else f.SetValue(null, Copy(initialStatics[f]));
-				}
-			}
-		}
-
-		static object Copy(object v)
-		{
-			if (v is Array a) return a.Clone();
-			if (v is UnityScript.Lang.Array l) return new UnityScript.Lang.Array(l.ToArray());
-			return v;
-		}
-
 		/// <summary>Starts the game as the player does: a fresh engine, saves in dataDir, the loading scene.</summary>
 		public void Start(string dataDir, int? seed = null)
 		{
 			ResetStatics();
 			Engine.Reset();
-			ResetGameStatics();
 			Debug.output = output;
 			Directory.CreateDirectory(dataDir);
 			Application.dataPath = Path.GetFullPath(dataDir);
@@ -120,9 +87,12 @@ namespace ShipBreakerHost
 					break;
 				case "send":
 					if (p.Length < 3) { output.WriteLine("usage: send PATH METHOD [ARG]"); break; }
-					GameObject go = GameObject.Find(p[1]);
+					// the path may hold spaces ("List/Item - Helmet"): the longest run of words naming an object
+					GameObject go = null;
+					int k = p.Length - 2;
+					while (k > 0 && (go = GameObject.Find(string.Join(" ", p, 1, k))) == null) k--;
 					if (go == null) output.WriteLine("no active object " + p[1]);
-					else go.SendMessage(p[2], p.Length > 3 ? string.Join(" ", p.Skip(3)) : null, SendMessageOptions.DontRequireReceiver);
+					else go.SendMessage(p[k + 1], p.Length > k + 2 ? string.Join(" ", p.Skip(k + 2)) : null, SendMessageOptions.DontRequireReceiver);
 					Frames(1);
 					break;
 				case "button": GUI.Click(string.Join(" ", p.Skip(1))); Frames(1); break;
@@ -141,7 +111,7 @@ namespace ShipBreakerHost
 		{
 			foreach (GameObject g in Engine.objects.ToList())
 				if (g.activeInHierarchy && g.GetComponent<UILabel>() is UILabel l && l.enabled) output.WriteLine(g.path + ": " + l.text.Replace("\n", "\\n"));
-			foreach (string d in GUI.drawn) output.WriteLine("OnGUI " + d);
+			foreach (string d in GUI.drawn) output.WriteLine("OnGUI " + d.Replace("\n", "\\n"));
 		}
 	}
 }
