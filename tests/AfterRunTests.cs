@@ -7,7 +7,7 @@ using Xunit;
 
 public class AfterRunTests
 {
-	static Play Run() { return new Play().ToGame().Do("send StartScreen StartGame", "wait 6"); }
+	static Play Run() { return new Play().ToGame().Do("wait 0.1", "send StartScreen StartGame", "wait 6"); }
 
 	/// <summary>The run has gone `metres` when a hazard of this cause (0 alien, 1 obstacle, 2 energy) takes the last life.</summary>
 	static Play Die(Play p, float metres, int cause = 1)
