@@ -36,10 +36,10 @@ namespace ShipBreakerHost
 			c.cheatKeys = new cheatKeyClass[0];
 			for (int i = 0; i < 24; i++) c.prizes[i] = new prize { name = WheelPrizes[i] };
 			GameObject wheel = Obj("Wheel", w);
-			c.luckyWheel = Sprite<OTSprite>(wheel);
+			c.luckyWheel = Add<OTSprite>(wheel);
 			Add<AudioSource>(wheel);
 			GameObject btn = Obj("Button", w, 0, -2);
-			c.button = Sprite<OTAnimatingSprite>(btn);
+			c.button = Add<OTAnimatingSprite>(btn);
 			c.button.animation = Anim("WheelButtonAnim", 24, "Idle", 1, "Pressed", 4, "Flashing", 8);
 			Add<AudioSource>(btn);
 			buttonFunction bf = Add<buttonFunction>(btn);
@@ -48,11 +48,11 @@ namespace ShipBreakerHost
 			GameObject notwin = Obj("NotWin", w, 0, 0, -2);
 			c.notwin = Add<notwinFunctions>(notwin);
 			c.notwin.alphaAnimTime = 0.5f;
-			Sprite<OTSprite>(notwin);
+			Add<OTSprite>(notwin);
 			c.lamps = Lamps(w, "Lamp", 8, 0.1f);
 			c.wins = Lamps(w, "WinLight", 2, 0.3f);
 			GameObject k = Obj("Karakter", w, -3, -1);
-			c.karakter = Sprite<OTAnimatingSprite>(k);
+			c.karakter = Add<OTAnimatingSprite>(k);
 			c.karakter.animation = Anim("WheelKarakterAnim", 24, "Idle", 10, "Not win", 12, "Win1", 12, "Win2", 12, "Jackpot1", 12, "Jackpot2", 12);
 			Add<karakterFunctions>(k);
 			w.SetActiveRecursively(false);

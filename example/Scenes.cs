@@ -126,7 +126,7 @@ namespace ShipBreakerHost
 			GameCore();
 			Obstacles();
 			GameCenterParts();
-			Scene1.GetComponent<startScreenControl>().menuObj = Scene2.GetComponent<startScreenControl>().menuObj = Menus(Cam);
+			Scene1.GetComponent<startScreenControl>().menuObj = Menus(Cam); // the restart screen has no menu: the run follows it
 			AfterRun();
 		}
 	}

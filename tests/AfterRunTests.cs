@@ -33,6 +33,8 @@ public class AfterRunTests
 		Assert.Equal(2.5f, CamY);
 		Assert.True(gameControl.gameStarted && !playerControl.playerDeath);
 		Assert.InRange(gameControl.finalDistances[0], 1, 100);
+		Assert.InRange(GameObject.FindGameObjectsWithTag("Player")[0].transform.position.y, 0.5f, 4.5f); // on the track again, at rest
+		Assert.Null(Play.Find("Menu/MainMenu"));
 		Assert.Contains("UI Root/GUI/Left/DistGUI: ", p.Log);
 	}
 
