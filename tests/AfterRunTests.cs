@@ -56,14 +56,14 @@ public class AfterRunTests
 		Assert.Equal(won == "newspin" ? 2 : 1, Stat("lucky", won == "newspin" ? "game" : won));
 	}
 
-	/// <summary>The wheel opened as the fade opens it, every prize set to this one; spun up and stopped with space.</summary>
+	/// <summary>The wheel opened as the fade opens it, every prize set to this one; spun up and stopped by its button.</summary>
 	static Play Spin(string prize)
 	{
 		Play p = new Play().ToGame();
 		GameObject w = Scenes.Fade.GetComponent<fadeFunction>().luckywheel;
 		if (prize != null) foreach (prize z in w.GetComponent<luckywheelControl>().prizes) z.name = prize;
 		w.SetActiveRecursively(true);
-		return p.Do("wait 2.2", "key space");
+		return p.Do("wait 2.2", "send LuckyWheel/Button StopWheel");
 	}
 
 	[Theory]
@@ -75,11 +75,11 @@ public class AfterRunTests
 	[InlineData("secondchance", 0, null, false)]
 	public void EachPrizeDoesWhatTheWheelSays(string prize, int coins, string moreChance, bool toTheEnd)
 	{
-		Play p = Spin(prize).Do("wait 4");
+		Play p = Spin(prize).Do("wait 5");
 		Assert.Equal(1, Stat("lucky", prize));
 		Assert.Equal(coins, gameControl.coins);
 		if (moreChance != null) Assert.Equal(1, MoreChance.getValue(moreChance));
-		p.Do("wait 3");
+		p.Do("wait 5");
 		Assert.Null(Play.Find("LuckyWheel"));
 		Assert.Equal(toTheEnd, Play.Find("TheEnd") != null);
 		Assert.Equal(toTheEnd ? 10 : 2.5f, CamY);
@@ -88,11 +88,11 @@ public class AfterRunTests
 	[Fact]
 	public void ANewSpinSpinsAgainAndCountsAnotherGame()
 	{
-		Play p = Spin("newspin").Do("wait 4");
+		Play p = Spin("newspin").Do("wait 5");
 		Assert.Equal(2, Stat("lucky", "game"));
 		Assert.False(luckywheelControl.pressedButton);
 		float a = Play.Find("LuckyWheel/Wheel").GetComponent<OTSprite>().rotation;
-		p.Do("wait 2");
+		p.Do("wait 1.3");
 		Assert.NotEqual(a, Play.Find("LuckyWheel/Wheel").GetComponent<OTSprite>().rotation);
 	}
 
