@@ -116,11 +116,6 @@ namespace ShipBreakerHost
 			GameObject player = PlayerCtl.GetComponent<playerControl>().playerPrefab;
 			Transform jetpack = player.transform.Find("Player_Jetpack");
 			Add<particleHelper>(jetpack.gameObject).myEmitter = Add<ParticleEmitter>(jetpack.gameObject);
-
-			// the fade's targets are the lucky wheel and end screen parts; blank stand-ins until those are built
-			fadeFunction fade = Fade.GetComponent<fadeFunction>();
-			if (!fade.luckywheel) { fade.luckywheel = Obj("LuckyWheel"); fade.luckywheel.SetActive(false); }
-			if (!fade.endscene) { fade.endscene = Obj("TheEnd"); fade.endscene.SetActive(false); }
 		}
 
 		static GameObject TutorialZone(int id)
