@@ -18,10 +18,6 @@ namespace UnityEngine
 		public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static string pendingScene;
 		internal static AsyncOperation pendingOperation;
-		/// <summary>Runs after the fixed updates of each fixed step (physics, in Physics.cs).</summary>
-		public static event Action FixedStep;
-		/// <summary>Runs after LateUpdate each frame (visibility, in Physics.cs).</summary>
-		public static event Action FrameEnd;
 		public const float FrameTime = 1f / 60f;
 		public const float FixedTime = 0.02f;
 		static float fixedAccumulator;
@@ -50,7 +46,7 @@ namespace UnityEngine
 		{
 			objects.Clear(); destroyQueue.Clear(); later.Clear(); built.Clear(); building = 0; pendingScene = null;
 			fixedAccumulator = 0; Time.Reset(); Input.Clear(); GUI.Clear(); PlayerPrefs.Clear();
-			FixedStep = null; FrameEnd = null; ResetStatics?.Invoke();
+			ResetStatics?.Invoke();
 		}
 		/// <summary>Stand-ins with static state hook here to be cleared by Reset.</summary>
 		public static event Action ResetStatics;
@@ -238,7 +234,7 @@ namespace UnityEngine
 			return arg;
 		}
 
-		internal static bool Send(GameObject g, string method, object value, bool includeDisabled)
+		internal static bool Send(GameObject g, string method, object value)
 		{
 			bool got = false;
 			foreach (Component c in g.components.ToList())
@@ -304,7 +300,7 @@ namespace UnityEngine
 				fixedAccumulator -= FixedTime * Time.timeScale;
 				Time.inFixed = true;
 				Each("FixedUpdate");
-				FixedStep?.Invoke();
+				Physics.Step();
 				Time.inFixed = false;
 			}
 			Each("Update");
@@ -321,7 +317,7 @@ namespace UnityEngine
 					if (m.coroutines.Contains(e) && !Advance(m, e)) m.coroutines.Remove(e);
 			}
 			Each("LateUpdate");
-			FrameEnd?.Invoke();
+			Physics.Visibility();
 			GUI.BeginFrame();
 			Each("OnGUI");
 			GUI.EndFrame();

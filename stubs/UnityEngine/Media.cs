@@ -81,7 +81,6 @@ namespace UnityEngine
 		public Material sharedMaterial { get { return material; } set { material = value; } }
 		/// <summary>Whether Camera.main's view holds this renderer (kept by Physics.cs).</summary>
 		public bool isVisible;
-		public Renderer() { Physics.Use(); }
 		internal protected override void OnCloned() { isVisible = false; }
 	}
 

@@ -126,7 +126,7 @@ namespace UnityEngine
 		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string method, object value, SendMessageOptions options)
 		{
-			if (!Engine.Send(this, method, value, true) && options == SendMessageOptions.RequireReceiver)
+			if (!Engine.Send(this, method, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + method + " has no receiver! (" + name + ")");
 		}
 		public void SendMessageUpwards(string method) { SendMessageUpwards(method, null, SendMessageOptions.RequireReceiver); }
@@ -134,7 +134,7 @@ namespace UnityEngine
 		public void SendMessageUpwards(string method, object value, SendMessageOptions options)
 		{
 			bool got = false;
-			for (Transform t = transform; t != null; t = t.parent) got |= Engine.Send(t.gameObject, method, value, true);
+			for (Transform t = transform; t != null; t = t.parent) got |= Engine.Send(t.gameObject, method, value);
 			if (!got && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + method + " has no receiver! (" + name + ")");
 		}
 		public void BroadcastMessage(string method) { BroadcastMessage(method, null, SendMessageOptions.RequireReceiver); }
@@ -143,7 +143,7 @@ namespace UnityEngine
 		{
 			bool got = false;
 			foreach (GameObject g in transform.Descendants().ToList())
-				if (g.activeInHierarchy || g == this) got |= Engine.Send(g, method, value, true);
+				if (g.activeInHierarchy || g == this) got |= Engine.Send(g, method, value);
 			if (!got && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + method + " has no receiver! (" + name + ")");
 		}
 

@@ -1,7 +1,7 @@
 // Stand-in for Unity's physics (Rigidbody, Collider, BoxCollider, Collision, Physics) and for the renderers'
 // visibility messages. The game is 2D: boxes meet in x and y only (z is the sprites' drawing depth).
-// Each fixed step (Engine.FixedStep) moves the bodies, pushes dynamic bodies out of solid colliders and sends
-// OnCollisionEnter/Exit and OnTriggerEnter/Stay/Exit; each frame (Engine.FrameEnd) sends OnBecameVisible/Invisible.
+// Each fixed step (called by Engine.Step) moves the bodies, pushes dynamic bodies out of solid colliders and sends
+// OnCollisionEnter/Exit and OnTriggerEnter/Stay/Exit; each frame (after LateUpdate) sends OnBecameVisible/Invisible.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,7 +24,6 @@ namespace UnityEngine
 		public float mass = 1, drag, maxAngularVelocity = 7;
 		public RigidbodyConstraints constraints;
 		Vector3 force, torque;
-		public Rigidbody() { Physics.Use(); }
 		/// <summary>A force (ForceMode.Force): it changes the velocity by force / mass over the next fixed step.</summary>
 		public void AddForce(Vector3 f) { force = force + f; }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
@@ -56,7 +55,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public Collider() { Physics.Use(); }
 		/// <summary>The Rigidbody on this object or the nearest one above it.</summary>
 		public Rigidbody attachedRigidbody
 		{
@@ -95,15 +93,7 @@ namespace UnityEngine
 		/// <summary>Pairs in contact after the last fixed step; true for a trigger contact.</summary>
 		static Dictionary<(Collider, Collider), bool> contacts = new Dictionary<(Collider, Collider), bool>();
 
-		static Physics() { Hook(); Engine.ResetStatics += Hook; }
-		/// <summary>Called by the first collider, body or renderer: runs the static constructor that hooks the engine.</summary>
-		internal static void Use() { }
-		static void Hook()
-		{
-			contacts.Clear();
-			Engine.FixedStep += Step;
-			Engine.FrameEnd += Visibility;
-		}
+		static Physics() { Engine.ResetStatics += contacts.Clear; }
 
 		static IEnumerable<T> Live<T>() where T : Component
 		{
@@ -119,7 +109,7 @@ namespace UnityEngine
 			return new Vector3((Mathf.Abs(sa.x) + Mathf.Abs(sb.x)) / 2 - Mathf.Abs(d.x), (Mathf.Abs(sa.y) + Mathf.Abs(sb.y)) / 2 - Mathf.Abs(d.y), 0);
 		}
 
-		static void Step()
+		internal static void Step()
 		{
 			float dt = Time.fixedDeltaTime;
 			// a body whose object is switched off leaves the physics scene and comes back at rest, as in Unity
@@ -185,11 +175,11 @@ namespace UnityEngine
 			if (body.velocity[axis] * dir < 0) body.velocity[axis] = 0;
 		}
 
-		static void Send(Collider to, string method, object arg) { Engine.Send(to.gameObject, method, arg, true); }
+		static void Send(Collider to, string method, object arg) { Engine.Send(to.gameObject, method, arg); }
 
 		/// <summary>Once a frame: a renderer on an active object is visible when it is enabled and its box (the
 		/// BoxCollider's, else position and scale) meets Camera.main's orthographic view.</summary>
-		static void Visibility()
+		internal static void Visibility()
 		{
 			Camera cam = Camera.main;
 			Vector3 eye = cam ? cam.transform.position : Vector3.zero;
@@ -208,7 +198,7 @@ namespace UnityEngine
 				}
 				if (seen == r.isVisible) continue;
 				r.isVisible = seen;
-				Engine.Send(g, seen ? "OnBecameVisible" : "OnBecameInvisible", null, true);
+				Engine.Send(g, seen ? "OnBecameVisible" : "OnBecameInvisible", null);
 			}
 		}
 	}
