@@ -98,6 +98,8 @@ namespace UnityEngine
 					}
 				}
 				if (now) d.awake = true;
+				// a body whose object is switched off leaves the physics scene and comes back at rest, as in Unity
+				else if (d.GetComponent<Rigidbody>() is Rigidbody r) r.Sleep();
 			}
 		}
 

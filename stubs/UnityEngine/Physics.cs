@@ -112,8 +112,6 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			float dt = Time.fixedDeltaTime;
-			// a body whose object is switched off leaves the physics scene and comes back at rest, as in Unity
-			foreach (GameObject g in Engine.objects) if (!g.activeInHierarchy && !g.isPrefab && g.GetComponent<Rigidbody>() is Rigidbody off) off.Sleep();
 			foreach (Rigidbody r in Live<Rigidbody>().ToList()) r.Move(dt);
 			// colliders on a body first, so each pair with at least one body is seen once
 			List<(Collider c, Rigidbody r)> cols = Live<Collider>().Where(c => c.enabled).Select(c => (c, c.attachedRigidbody))
