@@ -74,7 +74,7 @@ public class OTObject : MonoBehaviour
 	public float rotation
 	{
 		get { return transform.localEulerAngles.z; }
-		set { Vector3 e = transform.localEulerAngles; e.z = Mathf.Repeat(value, 360); transform.localEulerAngles = e; } // as Unity keeps angles
+		set { Vector3 e = transform.localEulerAngles; e.z = value; transform.localEulerAngles = e; }
 	}
 	public int depth
 	{

@@ -10,7 +10,9 @@ namespace UnityEngine
 		internal List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
 		public Vector3 localScale = new Vector3(1, 1, 1);
-		public Vector3 localEulerAngles;
+		Vector3 localAngles;
+		/// <summary>Kept in 0-360 on each axis, as Unity keeps angles.</summary>
+		public Vector3 localEulerAngles { get { return localAngles; } set { localAngles = Wrap(value); } }
 
 		public Transform parent
 		{
@@ -44,7 +46,7 @@ namespace UnityEngine
 		public Vector3 eulerAngles
 		{
 			get { return parent_ == null ? localEulerAngles : Wrap(parent_.eulerAngles + localEulerAngles); }
-			set { localEulerAngles = parent_ == null ? value : Wrap(value - parent_.eulerAngles); }
+			set { localEulerAngles = parent_ == null ? value : value - parent_.eulerAngles; }
 		}
 
 		public Quaternion rotation { get { return Quaternion.Euler(eulerAngles); } set { eulerAngles = value.eulerAngles; } }
@@ -63,7 +65,7 @@ namespace UnityEngine
 
 		public void Translate(Vector3 d) { position = position + d; }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Rotate(float x, float y, float z) { localEulerAngles = Wrap(localEulerAngles + new Vector3(x, y, z)); }
+		public void Rotate(float x, float y, float z) { localEulerAngles = localEulerAngles + new Vector3(x, y, z); }
 
 		public Transform Find(string path)
 		{
