@@ -7,7 +7,6 @@ using Xunit;
 
 public class AfterRunTests
 {
-	static Play Run() { return new Play().ToGame().Do("wait 0.1", "send StartScreen StartGame", "wait 6"); }
 
 	/// <summary>The run has gone `metres` when a hazard of this cause (0 alien, 1 obstacle, 2 energy) takes the last life.</summary>
 	static Play Die(Play p, float metres, int cause = 1)
@@ -25,7 +24,7 @@ public class AfterRunTests
 	[Fact] // J13
 	public void RestartFromTheEndScreenStartsANewRun()
 	{
-		Play p = Die(Run(), 300);
+		Play p = Die(new Play().Run(), 300);
 		Assert.NotNull(Play.Find("TheEnd"));
 		Assert.Equal(10, CamY);
 		p.Do("send TheEnd Pressed Restart", "wait 8", "show");
@@ -41,7 +40,7 @@ public class AfterRunTests
 	[Fact] // J14, and the 1000 m rule's upper side
 	public void PastAThousandMetresTheWheelSpinsStopsOnSpaceAndPaysItsPrize()
 	{
-		Play p = Die(Run(), 1001);
+		Play p = Die(new Play().Run(), 1001);
 		OTSprite wheel = Play.Find("LuckyWheel/Wheel").GetComponent<OTSprite>();
 		Assert.Equal(-10, CamY);
 		Assert.Equal(1, Stat("lucky", "game"));
@@ -116,7 +115,7 @@ public class AfterRunTests
 	[Fact] // J15, and the 1000 m rule's lower side
 	public void AtAThousandMetresTheEndScreenShowsTheRunAndSavesItsStats()
 	{
-		Play p = Run();
+		Play p = new Play().Run();
 		gameControl.coins = 40;
 		Die(p, 1000).Do("show");
 		Assert.Null(Play.Find("LuckyWheel"));
@@ -135,7 +134,7 @@ public class AfterRunTests
 	[Fact]
 	public void ASecondRunAddsToTheSumsKeepsTheBestAndCountsEachDeath()
 	{
-		Play p = Run();
+		Play p = new Play().Run();
 		gameControl.headshot[0] = 3;
 		Die(p, 600, 0).Do("send TheEnd Pressed Restart", "wait 6");
 		gameControl.headshot[0] = 1;
@@ -148,7 +147,7 @@ public class AfterRunTests
 	[Fact]
 	public void TheXpCountLevelsUpWhenItPassesTheNextLevel()
 	{
-		Play p = Run();
+		Play p = new Play().Run();
 		PlayerStat.setValue("player", "xp", "400");
 		Die(p, 500).Do("show");
 		Assert.Contains("TheEnd/DataSheet/Level: 1", p.Log);
@@ -166,7 +165,7 @@ public class AfterRunTests
 	[InlineData("GameCenter")]
 	public void EndScreenButtonsGoWhereTheySay(string button)
 	{
-		Play p = Die(Run(), 200).Do("send TheEnd Pressed " + button, "wait 2");
+		Play p = Die(new Play().Run(), 200).Do("send TheEnd Pressed " + button, "wait 2");
 		Assert.Equal(button == "GameCenter", Play.Find("TheEnd") != null);
 		if (button == "GameCenter") { Assert.Equal(1, Social.leaderboardShown); return; }
 		Assert.NotNull(Play.Find("StartScreen"));
@@ -178,7 +177,7 @@ public class AfterRunTests
 	[Fact] // J16
 	public void ThePictureIsSavedPostedAndZoomedAndTheFifthGameAsksForAReview()
 	{
-		Play p = Run();
+		Play p = new Play().Run();
 		PlayerStat.setValue("sum", "game", "4");
 		Die(p, 200).Do("send TheEnd Pressed SavePic", "wait 4.5");
 		Assert.True(File.Exists(Path.Combine(p.Dir, "shipbreaker.png")));

@@ -9,13 +9,12 @@ public class ObstacleTests
 	static int Active(string name) { return Engine.objects.Count(g => g.name == name && g.activeInHierarchy); }
 	static int Active(string prefix, int from, int to) { return Enumerable.Range(from, to - from + 1).Sum(i => Active(prefix + i)); }
 
-	static Play Run() { return new Play().ToGame().Do("wait 0.5", "send StartScreen StartGame", "wait 6"); }
 	static GameObject[] Live(string kind) { return Engine.objects.Where(g => g.activeInHierarchy && Regex.IsMatch(g.name, "^" + kind + "[0-9]*$")).ToArray(); }
 
 	[Fact]
 	public void GroupsFromTheShippedListsSpawnObstaclesDecalsAndCoinsAheadAndAHazardCostsALife()
 	{
-		Play p = Run();
+		Play p = new Play().Run();
 		Assert.Equal(new[] { 4, 2, 2 }, new[] { grouplistControl.groupList[0].assetEasy.Length, grouplistControl.groupList[0].assetMedium.Length, grouplistControl.groupList[0].assetHard.Length });
 		Assert.StartsWith("1;coin;1;0.9\n", grouplistControl.groupList[0].assetEasy[0]);
 		System.Collections.Generic.HashSet<string> seen = new System.Collections.Generic.HashSet<string>();
@@ -41,7 +40,7 @@ public class ObstacleTests
 	[Fact]
 	public void CoinsSpinArePickedUpCountedAndRecycled()
 	{
-		Play p = Run();
+		Play p = new Play().Run();
 		GameObject coin = null;
 		for (int i = 0; i < 900 && coin == null; i++) { p.Host.Frames(1); coin = Live("Coin").FirstOrDefault(); }
 		OTAnimatingSprite spin = coin.GetComponent<OTAnimatingSprite>();

@@ -34,6 +34,12 @@ public class Play
 	/// does before the start screen takes a touch.</summary>
 	public Play ToGame() { return Do("wait 3", "button No"); }
 
+	/// <summary>Loads the game and starts a run with the start screen's touch-to-play, waiting out the run-in.</summary>
+	public Play Run() { return ToGame().Do("wait 0.5", "send StartScreen StartGame", "wait 6"); }
+
+	/// <summary>Nothing went wrong once the run was asked for.</summary>
+	public void NoErrorSinceStart() { Assert.DoesNotContain("Error", Log.Substring(Log.IndexOf("> send StartScreen"))); }
+
 	public string Log { get { return Out.ToString(); } }
 
 	public static GameObject Find(string path) { return GameObject.Find(path); }

@@ -44,8 +44,6 @@ public class PowerupTests
 		}
 	}
 
-	/// <summary>Nothing went wrong once the run was asked for.</summary>
-	static void NoErrors(Play p) { Assert.DoesNotContain("Error", p.Log.Substring(p.Log.IndexOf("> send StartScreen"))); }
 
 	[Fact]
 	public void PowerupsFromAGroupLineChargeTheBootsAndTurnThePlayerIntoAJetpack()
@@ -58,7 +56,7 @@ public class PowerupTests
 		Assert.Equal(1, gameControl.transforms[0]);
 		Assert.True(playerControl.rocketMan && playerControl.playMode == 1);
 		Assert.True(Shown("/Player/Player_Jetpack") && !Shown("/Player/Player_Head"));
-		NoErrors(p);
+		p.NoErrorSinceStart();
 	}
 
 	[Fact]
@@ -75,7 +73,7 @@ public class PowerupTests
 		Assert.Equal(2, playerControl.playerLife);
 		Assert.True(gameControl.deads[0] && playerControl.godMode);
 		Assert.Equal(0, Play.Find("Lives/Life_3/life_full").GetComponent<UISprite>().color.a, 2);
-		NoErrors(p);
+		p.NoErrorSinceStart();
 	}
 
 	[Fact]
@@ -97,7 +95,7 @@ public class PowerupTests
 		p.Do("key escape", "send Pause Pressed Quit", "wait 3");
 		Assert.False(gameControl.gameStarted);
 		Assert.True(Shown("/StartScreen") && !Shown("/Player"));
-		NoErrors(p);
+		p.NoErrorSinceStart();
 	}
 
 	[Fact]
@@ -111,7 +109,7 @@ public class PowerupTests
 		p.Do("wait 8");
 		Assert.False(playerControl.rocketMan);
 		Assert.True(gameControl.finalDistances[0] >= 400);
-		NoErrors(p);
+		p.NoErrorSinceStart();
 	}
 
 	[Fact]

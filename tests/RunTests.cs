@@ -5,11 +5,8 @@ using Xunit;
 
 public class RunTests
 {
-	static Play Started() { return new Play().ToGame().Do("wait 0.5", "send StartScreen StartGame", "wait 6"); }
 	static float Y { get { return Play.Find("/Player").transform.position.y; } }
 	static float Boot { get { return Play.Find("UI Root/GUI/Right/BootGUI").transform.localScale.x; } }
-
-	static void NoErrorSinceStart(Play p) { Assert.DoesNotContain("Error", p.Log.Substring(p.Log.IndexOf("> send StartScreen"))); }
 
 	[Fact]
 	public void TouchToPlayRunsTheCharacterInAndStartsTheRun()
@@ -24,13 +21,13 @@ public class RunTests
 		Assert.True(gameControl.gameStarted);
 		Assert.NotNull(Play.Find("/Player/Player_Head"));
 		Assert.NotNull(Play.Find("UI Root/GUI/Left/DistGUI"));
-		NoErrorSinceStart(p);
+		p.NoErrorSinceStart();
 	}
 
 	[Fact]
 	public void TheRunScrollsCountsDistanceAndSpeedsUpEveryTimeStep()
 	{
-		Play p = Started();
+		Play p = new Play().Run();
 		float cam = Camera.main.transform.position.x, start = gameControl.gameModes[0].targetSpeed;
 		p.Do("wait 7");
 		Assert.True(Camera.main.transform.position.x > cam + 10);
@@ -38,13 +35,13 @@ public class RunTests
 		Assert.InRange(int.Parse(Play.Find("UI Root/GUI/Left/CoinGUI").GetComponent<UILabel>().text), 0, gameControl.coins);
 		Assert.Equal(start + Settings.speedStep, gameControl.gameModes[0].targetSpeed, 3);
 		Assert.True(Play.Find("/Layers/Layer2").transform.position.x > 7.5f);
-		NoErrorSinceStart(p);
+		p.NoErrorSinceStart();
 	}
 
 	[Fact]
 	public void ATapOnTheGroundJumpsAndATapInTheAirFlipsTheBoots()
 	{
-		Play p = Started();
+		Play p = new Play().Run();
 		Assert.True(playerControl.publicCanMove && playerControl.onGround);
 		float ground = Y;
 		p.Do("tap", "wait 0.1");
@@ -58,13 +55,13 @@ public class RunTests
 		p.Do("tap", "wait 0.1", "tap", "wait 2");
 		Assert.False(playerControl.gravityBoot);
 		Assert.Equal(ground, Y, 1);
-		NoErrorSinceStart(p);
+		p.NoErrorSinceStart();
 	}
 
 	[Fact]
 	public void BootPowerDrainsWhileOnAndRechargesAfterTheChargeTime()
 	{
-		Play p = Started().Do("tap", "wait 0.1", "tap", "wait 2");
+		Play p = new Play().Run().Do("tap", "wait 0.1", "tap", "wait 2");
 		Assert.True(playerControl.gravityBoot);
 		Assert.InRange(Boot, 240 * 0.55f, 240 * 0.65f);
 		p.Do("wait 3.2");
