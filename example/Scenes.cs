@@ -108,7 +108,7 @@ namespace ShipBreakerHost
 					"time", "Longest game", "coin", "Most coins", "item", "Most items", "distrocket", "Best with jetpack", "distairboard", "Best with airboard",
 					"distsuper", "Best as super", "transformrocket", "Most jetpacks", "transformairboard", "Most airboards", "transformflash", "Most flashes",
 					"transformsuper", "Most supers", "transformgod", "Most god modes", "powerupbreak", "Most slows", "powerupmagnet", "Most magnets", "powerupbattery", "Most batteries"),
-				Table("shoes", "Shoes", ShoesIds),
+				Table("shoes", "Shoes used", ShoesIds),
 				Table("death", "Deaths", "deathalien", "Killed by aliens", "deathobstacle", "Killed by obstacles", "deathenergy", "Out of energy"),
 				Table("lucky", "Lucky wheel", lucky.ToArray()),
 				Table("buy", "Bought", buy.ToArray()),

@@ -1,5 +1,5 @@
 // Stand-in for Unity's Social API (the Google Play Games sign-in behind it is not rebuilt): a local user that
-// signs in on request; reported scores and progress are kept in memory.
+// signs in on request; reported scores (the best on each board, as a leaderboard keeps) and progress are kept in memory.
 using System;
 using System.Collections.Generic;
 
@@ -26,7 +26,7 @@ namespace UnityEngine
 		public static void ReportScore(long score, string board, Action<bool> callback)
 		{
 			bool ok = localUser.authenticated;
-			if (ok) scores[board] = score;
+			if (ok && (!scores.TryGetValue(board, out long best) || score > best)) scores[board] = score;
 			callback?.Invoke(ok);
 		}
 		public static void ReportProgress(string id, double value, Action<bool> callback)

@@ -11,17 +11,21 @@ public class GameCenterTests
 	}
 
 	[Fact]
-	public void SignInShowsTheBestDistanceAndFriendsMarkers()
+	public void TheRunsBestDistanceAndFriendsMarkersComeBackAtTheNextStart()
 	{
 		Play p = new Play();
-		GameCenterBinding.AddScore(GameCenterBinding.LocalPlayerId, "Me", 250, "best_distance");
 		GameCenterBinding.AddScore("G:anna", "Anna", 400, "best_distance");
-		p.Load().Do("wait 1");
-		Assert.Equal("250", PlayerStat.getValue("best", "dist"));
+		p.Run();
+		gameControl.finalDistances[0] = 250;
+		gameControl.deads[1] = true;
+		playerControl.playerLife = 1;
+		playerControl.decreaseLife = true;
+		p.Do("wait 1.5", "quit");
+		Play next = new Play(p.Dir).Load().Do("wait 1");
 		Assert.Equal("250", GameObject.Find("StartScreen/BestDist").GetComponent<UILabel>().text);
 		Assert.Equal(new[] { "Anna's \nBest@48.7", "Your\nBest@29.9" }, Markers());
 		DisplayControl.Restart();
-		p.Do("wait 1");
+		next.Do("wait 1");
 		Assert.Equal(2, Markers().Length);
 	}
 
@@ -55,16 +59,16 @@ public class GameCenterTests
 	}
 
 	[Fact]
-	public void ConsentAnswersAreKept()
+	public void ConsentAnswersAreKeptOverStarts()
 	{
-		Play no = new Play().Load().Do("button No", "wait 0.1");
-		Assert.Equal(2, PlayerPrefs.GetInt("AllowGPG", 0));
+		Play no = new Play().Load().Do("button No", "wait 0.1", "quit");
 		GPGHandler.ReportScore(50, GPGHandler.LB_BEST_DISTANCE);
-		Assert.False(Social.localUser.authenticated);
 		Assert.Empty(Social.scores);
-		Play yes = new Play();
-		PlayerPrefs.SetInt("AllowGPG", 1);
-		yes.Load();
+		new Play(no.Dir).Load();
+		Assert.DoesNotContain("button: Yes", GUI.drawn);
+		Assert.False(Social.localUser.authenticated);
+		Play yes = new Play().Load().Do("button Yes", "wait 0.1", "quit");
+		new Play(yes.Dir).Load();
 		Assert.DoesNotContain("button: Yes", GUI.drawn);
 		Assert.True(Social.localUser.authenticated);
 	}

@@ -96,7 +96,11 @@ public class MenuTests
 		Assert.True(On(S + "Runner boots/Right3"));
 		Assert.Equal(40 + 10 * shoesControl.publicShoes[1].increase, Play.Find(S + "Runner boots/Left/Bar1/Bar").transform.localScale.x);
 		Assert.Equal("4", Text(S + "Jumper boots/Right4/LvlReq"));
-		p.Do("send Menu/Shoes Pressed Back");
+		p.Do("send Menu/Shoes Pressed Back", "quit");
+		Assert.Equal("ShipBreaker|SelectedFoot=2|foot_0=true|foot_1=true|", Saved(p, "shopshoes.dat"));
+		new Play(p.Dir).ToGame().Do("quit");
+		Assert.Equal(2, Settings.playerFoot);
+		Assert.True(GravityMenuControl.publicShoes[1].purchased);
 		Assert.Equal("ShipBreaker|SelectedFoot=2|foot_0=true|foot_1=true|", Saved(p, "shopshoes.dat"));
 	}
 

@@ -1,8 +1,11 @@
 // Stand-in for Prime31's Game Center plug-in (GameCenterBinding, GameCenterManager): the Apple service is not
-// rebuilt; a local player signs in on request, reported scores and achievements are kept in memory and answered
-// back from there through the manager's events on the next frame.
+// rebuilt; a local player signs in on request, reported scores and achievements are kept in gamecenter.txt in the
+// data folder, as the service keeps them between starts, and answered back from there through the manager's events
+// on the next frame.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 
@@ -46,12 +49,35 @@ public static class GameCenterBinding
 	public const string LocalPlayerId = "G:local";
 	public static string localAlias = "Me";
 	public static bool authenticated;
-	/// <summary>Every score on each leaderboard, the local player's and any other player's, best kept.</summary>
-	public static List<GameCenterScore> scores = new List<GameCenterScore>();
-	public static Dictionary<string, float> achievements = new Dictionary<string, float>();
+	static List<GameCenterScore> keptScores;
+	static Dictionary<string, float> keptAchievements;
 	public static int bannersShown;
 
-	static GameCenterBinding() { Engine.ResetStatics += () => { authenticated = false; scores.Clear(); achievements.Clear(); bannersShown = 0; }; }
+	static GameCenterBinding() { Engine.ResetStatics += () => { authenticated = false; keptScores = null; keptAchievements = null; bannersShown = 0; }; }
+
+	/// <summary>Every score on each leaderboard, the local player's and any other player's, best kept.</summary>
+	public static List<GameCenterScore> scores { get { Load(); return keptScores; } }
+	public static Dictionary<string, float> achievements { get { Load(); return keptAchievements; } }
+	static string FilePath { get { return Path.Combine(Application.dataPath, "gamecenter.txt"); } }
+
+	/// <summary>Reads what the service kept, at the first call after a start: "score", board, player, alias, value
+	/// or "achievement", id, percent, tab-separated.</summary>
+	static void Load()
+	{
+		if (keptScores != null) return;
+		keptScores = new List<GameCenterScore>();
+		keptAchievements = new Dictionary<string, float>();
+		if (!File.Exists(FilePath)) return;
+		foreach (string[] f in File.ReadAllLines(FilePath).Select(l => l.Split('\t')))
+			if (f[0] == "score" && f.Length == 5) keptScores.Add(new GameCenterScore { category = f[1], playerId = f[2], alias = f[3], value = long.Parse(f[4]) });
+			else if (f[0] == "achievement" && f.Length == 3) keptAchievements[f[1]] = float.Parse(f[2], CultureInfo.InvariantCulture);
+	}
+
+	static void Save()
+	{
+		File.WriteAllLines(FilePath, scores.Select(s => string.Join("\t", "score", s.category, s.playerId, s.alias, s.value))
+			.Concat(achievements.Select(a => "achievement\t" + a.Key + "\t" + a.Value.ToString(CultureInfo.InvariantCulture))));
+	}
 
 	public static bool isGameCenterAvailable() { return true; }
 	public static void authenticateLocalPlayer()
@@ -67,6 +93,7 @@ public static class GameCenterBinding
 		GameCenterScore s = scores.FirstOrDefault(x => x.playerId == playerId && x.category == board);
 		if (s == null) scores.Add(new GameCenterScore { playerId = playerId, alias = alias, value = value, category = board });
 		else if (value > s.value) s.value = value;
+		Save();
 	}
 
 	public static void reportScore(long score, string leaderboardId)
@@ -78,6 +105,7 @@ public static class GameCenterBinding
 	{
 		if (!authenticated) return;
 		achievements[id] = achievements.TryGetValue(id, out float old) ? Math.Max(old, percent) : percent;
+		Save();
 	}
 	public static void showCompletionBannerForAchievements() { bannersShown++; }
 

@@ -383,10 +383,11 @@ namespace UnityEngine
 			Debug.Log("Loaded level " + name);
 		}
 
-		/// <summary>Sends OnApplicationPause or OnApplicationQuit to every live behaviour.</summary>
+		/// <summary>Sends OnApplicationPause or OnApplicationQuit to every live behaviour; at quit PlayerPrefs are written, as Unity does.</summary>
 		public static void Broadcast(string method, object arg = null)
 		{
 			foreach (Behaviour b in Live().ToList()) Call(b, method, arg);
+			if (method == "OnApplicationQuit") PlayerPrefs.Save();
 		}
 	}
 }

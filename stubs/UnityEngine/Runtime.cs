@@ -95,13 +95,32 @@ namespace UnityEngine
 		public static void Quit() { quit = true; Debug.Log("Application.Quit"); }
 	}
 
+	/// <summary>Kept in "playerprefs.txt" (key=value lines) in the data folder, as Unity keeps them between starts:
+	/// read at the first call after a start, written by Save and when the game quits.</summary>
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, object> values = new Dictionary<string, object>();
+		static Dictionary<string, int> loaded;
+		static string File { get { return Path.Combine(Application.dataPath, "playerprefs.txt"); } }
+		static Dictionary<string, int> values
+		{
+			get
+			{
+				if (loaded != null) return loaded;
+				loaded = new Dictionary<string, int>();
+				if (System.IO.File.Exists(File))
+					foreach (string line in System.IO.File.ReadAllLines(File))
+					{
+						int eq = line.LastIndexOf('=');
+						if (eq > 0 && int.TryParse(line.Substring(eq + 1), out int v)) loaded[line.Substring(0, eq)] = v;
+					}
+				return loaded;
+			}
+		}
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
+		public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out int v) ? v : defaultValue; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		internal static void Clear() { values.Clear(); }
+		public static void Save() { if (loaded != null) System.IO.File.WriteAllLines(File, loaded.Select(kv => kv.Key + "=" + kv.Value)); }
+		internal static void Clear() { loaded = null; }
 	}
 
 	public static class Debug
