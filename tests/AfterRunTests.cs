@@ -122,8 +122,8 @@ public class AfterRunTests
 		Assert.Contains("TheEnd/Left/Distance: 1000 m", p.Log);
 		Assert.Contains("TheEnd/Left/Coins: 40", p.Log);
 		Assert.Contains("TheEnd/Left/XP: 100 XP", p.Log);
-		Assert.Equal(new[] { 100, 40, 1, 1000, 1000, 1, 1000 }, new[] { Stat("player", "xp"), Stat("player", "coin"), Stat("sum", "game"),
-			Stat("sum", "dist"), Stat("best", "dist"), Stat("death", "deathobstacle"), Stat("shoes", "shoes1") });
+		Assert.Equal(new[] { 100, 40, 40, 40, 1, 1000, 1000, 1, 1000 }, new[] { Stat("player", "xp"), Stat("player", "coin"), Stat("sum", "coin"), Stat("best", "coin"),
+			Stat("sum", "game"), Stat("sum", "dist"), Stat("best", "dist"), Stat("death", "deathobstacle"), Stat("shoes", "shoes1") });
 		Assert.Contains("dist=1000|", SaveLoadData.LoadDataFromFile(p.Dir, "sumstats.dat"));
 		Assert.Equal(1, Chartboost.CBBinding.interstitialsShown);
 		Assert.Contains(GameCenterBinding.scores, s => s.category == "best_distance" && s.value == 1000);
@@ -163,11 +163,13 @@ public class AfterRunTests
 	[InlineData("Home")]
 	[InlineData("Shop")]
 	[InlineData("GameCenter")]
+	[InlineData("Facebook")]
 	public void EndScreenButtonsGoWhereTheySay(string button)
 	{
 		Play p = Die(new Play().Run(), 200).Do("send TheEnd Pressed " + button, "wait 2");
-		Assert.Equal(button == "GameCenter", Play.Find("TheEnd") != null);
+		Assert.Equal(button == "GameCenter" || button == "Facebook", Play.Find("TheEnd") != null);
 		if (button == "GameCenter") { Assert.Equal(1, Social.leaderboardShown); return; }
+		if (button == "Facebook") { Assert.Contains("http://www.facebook.com/PelriNia", Application.openedURLs); return; }
 		Assert.NotNull(Play.Find("StartScreen"));
 		Assert.Equal(2.5f, CamY);
 		// the main menu takes the flag and opens the shop when it is in the start screen

@@ -116,6 +116,18 @@ public class ObstacleTests
 	}
 
 	[Fact]
+	public void AGroupDroppedInsideALoopLeavesTheNextObstaclesPlain()
+	{
+		Play p = Group("0;obstacledown;9", "0;obstacleup;6");
+		p.Do("wait 0.2");
+		grouplistControl.groupList[0].assetEasy = new[] { "0;obstacledown;12\n0;obstacleup;2" };
+		obstaclegroupControl.createGroup = true;
+		p.Do("wait 0.2");
+		Assert.Equal(2, Active("ObstacleDown12") + Active("ObstacleUp2"));
+		Assert.DoesNotContain("Error", p.Log);
+	}
+
+	[Fact]
 	public void ACoinIsWorthItsValueAndTwiceThatWithDoubleCoin()
 	{
 		new Play().ToGame();

@@ -422,6 +422,7 @@ if (Application.platform==RuntimePlatform.Android && Input.GetKeyUp(KeyCode.Esca
 			hideAfter = false;
 		} else if (mit=="Facebook") {
 			Application.OpenURL("http://www.facebook.com/PelriNia");		
+			hideAfter = false;
 		} else if (mit == "SavePic") {
 			hideAfter = false;
 			iTween.RotateTo (saveBtn, iTween.Hash("time", 0.2f, "z", -90, "easetype", iTween.EaseType.easeOutQuad));

@@ -50,7 +50,7 @@ public class obstacleControl : MonoBehaviour {
 		if (itemId==9){
 			groundLoop = true;
 			obstacle.GetComponent<obstacleFunctionsLoop>().Initialize(posX, true);
-		}else if (groundLoop){
+		}else if (groundLoop && (itemId==10 || itemId==11)){
 			if (itemId==10) posX = prevGroundLoopPos+0.075f;
 			else if (itemId==11) posX = prevGroundLoopPos+0.185f;
 			obstacle.GetComponent<obstacleFunctionsLoop>().Initialize(posX, false);
@@ -84,7 +84,7 @@ public class obstacleControl : MonoBehaviour {
 		if (itemId==6){
 			ceilLoop = true;
 			obstacle.GetComponent<obstacleFunctionsLoop>().Initialize(posX, true);
-		}else if (ceilLoop){
+		}else if (ceilLoop && (itemId==7 || itemId==8)){
 			if (itemId==7) posX = prevCeilLoopPos+0.075f;
 			else if (itemId==8) posX = prevCeilLoopPos+0.14f;
 			obstacle.GetComponent<obstacleFunctionsLoop>().Initialize(posX, false);

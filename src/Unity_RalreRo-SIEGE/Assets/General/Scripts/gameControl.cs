@@ -276,6 +276,7 @@ public class gameControl : MonoBehaviour
         if (playerControl.playerDeath && !luckywheelStart)
         {
             luckywheelStart = true;
+            collectedCoins = coins;
             this.cameraFade.gameObject.active = true;
             if ((finalDistances[0] + finalDistances[1] + finalDistances[2]) > 1000) {
             	cameraFade.fadingTarget = "luckyWheel";
