@@ -77,6 +77,13 @@ public class PowerupTests
 	}
 
 	[Fact]
+	public void TheFirstRunShowsAnIconForEachLife()
+	{
+		new Play().Run().Do("wait 1");
+		Assert.Equal(new[] { 1f, 1f, 1f }, Enumerable.Range(1, 3).Select(i => Play.Find("Lives/Life_" + i + "/life_full").GetComponent<UISprite>().color.a));
+	}
+
+	[Fact]
 	public void PauseByTheCornerOrEscapeStopsTimeAndMutesThenResumesOrQuits()
 	{
 		Play p = Run("0;decals_ground;1");

@@ -44,7 +44,7 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			objects.Clear(); destroyQueue.Clear(); later.Clear(); built.Clear(); building = 0; pendingScene = null;
+			objects.Clear(); destroyQueue.Clear(); later.Clear(); invoking.Clear(); built.Clear(); building = 0; pendingScene = null;
 			fixedAccumulator = 0; Time.Reset(); Input.Clear(); GUI.Clear(); PlayerPrefs.Clear();
 			ResetStatics?.Invoke();
 		}
@@ -264,6 +264,8 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { pendingScene = name; }
 
 		static List<Action> later = new List<Action>();
+		/// <summary>The behaviours with invokes pending, in the order they first asked.</summary>
+		internal static List<MonoBehaviour> invoking = new List<MonoBehaviour>();
 		/// <summary>Runs the action at the start of the next frame, as plug-ins answer their calls.</summary>
 		public static void Later(Action a) { later.Add(a); }
 
@@ -306,18 +308,21 @@ namespace UnityEngine
 				Time.inFixed = false;
 			}
 			Each("Update");
-			foreach (Behaviour b in Live())
+			// invokes run whether or not their object is active, as in Unity; coroutines only while it is
+			foreach (MonoBehaviour m in invoking.ToList())
 			{
-				if (!(b is MonoBehaviour m)) continue;
+				if (m.destroyed || m.invokes.Count == 0) { invoking.Remove(m); m.invoking = false; continue; }
 				foreach (MonoBehaviour.Invocation i in m.invokes.ToList())
 				{
 					if (i.due > Time.time || !m.invokes.Contains(i)) continue;
 					if (i.rate < 0) m.invokes.Remove(i); else i.due += Mathf.Max(i.rate, 0.0001f);
 					Call(m, i.method);
 				}
-				foreach (IEnumerator e in m.coroutines.ToList())
-					if (m.coroutines.Contains(e) && !Advance(m, e)) m.coroutines.Remove(e);
 			}
+			foreach (Behaviour b in Live())
+				if (b is MonoBehaviour m)
+					foreach (IEnumerator e in m.coroutines.ToList())
+						if (m.coroutines.Contains(e) && !Advance(m, e)) m.coroutines.Remove(e);
 			Each("LateUpdate");
 			Physics.Visibility();
 			GUI.BeginFrame();

@@ -213,9 +213,15 @@ namespace UnityEngine
 		internal class Invocation { public string method; public float due, rate; }
 		internal List<Invocation> invokes = new List<Invocation>();
 		internal List<IEnumerator> coroutines = new List<IEnumerator>();
+		internal bool invoking;
 
-		public void Invoke(string method, float time) { invokes.Add(new Invocation { method = method, due = Time.time + time, rate = -1 }); }
-		public void InvokeRepeating(string method, float time, float rate) { invokes.Add(new Invocation { method = method, due = Time.time + time, rate = rate }); }
+		void Add(Invocation i)
+		{
+			invokes.Add(i);
+			if (!invoking) { invoking = true; Engine.invoking.Add(this); }
+		}
+		public void Invoke(string method, float time) { Add(new Invocation { method = method, due = Time.time + time, rate = -1 }); }
+		public void InvokeRepeating(string method, float time, float rate) { Add(new Invocation { method = method, due = Time.time + time, rate = rate }); }
 		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string method) { invokes.RemoveAll(i => i.method == method); }
 		public bool IsInvoking(string method) { return invokes.Any(i => i.method == method); }
@@ -231,6 +237,7 @@ namespace UnityEngine
 		{
 			invokes = new List<Invocation>();
 			coroutines = new List<IEnumerator>();
+			invoking = false;
 		}
 	}
 
