@@ -61,10 +61,11 @@ public class OTObject : MonoBehaviour
 	internal Component callbackTarget;
 	// An Orthello sprite brings its mesh renderer along.
 	internal protected override void OnAdded() { if (GetComponent<Renderer>() == null) gameObject.AddComponent<MeshRenderer>(); }
+	/// <summary>The position within the parent (the world position when there is none).</summary>
 	public Vector2 position
 	{
-		get { return transform.position; }
-		set { transform.position = new Vector3(value.x, value.y, transform.position.z); }
+		get { return transform.localPosition; }
+		set { transform.localPosition = new Vector3(value.x, value.y, transform.localPosition.z); }
 	}
 	public Vector2 size
 	{

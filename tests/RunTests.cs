@@ -39,6 +39,21 @@ public class RunTests
 	}
 
 	[Fact]
+	public void ChainedRunsKeepTheNumberOfObjectsLevel()
+	{
+		Play p = new Play().Run();
+		int[] counts = new int[3];
+		for (int r = 0; r < 3; r++)
+		{
+			for (int i = 0; i < 120 && !playerControl.playerDeath; i++) p.Do("wait 1");
+			Assert.True(playerControl.playerDeath);
+			counts[r] = Engine.objects.Count;
+			p.Do("wait 3", "send TheEnd Pressed Restart", "wait 8");
+		}
+		Assert.InRange(counts[2], counts[0] - 50, counts[0] + 50);
+	}
+
+	[Fact]
 	public void ATapOnTheGroundJumpsAndATapInTheAirFlipsTheBoots()
 	{
 		Play p = new Play().Run();
