@@ -126,7 +126,7 @@ namespace ShipBreakerHost
 			startScreenControl c = Add<startScreenControl>(s);
 			c.startscreenBg = StartBg.GetComponent<OTSprite>();
 			c.startscreen2 = KarakterGroup.transform;
-			c.actBg = "scifi_startscreen_01";
+			c.actBg = finish ? "scifi_startscreen_02" : "scifi_startscreen_01"; // the restart screen leads to the run music
 			c.nextBg = "scifi_startscreen_02";
 			c.BestDistLabelObj = Label("BestDist", s).gameObject;
 			c.effects = Obj("Effects", s);

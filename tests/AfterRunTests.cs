@@ -35,6 +35,7 @@ public class AfterRunTests
 		Assert.InRange(GameObject.FindGameObjectsWithTag("Player")[0].transform.position.y, 0.5f, 4.5f); // on the track again, at rest
 		Assert.Null(Play.Find("Menu/MainMenu"));
 		Assert.Contains("UI Root/GUI/Left/DistGUI: ", p.Log);
+		Assert.Matches("Music: clip1, volume [0-9.]+, playing", p.Log); // J12: the restart screen's finish turns the run music on
 	}
 
 	[Fact] // J14, and the 1000 m rule's upper side
