@@ -167,7 +167,7 @@ namespace ShipBreakerHost
 			se.helperBottom = Obj("HelperBottom", settings);
 			Add<AudioSource>(se.helperTop);
 			Add<AudioSource>(se.helperBottom);
-			se.Music = Add<AudioSource>(Obj("Music", root));
+			se.Music = GameObject.Find("/Music").audio; // the source musicControl plays
 
 			GameObject stats = Menu("Stats", root, "btnBack", "Coin/Text", "Scrollbar", "List", "DragHelper", "btnReset", "Popup/Text");
 			Add<coinRefreshMenuFunction>(stats);

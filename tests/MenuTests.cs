@@ -171,7 +171,7 @@ public class MenuTests
 		Assert.Equal(0.25f, Settings.soundVolume);
 		Assert.Equal(0.25f, Play.Find("Menu/SettingsMenu/HelperTop").audio.volume);
 		Assert.Equal(0.25f, Play.Find("Menu").audio.volume);
-		Assert.Equal(0.75f, Play.Find("Menu/Music").audio.volume);
+		Assert.Equal(0.75f, Play.Find("/Music").audio.volume);
 		p.Do("quit");
 		Assert.StartsWith("ShipBreaker|v1.0|0.75|1|0.25|", Saved(p, "settings.dat"));
 		new Play(p.Dir).ToGame();
