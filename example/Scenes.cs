@@ -77,7 +77,7 @@ namespace ShipBreakerHost
 		}
 
 		public static readonly string[] ShoesIds = { "shoes1", "Basic boots", "shoes2", "Runner boots", "shoes3", "Jumper boots", "shoes4", "Rocket boots", "shoes5", "Master boots" };
-		public static readonly string[] LuckyPrizes = { "notwin", "jackpot", "secondchance", "newspin", "100coin", "500coin", "1500coin", "doublecoin", "rocketstart" };
+		public static readonly string[] LuckyPrizes = { "notwin", "jackpot", "secondchance", "100coin", "500coin", "1500coin", "doublecoin", "rocketstart" }; // a new spin counts lucky/game
 		public static readonly string[] MoreChanceIds = { "double_coin", "second_chance", "rocket_start_01", "rocket_start_02", "rocket_start_03" };
 
 		static readonly string[] SumPairs = {
@@ -87,8 +87,6 @@ namespace ShipBreakerHost
 			"headshot", "Headshots", "doubleheadshot", "Double headshots", "tripleheadshot", "Triple headshots",
 			"transformrocket", "Jetpack transforms", "transformairboard", "Airboard transforms", "transformsuper", "Super transforms",
 			"transformflash", "Flash transforms", "transformgod", "God modes",
-			"double_coin", "Double coins used", "second_chance", "Second chances used", "rocket_start_01", "Rocket starts 400 m used",
-			"rocket_start_02", "Rocket starts 600 m used", "rocket_start_03", "Rocket starts 800 m used",
 			"powerupbreak", "Slow power-ups", "powerupmagnet", "Magnet power-ups", "powerupbattery", "Battery power-ups",
 		};
 
