@@ -106,13 +106,15 @@ namespace ShipBreakerHost
 			}
 		}
 
-		/// <summary>Prints every active UILabel and TextMesh with its path, and what OnGUI drew.</summary>
+		/// <summary>Prints every active UILabel and TextMesh with its path, the player, the /Music source and what OnGUI drew.</summary>
 		public void Show()
 		{
 			foreach (GameObject g in Engine.objects.ToList())
 				if (g.activeInHierarchy && g.GetComponent<UILabel>() is UILabel l && l.enabled) output.WriteLine(g.path + ": " + l.text.Replace("\n", "\\n"));
 				else if (g.activeInHierarchy && g.GetComponent<TextMesh>() is TextMesh t && t.text != "") output.WriteLine(g.path + ": " + t.text);
 			if (GameObject.Find("/Player") is GameObject player) output.WriteLine("Player at " + player.transform.position);
+			if (GameObject.Find("/Music") is GameObject music && music.audio is AudioSource a)
+				output.WriteLine("Music: " + (a.clip != null ? a.clip.name : "none") + ", volume " + a.volume.ToString("0.00", CultureInfo.InvariantCulture) + (a.isPlaying ? ", playing" : ", stopped"));
 			foreach (string d in GUI.drawn) output.WriteLine("OnGUI " + d.Replace("\n", "\\n"));
 		}
 	}
