@@ -100,15 +100,15 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, int> loaded;
-		static string File { get { return Path.Combine(Application.dataPath, "playerprefs.txt"); } }
+		static string FilePath { get { return Path.Combine(Application.dataPath, "playerprefs.txt"); } }
 		static Dictionary<string, int> values
 		{
 			get
 			{
 				if (loaded != null) return loaded;
 				loaded = new Dictionary<string, int>();
-				if (System.IO.File.Exists(File))
-					foreach (string line in System.IO.File.ReadAllLines(File))
+				if (File.Exists(FilePath))
+					foreach (string line in File.ReadAllLines(FilePath))
 					{
 						int eq = line.LastIndexOf('=');
 						if (eq > 0 && int.TryParse(line.Substring(eq + 1), out int v)) loaded[line.Substring(0, eq)] = v;
@@ -119,7 +119,7 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out int v) ? v : defaultValue; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void Save() { if (loaded != null) System.IO.File.WriteAllLines(File, loaded.Select(kv => kv.Key + "=" + kv.Value)); }
+		public static void Save() { if (loaded != null) File.WriteAllLines(FilePath, loaded.Select(kv => kv.Key + "=" + kv.Value)); }
 		internal static void Clear() { loaded = null; }
 	}
 
