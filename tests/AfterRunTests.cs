@@ -68,7 +68,8 @@ public class AfterRunTests
 
 	[Theory]
 	[InlineData("jackpot", 1000, null, true)]
-	[InlineData("500coin", 200, null, true)]
+	[InlineData("500coin", 500, null, true)]
+	[InlineData("1500coin", 1500, null, true)]
 	[InlineData("doublecoin", 0, "double_coin", true)]
 	[InlineData("rocketstart", 0, "rocket_start_01", true)]
 	[InlineData("notwin", 0, null, true)]

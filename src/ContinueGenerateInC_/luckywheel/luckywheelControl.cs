@@ -216,10 +216,10 @@ public class luckywheelControl : MonoBehaviour
 								gameControl.coins = gameControl.coins + 100;
 								break;
 							case "500coin":
-								gameControl.coins = gameControl.coins + 200;
+								gameControl.coins = gameControl.coins + 500;
 								break;
 							case "1500coin":
-								gameControl.coins = gameControl.coins + 300;
+								gameControl.coins = gameControl.coins + 1500;
 								break;
 							case "doublecoin":
 								MoreChance.increaseValue("double_coin");
