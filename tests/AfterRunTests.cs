@@ -186,10 +186,12 @@ public class AfterRunTests
 		Die(p, 200).Do("send TheEnd Pressed SavePic", "wait 4.5");
 		Assert.True(File.Exists(Path.Combine(p.Dir, "shipbreaker.png")));
 		Assert.Single(EtceteraBinding.album);
+		Assert.Null(EtceteraBinding.activityLabel); // the "Please wait..." view is gone once the picture is saved
 		Assert.Equal(0, Play.Find("TheEnd/Right/btnFacebook").transform.eulerAngles.z);
 		p.Do("send TheEnd Pressed postPicToFb", "wait 4");
 		Assert.True(FacebookBinding.isSessionValid());
 		Assert.Contains(Facebook.instance.posts, s => s.StartsWith("image: "));
+		Assert.Null(EtceteraBinding.activityLabel);
 		Material pic = Play.Find("TheEnd").GetComponent<theEndDisplayControl>().screenMat;
 		Assert.Equal(new Vector2(228f / 1136 * 2, 210f / 640 * 2), pic.mainTextureScale);
 		p.Do("send TheEnd ResizePic", "wait 1");

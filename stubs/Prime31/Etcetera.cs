@@ -29,7 +29,7 @@ public static class EtceteraBinding
 	static EtceteraBinding() { Engine.ResetStatics += () => { alertButtons = null; activityLabel = null; album.Clear(); }; }
 
 	public static void showBezelActivityViewWithLabel(string label) { activityLabel = label; Debug.Log("Activity: " + label); }
-	public static void hideActivityView() { activityLabel = null; }
+	public static void hideActivityView() { activityLabel = null; Debug.Log("Activity hidden"); }
 
 	public static void showAlertWithTitleMessageAndButtons(string title, string message, string[] buttons)
 	{

@@ -288,6 +288,7 @@ if (Application.platform==RuntimePlatform.Android && Input.GetKeyUp(KeyCode.Esca
 
 	public virtual void loginFailedEvent( string error ) {
 		Debug.Log( "Facebook login failed: " + error );
+		EtceteraBinding.hideActivityView();
 	}
 
 
@@ -304,6 +305,7 @@ if (Application.platform==RuntimePlatform.Android && Input.GetKeyUp(KeyCode.Esca
 	public virtual void completionHandler( string error, object result ) {
 	}
 	public virtual void completionHandler2( string error, object result ) {
+		EtceteraBinding.hideActivityView();
 		postedToFb = true;
 		if (!savedToAlbum) {
 			iTween.RotateTo (saveBtn, iTween.Hash("time", 0.2f, "z", 0, "easetype", iTween.EaseType.easeOutQuad));
@@ -311,6 +313,7 @@ if (Application.platform==RuntimePlatform.Android && Input.GetKeyUp(KeyCode.Esca
 	}
 	
 	public virtual void saveImageToPhotoAlbumSucceededEvent() {
+		EtceteraBinding.hideActivityView();
 		savedToAlbum = true;
 
 		if (!postedToFb) {
@@ -321,6 +324,7 @@ if (Application.platform==RuntimePlatform.Android && Input.GetKeyUp(KeyCode.Esca
 
 
 	public virtual void saveImageToPhotoAlbumFailedEvent( string error ) {
+		EtceteraBinding.hideActivityView();
 		if (!postedToFb) {
 			iTween.RotateTo (fbBtn, iTween.Hash("delay", 0.7f, "time", 0.2f, "z", 0, "easetype", iTween.EaseType.easeOutQuad));
 		}
