@@ -88,6 +88,29 @@ public class PowerupTests
 	{
 		Play p = Run("0;decals_ground;1");
 		p.Do("tap 30 30");
+	[Fact]
+	public void AnEnemyKilledWithASplashIsSeenAgainWhenItsPoolBringsItBack()
+	{
+		Play p = Run("15;enemy;1;0", "40;enemy;1;0");
+		OTAnimation anim = OT.prototypes["Enemy1"].GetComponent<OTAnimatingSprite>().animation;
+		foreach (enemyFunctions e in Engine.objects.Where(g => g.name == "Enemy1" && !g.activeSelf).Select(g => g.GetComponent<enemyFunctions>()).ToList())
+		{
+			GameObject splash = new GameObject("Plaff"); // the splash sprite an enemy's prefab may carry
+			splash.transform.parent = e.transform;
+			e.plaffSprite = splash.AddComponent<OTAnimatingSprite>();
+			e.plaffSprite.animation = anim;
+		}
+		enemyFunctions enemy = null;
+		Await(p, () => (enemy = Engine.objects.Where(g => g.activeInHierarchy && g.name == "Enemy1" && g.transform.parent.name == "Obstacles")
+			.Select(g => g.GetComponent<enemyFunctions>()).FirstOrDefault()) != null, 15);
+		enemy.death = 1; // as a stomp kills it
+		p.Do("wait 0.1");
+		Assert.False(enemy.renderer.enabled);
+		Await(p, () => !enemy.gameObject.activeSelf, 20);
+		Await(p, () => enemy.gameObject.activeSelf, 30);
+		Assert.True(enemy.renderer.enabled);
+	}
+
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(Shown("UI Root/Pause/Resume") && !Shown("UI Root/GUI/PauseButton"));
 		Assert.Equal(0, Player.GetComponent<playerFunctions>().audio1.volume);

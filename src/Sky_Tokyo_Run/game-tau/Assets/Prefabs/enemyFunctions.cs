@@ -172,7 +172,10 @@ public class enemyFunctions : MonoBehaviour {
 		}
 		
 		if(plaffSprite)
+		{
 			plaffSprite.gameObject.active = false;
+			mySprite.gameObject.renderer.enabled = true;
+		}
 
 		InvokeRepeating("CheckingForDelete",2,1f);
 	}
