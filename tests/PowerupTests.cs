@@ -60,6 +60,19 @@ public class PowerupTests
 	}
 
 	[Fact]
+	public void InTheJetpackPowerupsComeAtTheJetpacksOwnDistance()
+	{
+		Play p = Run("0;powerup;1;0.9");
+		gameControl.gameModes[0].distance = 1000; // a long run on foot before the jetpack
+		grouplistControl.groupList[1].assetEasy = new[] { string.Join("\n", Enumerable.Repeat("1;powerup;8;1.5", 300)) };
+		Await(p, () => playerControl.rocketMan);
+		p.Do("wait 1.5");
+		GameObject[] before = Engine.objects.Where(g => g.name == "powerupBattery" && g.activeInHierarchy).ToArray();
+		Await(p, () => Engine.objects.Any(g => g.name == "powerupBattery" && g.activeInHierarchy && !before.Contains(g)), 25);
+		Assert.True(playerControl.rocketMan);
+	}
+
+	[Fact]
 	public void AStompKillsAnEnemyForAHeadshotAndASideHitCostsALife()
 	{
 		Play p = Run("3;enemy;1;0", "4;enemy;2;0");

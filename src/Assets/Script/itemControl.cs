@@ -40,8 +40,8 @@ public class itemControl : MonoBehaviour {
 	
 	public void CheckPlayMode() {
 		if (playMode != playerControl.playMode) {
-			nextItemCreateDistance = getDistance(createItemDist);
 			playMode = playerControl.playMode;
+			nextItemCreateDistance = getDistance(createItemDist);
 		}
 	}
 	

@@ -47,9 +47,9 @@ public class powerupControl : MonoBehaviour
 	{
 		if (playMode != playerControl.playMode)
 		{
+			playMode = playerControl.playMode;
 			nextTransformCreateDistance = getDistance(createTransformDist);
 			nextPowerupCreateDistance = getDistance(createPowerupDist);
-			playMode = playerControl.playMode;
 		}
 	}
 

@@ -622,7 +622,7 @@ public class gameControl : MonoBehaviour
                     {
                         nextGroupCreateDistance = getDistance(createGroupDistance, false, multiplier);
                         groupCreated = false;
-                        powerupIsOn = true;
+                        powerupIsOn = playMode != 0;
                         obstacleGroupType = 1;
                     }
                     else if (allowGroup && (gameModes[playMode].distance > this.nextGroupCreateDistance) && !groupCreated && playMode != 0)
@@ -639,7 +639,7 @@ public class gameControl : MonoBehaviour
                     {
                         nextGroupCreateDistance = getDistance(createGroupDistance, false, multiplier);
                         groupCreated = false;
-                        powerupIsOn = false;
+                        powerupIsOn = playMode != 0;
                     }
                     else if (allowGroup && (gameModes[playMode].distance > this.nextGroupCreateDistance) && !groupCreated && playMode == 0)
                     {
