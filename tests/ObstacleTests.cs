@@ -116,6 +116,18 @@ public class ObstacleTests
 	}
 
 	[Fact]
+	public void AMovingObstacleGoesDownToALowerLimitOfZero()
+	{
+		Play p = Group("0;obstacledown;4");
+		p.Do("wait 0.2");
+		obstacle4Functions o = Engine.objects.Single(g => g.name == "ObstacleDown4" && g.activeInHierarchy).GetComponent<obstacle4Functions>();
+		o.minY = 0; o.maxY = 0.8f;
+		float low = 1;
+		for (int i = 0; i < 300; i++) { p.Host.Frames(1); low = Mathf.Min(low, o.sprite.position.y); }
+		Assert.True(low < 0.1f, "lowest " + low);
+	}
+
+	[Fact]
 	public void AGroupDroppedInsideALoopLeavesTheNextObstaclesPlain()
 	{
 		Play p = Group("0;obstacledown;9", "0;obstacleup;6");

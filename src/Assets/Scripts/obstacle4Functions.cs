@@ -9,13 +9,15 @@ public class obstacle4Functions : MonoBehaviour {
 	
 	private float yVelocity;
 	private float targetY;
+	private bool targetIsSet;
 	
 	public void OnEnable() {
 		sprite.PlayLoop("Anim");
 	}
 	
 	public void Update () {
-		if(targetY == 0){
+		if(!targetIsSet){
+			targetIsSet = true;
 			targetY = maxY;
 		}
 		
