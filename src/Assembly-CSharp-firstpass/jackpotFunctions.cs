@@ -25,7 +25,7 @@ public class jackpotFunctions : MonoBehaviour
     public virtual void Update()
     {
         if (start) {
-            nextModifyTime = firstTimes[0];
+            nextModifyTime = (Time.time + firstTimes[0]);
             renderer.enabled = true;
             start = false;
             firstTime = true;

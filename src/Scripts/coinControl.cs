@@ -37,9 +37,9 @@ private int r;
 	
 	public virtual void myCreate(float posY, int itemId, float timeShift)
 	{
-		 startTime = (4 - posY) / 0.4f * 0.1f + timeShift;
 		if(posY == 0)
 			posY = Random.Range(coinMinHeight, coinMaxHeight);
+		 startTime = (4 - posY) / 0.4f * 0.1f + timeShift;
 		coin = OT.CreateObject("Coin");
 		coin.transform.parent = layer;
 		coin.GetComponent<coinFunction>().Initialize(this.mainCamera.position.x - 1.5f, posY, startTime);

@@ -485,6 +485,9 @@ public class playerControl : MonoBehaviour
 								if (hitMultiplier > 1)
 									gameControl.xp += xpPerMulti * hitMultiplier;
 								hitMultiplier = 0;
+								publicHitMulti = 0;
+								hitMultiplierGUI.text = String.Empty;
+								hitMultiplierGUI.transform.parent.gameObject.SetActiveRecursively(false);
 								hitMultiEndTime = 0;
 								increaseHitMulti = 0;
 								CancelInvoke();

@@ -28,6 +28,9 @@ public class mainCamera : MonoBehaviour {
 			if (gameControl.Speed != 0) {
 				myTransform.position = new Vector3(myTransform.position.x, originalPosition + Random.value * shake_intensity, myTransform.position.z);
 				shake_intensity -= shake_decay;
+				if (shake_intensity <= 0f) {
+					myTransform.position = new Vector3(myTransform.position.x, originalPosition, myTransform.position.z);
+				}
 			} else {
 				shake_intensity = 0f;
 				myTransform.position = new Vector3(myTransform.position.x, originalPosition, myTransform.position.z);

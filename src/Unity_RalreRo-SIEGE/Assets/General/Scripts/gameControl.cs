@@ -953,6 +953,10 @@ public class gameControl : MonoBehaviour
         GameCenterBinding.retrieveScoresForPlayerId(GameCenterBinding.playerIdentifier(), "best_distance");
         GameCenterBinding.showCompletionBannerForAchievements();
     }
+    public virtual void OnDestroy()
+    {
+        GameCenterManager.playerAuthenticated -= playerAuthenticated;
+    }
     #endregion
     #region main
     public virtual void Main()

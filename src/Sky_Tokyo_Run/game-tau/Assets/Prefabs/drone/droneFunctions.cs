@@ -62,7 +62,7 @@ public class droneFunctions : MonoBehaviour {
 		if(rotationBack)
 		     sprite.rotation -= rotationValue * Time.deltaTime;
 		else
-		     sprite.rotation += 30 * Time.deltaTime;
+		     sprite.rotation += rotationValue * Time.deltaTime;
 		
 		myTransform.Translate(myTransform.InverseTransformDirection(Vector3.right) * Time.smoothDeltaTime * (1 - speed));
 		var tmpY = Mathf.SmoothDamp(sprite.position.y, targetY, ref velocity, mysmoothTime);
