@@ -125,7 +125,7 @@ public class MenuTests
 		Assert.Equal("500", Coins);
 		Assert.Equal("6", PlayerStat.getValue("buy", "double_coin"));
 		Assert.Equal("Double coin    x6", Text(M + "Double coin/Left/Label"));
-		Assert.Equal("Double coin x5    x1", Text(M + "Double coin x5/Left/Label"));
+		Assert.Equal("Double coin x5    x2", Text(M + "Double coin x5/Left/Label")); // six in stock: two packs, rounded up
 		p.Do("quit");
 		Assert.Equal("ShipBreaker|double_coin=6|", Saved(p, "shopmorechance.dat"));
 	}

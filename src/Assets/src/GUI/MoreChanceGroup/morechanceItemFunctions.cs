@@ -116,7 +116,7 @@ public class morechanceItemFunctions : MonoBehaviour {
 
 					itemBg.spriteName = "itembg_select"; 
 	
-					labelSprite.text = label + "    x" + (Mathf.Ceil(countItem/5));
+					labelSprite.text = label + "    x" + (Mathf.Ceil(countItem/5f));
 				}
 			}
 			
