@@ -77,8 +77,7 @@ public class PowerupTests
 	{
 		Play p = Run("3;enemy;1;0", "4;enemy;2;0");
 		TapBefore(p, "Enemy", 0.85f);
-		p.Do("wait 1.5");
-		Assert.Equal(1, gameControl.headshot[0]);
+		Await(p, () => gameControl.headshot[0] == 1, 1.5f);
 		Assert.Equal(30, gameControl.xp);
 		Assert.Equal("HEADSHOT", Text);
 		Assert.Equal(3, playerControl.playerLife);
@@ -89,18 +88,6 @@ public class PowerupTests
 		p.NoErrorSinceStart();
 	}
 
-	[Fact]
-	public void TheFirstRunShowsAnIconForEachLife()
-	{
-		new Play().Run().Do("wait 1");
-		Assert.Equal(new[] { 1f, 1f, 1f }, Enumerable.Range(1, 3).Select(i => Play.Find("Lives/Life_" + i + "/life_full").GetComponent<UISprite>().color.a));
-	}
-
-	[Fact]
-	public void PauseByTheCornerOrEscapeStopsTimeAndMutesThenResumesOrQuits()
-	{
-		Play p = Run("0;decals_ground;1");
-		p.Do("tap 30 30");
 	[Fact]
 	public void AnEnemyKilledWithASplashIsSeenAgainWhenItsPoolBringsItBack()
 	{
@@ -124,6 +111,18 @@ public class PowerupTests
 		Assert.True(enemy.renderer.enabled);
 	}
 
+	[Fact]
+	public void TheFirstRunShowsAnIconForEachLife()
+	{
+		new Play().Run().Do("wait 1");
+		Assert.Equal(new[] { 1f, 1f, 1f }, Enumerable.Range(1, 3).Select(i => Play.Find("Lives/Life_" + i + "/life_full").GetComponent<UISprite>().color.a));
+	}
+
+	[Fact]
+	public void PauseByTheCornerOrEscapeStopsTimeAndMutesThenResumesOrQuits()
+	{
+		Play p = Run("0;decals_ground;1");
+		p.Do("tap 30 30");
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(Shown("UI Root/Pause/Resume") && !Shown("UI Root/GUI/PauseButton"));
 		Assert.Equal(0, Player.GetComponent<playerFunctions>().audio1.volume);

@@ -430,7 +430,7 @@ public class bgControl : MonoBehaviour
 		
 		for (int i = arr.Length-1; i > 0; i--)
 		{
-			rand = Random.Range(0,i);
+			rand = Random.Range(0,i+1);
 			tmp = arr[i];
 			arr[i] = arr[rand];
 			arr[rand] = tmp;
