@@ -23,7 +23,7 @@ public class AchievementsControl : MonoBehaviour {
 		
 		foreach (GameCenterAchievement item in achievements)
 		{			
-			achievement = item as GameCenterAchievement;
+			achievement = item;
 			if (achievement.completed) {
 				foundid = 0;
 				while (foundid < Achievements.Length) {
@@ -45,7 +45,7 @@ public class AchievementsControl : MonoBehaviour {
 		if (GameCenterBinding.isGameCenterAvailable()) {
 			
 			var itemtotal = 0;
-			var useditem = 0;
+			var percent = 0;
 			
 			
 			 var i = 0;
@@ -64,13 +64,13 @@ public class AchievementsControl : MonoBehaviour {
 					
 					Achievements[i].finish = true;
 					
-					useditem = 100;
+					percent = 100;
 					}
 				else{						
-					useditem =100 * itemtotal / Achievements[i].targetValue;		
+					percent =100 * itemtotal / Achievements[i].targetValue;		
 					}
 				
-				GameCenterBinding.reportAchievement(Achievements[i].gcId, useditem);
+				GameCenterBinding.reportAchievement(Achievements[i].gcId, percent);
 				
 				}				
 				i++;

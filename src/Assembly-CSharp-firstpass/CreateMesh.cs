@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class CreateMesh : MonoBehaviour
@@ -29,10 +28,10 @@ public class CreateMesh : MonoBehaviour
             ver[3] = new Vector2(width / 2, 0);
         } else {
             if (1 == align) {
-                ver[0] = new Vector2((0 - width / 2), (float) (0 - height / 2));
+                ver[0] = new Vector2((0 - width / 2), (0 - height / 2));
                 ver[1] = new Vector2((0 - width / 2), height / 2);
                 ver[2] = new Vector2(width / 2, height / 2);
-                ver[3] = new Vector2(width / 2, (float) (0 - height / 2));
+                ver[3] = new Vector2(width / 2, (0 - height / 2));
             } else {
                 ver[0] = new Vector2(0, 0);
                 ver[1] = new Vector2(0, height);
@@ -41,16 +40,16 @@ public class CreateMesh : MonoBehaviour
             }
         }
         Mesh msh = new Mesh();
-        Vector3[] vertices = new Vector3[Extensions.get_length(ver)];
+        Vector3[] vertices = new Vector3[ver.Length];
         
-        for (i = 0; i < Extensions.get_length(ver); i++) vertices[i] = ver[i];
+        for (i = 0; i < ver.Length; i++) vertices[i] = ver[i];
         
-        Vector2[] uvs = new Vector2[Extensions.get_length(vertices)];
+        Vector2[] uvs = new Vector2[vertices.Length];
         uvs[0] = new Vector2(0, 0);
         uvs[1] = new Vector2(0, 1);
         uvs[2] = new Vector2(1, 1);
         uvs[3] = new Vector2(1, 0);
-        int[] triangles = new int[(3 * (Extensions.get_length(vertices) - 2))];
+        int[] triangles = new int[(3 * (vertices.Length - 2))];
         int a;
         int b;
         int c;
@@ -58,7 +57,7 @@ public class CreateMesh : MonoBehaviour
         b = 1;
         c = 2;
         
-        for (i = 0; i < Extensions.get_length(triangles); i += 3) {
+        for (i = 0; i < triangles.Length; i += 3) {
             triangles[i] = a;
             triangles[i + 1] = b;
             triangles[i + 2] = c;

@@ -34,7 +34,7 @@ public class DisplayControl : MonoBehaviour
     public virtual int CheckCollision(float posX)
     {
         int i = 0;
-        for (int i1 = 0; i1 < Extensions.get_length(friends); i1++) {
+        for (int i1 = 0; i1 < friends.Length; i1++) {
             if (!friends[i1].displayObj) continue;
             if (Mathf.Abs(posX - friends[i1].posX) < 1) {
                 i = i1 + 1;
@@ -50,7 +50,7 @@ public class DisplayControl : MonoBehaviour
         int beinside;
         UILabel label = null;
         int rnd;
-        for (int i = 0; i < Extensions.get_length(friends); i++) {
+        for (int i = 0; i < friends.Length; i++) {
             if (i == 0) friends[i].distance = UnityBuiltins.parseInt(PlayerStat.getValue("best", "dist"));
             if (friends[i].distance < 50) continue;
             friends[i].posX = (Mathf.Round(friends[i].distance * 1.25f) / 10 - 1.3f);
@@ -67,14 +67,12 @@ public class DisplayControl : MonoBehaviour
             }
             
             friends[i].displayObj = go.transform;
-            float x;
             Vector3 _pos;
             _pos = go.transform.localPosition;
-            x = friends[i].posX;
-            _pos.x = x;
+            _pos.x = friends[i].posX;
             go.transform.localPosition = _pos;
             go.name = ("Display_" + (i + 1));
-            label = ((UILabel) (((GameObject) GameObject.Find((go.name + "/Label"))).GetComponent("UILabel") as UILabel));
+            label = GameObject.Find((go.name + "/Label")).GetComponent("UILabel") as UILabel;
             if (i == 0) label.text = "Your\nBest";
             else label.text = (friends[i].playerName + "'s \nBest");
         }
@@ -86,10 +84,10 @@ public class DisplayControl : MonoBehaviour
         i = 1;
         friends = new DisplayListClass[scores.Count + 1];
         
-        for (i = 0; i < Extensions.get_length(friends); i++) friends[i] = new DisplayListClass(string.Empty, 0);
+        for (i = 0; i < friends.Length; i++) friends[i] = new DisplayListClass(string.Empty, 0);
         
         i = 1;
-        Debug.Log((("scores.Count: " + scores.Count) + ", friends.length: " + Extensions.get_length(friends)));
+        Debug.Log((("scores.Count: " + scores.Count) + ", friends.length: " + friends.Length));
         
         foreach (GameCenterScore obj in scores) {
             if (obj.playerId != GameCenterBinding.playerIdentifier()) {
@@ -105,7 +103,7 @@ public class DisplayControl : MonoBehaviour
         GameObject[] allDisplays = null;
         GameObject worker = null;
         allDisplays = GameObject.FindGameObjectsWithTag("Display");
-        IEnumerator iterator = ((IEnumerable) (allDisplays)).GetEnumerator();
+        IEnumerator iterator = allDisplays.GetEnumerator();
         
         while (iterator.MoveNext()) {
             worker = ((GameObject) iterator.Current);

@@ -42,7 +42,7 @@ public class enddatasheetFunctions : MonoBehaviour
         nextLevel = UnityBuiltins.parseInt(PlayerStat.getValue("player", "nextlevel"));
         levelStart = UnityBuiltins.parseInt(PlayerStat.getValue("player", "levelstart"));
         float m = ((xp - levelStart) * 5.8f / (nextLevel - levelStart));
-        for (int i = 0; i < Extensions.get_length(stars); i++) {
+        for (int i = 0; i < stars.Length; i++) {
             if (i + 1 < m) {
                 stars[i].transform.localScale = starDefSize;
                 TweenColor.Begin(stars[i], 0.5f, new Color(1, 1, 1, 1));
@@ -72,7 +72,7 @@ public class enddatasheetFunctions : MonoBehaviour
             nextLevel = ((level * level) * 225) + 200;
             xplimitLabel.text = ("/ " + nextLevel);
             print(("levelStart: " + levelStart + ", nextLevel: " + nextLevel));
-            for (int i = 0; i < Extensions.get_length(stars); i++) {
+            for (int i = 0; i < stars.Length; i++) {
                 TweenScale.Begin(stars[i], 0.5f, starSize);
                 TweenColor.Begin(stars[i], 0.5f, new Color(1, 1, 1, 0));
             }
@@ -89,9 +89,9 @@ public class enddatasheetFunctions : MonoBehaviour
                 stars[activeStar].active = true;
                 TweenColor.Begin(stars[activeStar], 0.5f, new Color(1, 1, 1, 1));
                 TweenScale.Begin(stars[activeStar], 0.5f, starDefSize);
-                var tmp = ((GameObject) GameObject.Instantiate(sparkle, new Vector3(stars[activeStar].transform.position.x, stars[activeStar].transform.position.x, -5), Quaternion.identity));
-                tmp.transform.parent = gameObject.transform;
-                tmp.transform.position = stars[activeStar].transform.position;
+                var sparkleObj = ((GameObject) GameObject.Instantiate(sparkle, new Vector3(stars[activeStar].transform.position.x, stars[activeStar].transform.position.x, -5), Quaternion.identity));
+                sparkleObj.transform.parent = gameObject.transform;
+                sparkleObj.transform.position = stars[activeStar].transform.position;
                 Invoke("PlayStarSound", 0.3f);
                 activeStar++;
             } else {

@@ -8,7 +8,7 @@ public class karakterFunctions : MonoBehaviour
     
     public virtual void Start()
     {
-        sprite = ((OTAnimatingSprite) (gameObject.GetComponent("OTAnimatingSprite") as OTAnimatingSprite));
+        sprite = gameObject.GetComponent("OTAnimatingSprite") as OTAnimatingSprite;
         sprite.InitCallBacks(this);
     }
     

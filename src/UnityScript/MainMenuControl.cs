@@ -49,7 +49,7 @@ public class MainMenuControl : MonoBehaviour
     }
     public virtual void OnGUI() {
         if (showExitDialog) {
-            GUISkin tmp = GUI.skin;
+            GUISkin oldSkin = GUI.skin;
             GUI.skin = exitDialogSkin;
 
             float dialogWidth = Screen.width * 0.4f;
@@ -69,7 +69,7 @@ public class MainMenuControl : MonoBehaviour
                 Application.Quit();
             }
 
-            GUI.skin = tmp;
+            GUI.skin = oldSkin;
         }
     }
     public virtual void LateUpdate() {

@@ -5,7 +5,7 @@ public class karakterControl : UnityEngine.MonoBehaviour
 {
 	public new virtual void Start()
 	{
-		sprite = (OTAnimatingSprite)(gameObject.GetComponent("OTAnimatingSprite") as OTAnimatingSprite);
+		sprite = gameObject.GetComponent("OTAnimatingSprite") as OTAnimatingSprite;
 		myTransform = transform;
 		sprite.InitCallBacks(this);
 		defPos = myTransform.position;

@@ -5,8 +5,8 @@ public class redlightControl : UnityEngine.MonoBehaviour
 {
 	public new virtual void OnEnable()
 	{
-		sprite = (OTSprite)((OTSprite)gameObject.GetComponent(typeof(OTSprite)));
-		sprite.alpha = ((float)0);
+		sprite = (OTSprite)gameObject.GetComponent(typeof(OTSprite));
+		sprite.alpha = 0;
 		nextChangeTime = (UnityEngine.Time.time + animWaitTime);
 		alphaAnim = false;
 	}
@@ -20,7 +20,7 @@ public class redlightControl : UnityEngine.MonoBehaviour
 			{
 				if(targetAlpha != 0)
 				{
-					targetAlpha = ((float)0);
+					targetAlpha = 0;
 					actAlpha = 1.0F;
 					alphaAnimStartTime = UnityEngine.Time.time;
 				}
@@ -37,7 +37,7 @@ public class redlightControl : UnityEngine.MonoBehaviour
 			{
 				alphaAnimStartTime = UnityEngine.Time.time;
 				targetAlpha = 1.0F;
-				actAlpha = ((float)0);
+				actAlpha = 0;
 				alphaAnim = true;
 			}
 		}

@@ -6,7 +6,7 @@ public class robotLightFunctions : UnityEngine.MonoBehaviour
 	public robotLightFunctions()
 	{
 		times = new float[2];
-		activeTime = ((float)1);
+		activeTime = 1;
 		actTime = 1;
 	}
 	

@@ -5,12 +5,12 @@ public class robotzarlat_control : UnityEngine.MonoBehaviour
 {
 	public robotzarlat_control()
 	{
-		animWaitTime = ((float)1);
+		animWaitTime = 1;
 	}
 	
 	public new virtual void Start()
 	{
-		sprite = (OTAnimatingSprite)(gameObject.GetComponent("OTAnimatingSprite") as OTAnimatingSprite);
+		sprite = gameObject.GetComponent("OTAnimatingSprite") as OTAnimatingSprite;
 		sprite.InitCallBacks(this);
 		nextChangeTime = (UnityEngine.Time.time + animWaitTime);
 	}

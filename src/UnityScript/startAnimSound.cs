@@ -14,7 +14,7 @@ public class startAnimSound : UnityEngine.MonoBehaviour
 	
 	public new virtual void Update()
 	{
-		if(start && audio.clip && (!((bool)audio.isPlaying)) && (((bool)audio.clip.isReadyToPlay) == true))
+		if(start && audio.clip && (!audio.isPlaying) && (audio.clip.isReadyToPlay == true))
 		{
 			audio.volume = Settings.soundVolume;
 			audio.Play();

@@ -54,7 +54,7 @@ public class startScreenControl : UnityEngine.MonoBehaviour
 			startAnimEnabled = true;
 		}
 		actEvent = 0;
-		waitTime = ((float)0);
+		waitTime = 0;
 	}
 	
 	public new virtual void Update()
@@ -124,7 +124,7 @@ public class startScreenControl : UnityEngine.MonoBehaviour
 	
 	public virtual void StartGame()
 	{
-		if((!((bool)MainMenuControl.menuOpened)) && (!((bool)MainMenuControl.showExitDialog)) && (!((bool)GPGHandler.showGPGWindow)))
+		if((!MainMenuControl.menuOpened) && (!MainMenuControl.showExitDialog) && (!GPGHandler.showGPGWindow))
 		{
 			startscreenBg.frameName = nextBg;
 			startscreen2.gameObject.SetActiveRecursively(true);

@@ -5,7 +5,7 @@ public class startbgFunctions : UnityEngine.MonoBehaviour
 {
 	public new virtual void OnBecameInvisible()
 	{
-		if(((bool)gameControl.gameStarted))
+		if(gameControl.gameStarted)
 		{
 			gameObject.SetActiveRecursively(false);
 		}

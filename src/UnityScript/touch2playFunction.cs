@@ -5,14 +5,14 @@ public class touch2playFunction : UnityEngine.MonoBehaviour
 {
 	public new virtual void OnEnable()
 	{
-		actAlpha = ((float)0);
+		actAlpha = 0;
 		mySprite.color = new UnityEngine.Color(1,1,1,actAlpha);
 		nextChangeTime = (UnityEngine.Time.time + animWaitTime);
 	}
 	
 	public new virtual void OnDisable()
 	{
-		actAlpha = ((float)0);
+		actAlpha = 0;
 		mySprite.color = new UnityEngine.Color(1,1,1,actAlpha);
 		iTween.Stop(gameObject);
 	}
@@ -23,12 +23,12 @@ public class touch2playFunction : UnityEngine.MonoBehaviour
 		{
 			if((actAlpha == 0))
 			{
-				targetAlpha = ((float)1);
-				nextChangeTime = (UnityEngine.Time.time + ((float)0.5) + alphaAnimTime);
+				targetAlpha = 1;
+				nextChangeTime = (UnityEngine.Time.time + 0.5f + alphaAnimTime);
 			}
 			else
 			{
-				targetAlpha = ((float)0);
+				targetAlpha = 0;
 				nextChangeTime = (UnityEngine.Time.time + animWaitTime + alphaAnimTime);
 			}
 			iTween.ValueTo(gameObject,iTween.Hash(new System.Object[]
@@ -38,7 +38,7 @@ public class touch2playFunction : UnityEngine.MonoBehaviour
 				"to",
 				targetAlpha,
 				"delay",
-				((float)0),
+				0f,
 				"time",
 				alphaAnimTime,
 				"onupdatetarget",

@@ -5,11 +5,11 @@ public class tutorial : UnityEngine.MonoBehaviour
 {
 	public tutorial()
 	{
-		okMsgTime = ((float)3);
-		firstMsgTime = ((float)5);
-		secondMsgTime = ((float)2);
-		fuckMsgTime = ((float)2);
-		smoothTime = ((float)0.3f);
+		okMsgTime = 3;
+		firstMsgTime = 5;
+		secondMsgTime = 2;
+		fuckMsgTime = 2;
+		smoothTime = 0.3f;
 		velocity = UnityEngine.Vector3.zero;
 		aktTutor = 1;
 	}
@@ -21,12 +21,12 @@ public class tutorial : UnityEngine.MonoBehaviour
 		go = new UnityEngine.GameObject("tutorialSprite");
 		go.AddComponent("MeshFilter");
 		go.AddComponent("MeshRenderer");
-		go.transform.position = new UnityEngine.Vector3(((float)2),((float)2),(-(float)1));
+		go.transform.position = new UnityEngine.Vector3(2,2,(-1));
 		UnityEngine.Mesh mesh = new UnityEngine.Mesh();
 		mesh = CreateMesh.f(4,3,0);
 		((UnityEngine.MeshFilter)go.GetComponent(typeof(UnityEngine.MeshFilter))).mesh = mesh;
 		go.renderer.material = myMaterial;
-		go.renderer.material.mainTexture = (UnityEngine.Texture)texture;
+		go.renderer.material.mainTexture = texture;
 		Tutorial = go;
 		Tutorial.transform.localScale = new UnityEngine.Vector3(0.1F,0.1F,0.1F);
 		Tutorial.active = false;
@@ -53,10 +53,10 @@ public class tutorial : UnityEngine.MonoBehaviour
 		{
 			if(isShow)
 			{
-				Tutorial.transform.localScale = UnityEngine.Vector3.SmoothDamp(Tutorial.transform.localScale,new UnityEngine.Vector3(((float)1),((float)1),((float)1)),ref velocity,smoothTime);
+				Tutorial.transform.localScale = UnityEngine.Vector3.SmoothDamp(Tutorial.transform.localScale,new UnityEngine.Vector3(1,1,1),ref velocity,smoothTime);
 				if(((aktTutor == 1) && (UnityEngine.Input.GetKeyUp("space"))))
 				{
-					Tutorial.renderer.material.mainTexture = (UnityEngine.Texture)mainTexture4;
+					Tutorial.renderer.material.mainTexture = mainTexture4;
 					isShow = false;
 					closing = true;
 					closedTime = UnityEngine.Time.time;
@@ -65,11 +65,11 @@ public class tutorial : UnityEngine.MonoBehaviour
 				{
 					if((UnityEngine.Input.GetKeyDown("space")))
 					{
-						Tutorial.renderer.material.mainTexture = (UnityEngine.Texture)mainTexture3;
+						Tutorial.renderer.material.mainTexture = mainTexture3;
 					}
 					if((UnityEngine.Input.GetKeyUp("space")))
 					{
-						Tutorial.renderer.material.mainTexture = (UnityEngine.Texture)mainTexture4;
+						Tutorial.renderer.material.mainTexture = mainTexture4;
 						isShow = false;
 						closing = true;
 						closedTime = UnityEngine.Time.time;
@@ -85,13 +85,13 @@ public class tutorial : UnityEngine.MonoBehaviour
 				}
 				if((aktTutor == 2) && (UnityEngine.Time.time > (secondMsgTime + closedTime)))
 				{
-					Tutorial.renderer.material.mainTexture = (UnityEngine.Texture)mainTexture2;
+					Tutorial.renderer.material.mainTexture = mainTexture2;
 					Tutorial.active = true;
 					isShow = true;
 				}
 				if((aktTutor == 3) && (UnityEngine.Time.time > (fuckMsgTime + closedTime)))
 				{
-					Tutorial.renderer.material.mainTexture = (UnityEngine.Texture)mainTexture5;
+					Tutorial.renderer.material.mainTexture = mainTexture5;
 					Tutorial.active = true;
 					isShow = true;
 				}
