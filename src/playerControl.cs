@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class playerControl : MonoBehaviour
@@ -158,8 +156,7 @@ public class playerControl : MonoBehaviour
 			PlayerShadowSprite.position = shadowSpritePosition;
 		}
 		PlayerShadowSprite.PlayLoop("Anim");
-		playerFunctions current = ((playerFunctions) (newPlayer.GetComponent(typeof(playerFunctions))));
-		current.shadowSprite = PlayerShadowSprite;
+		((playerFunctions) (newPlayer.GetComponent(typeof(playerFunctions)))).shadowSprite = PlayerShadowSprite;
 		Player = newPlayer;
 		PlayerHead = GameObject.Find("/Player/Player_Head");
 		PlayerHeadSprite = ((OTAnimatingSprite) (PlayerHead.GetComponent("OTAnimatingSprite")));
@@ -1231,7 +1228,7 @@ public class playerControl : MonoBehaviour
 	
 	public virtual AudioClip getAudioClip(int id)
 	{
-		return !loadSoundIsDone ? null : (sounds[id].audio[UnityEngine.Random.Range(0, System.Linq.Enumerable.Count(sounds[id].audio))]) ;
+		return !loadSoundIsDone ? null : (sounds[id].audio[UnityEngine.Random.Range(0, sounds[id].audio.Length)]) ;
 	}
 	
 	public virtual void  Main()
