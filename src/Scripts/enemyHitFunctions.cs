@@ -12,20 +12,16 @@ public class enemyHitFunctions : MonoBehaviour
 		if (other.CompareTag ("helperEnemyHit")) {
 			if (js.direction > 0) {
 				js.direction = -1;
-				int angleY;
 				Vector3 angles;
-				angleY = 180;
 				angles = js.myTransform.eulerAngles;
-				angles.y = angleY;
+				angles.y = 180;
 				js.myTransform.eulerAngles = angles;
 			}
 			else {
 				js.direction = 1;
-				int angleY;
 				Vector3 angles;
-				angleY = 0;
 				angles = js.myTransform.eulerAngles;
-				angles.y = angleY;
+				angles.y = 0;
 				js.myTransform.eulerAngles = angles;
 			}
 			triggerEnterTime = Time.time;
@@ -47,10 +43,9 @@ public class enemyHitFunctions : MonoBehaviour
 					this.transform.localPosition = localPos;
 				}
 				else {
-					int tempV= Mathf.Abs(1 + js.mySprite.depth);
 					int newZ;
 					Vector3 localPos;
-					newZ = tempV;
+					newZ = Mathf.Abs(1 + js.mySprite.depth);
 					localPos = this.transform.localPosition;
 					localPos.z = newZ;
 					this.transform.localPosition = localPos;

@@ -25,11 +25,9 @@ public class energysphereFunctions : MonoBehaviour
 		this.targetY = this.maxY;
 		this.mysmoothTime = this.smoothTime * 2;
 		this.sprite.depth = -2;
-		int newZ;
 		Vector3 localPos;
-		newZ = -2;
 		localPos = this.myTransform.localPosition;
-		localPos.z = newZ;
+		localPos.z = -2;
 		this.myTransform.localPosition = localPos;
 		this.sprite.PlayLoop ("Big");
 		this.audio.clip = this.bigSound;

@@ -48,9 +48,8 @@ public class coinFunction : MonoBehaviour {
 		
 		sprite.depth = -2;
 		
-		var tempZ = -2;
 		var tempLocalPos = myTransform.localPosition;
-		tempLocalPos.z = tempZ;
+		tempLocalPos.z = -2;
 		myTransform.localPosition = tempLocalPos;
 		
 		InvokeRepeating("CheckMagnet", 1, 0.5f);

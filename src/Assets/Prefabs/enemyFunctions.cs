@@ -58,23 +58,20 @@ public class enemyFunctions : MonoBehaviour {
 		mySprite.position = new Vector2(posX, posY);
 		mySprite.depth = -1;
 		
-		var tempZ = -1;
 		var tempLocalPos = myTransform.localPosition;
-		tempLocalPos.z = tempZ;
+		tempLocalPos.z = -1;
 		myTransform.localPosition = tempLocalPos;
 		
 		if(direction < 0)
 		{
-			var tempYrot = 180;
-			var tempEularAnf = myTransform.eulerAngles;
-			tempEularAnf.y = tempYrot;
-			myTransform.eulerAngles = tempEularAnf;
+			var tempEulerAngles = myTransform.eulerAngles;
+			tempEulerAngles.y = 180;
+			myTransform.eulerAngles = tempEulerAngles;
 		}else
 		{
-			var tempYrot = 0;
-			var tempEularAnf = myTransform.eulerAngles;
-			tempEularAnf.y = tempYrot;
-			myTransform.eulerAngles = tempEularAnf;
+			var tempEulerAngles = myTransform.eulerAngles;
+			tempEulerAngles.y = 0;
+			myTransform.eulerAngles = tempEulerAngles;
 		}
 		if(object.Equals(layerId, 1))
 			myCollider.enabled = true;
@@ -82,14 +79,12 @@ public class enemyFunctions : MonoBehaviour {
 		{
 			myCollider.enabled = false;
 			
-			var tempY = defScaleY * 0.75f;
 			var tempScale = myTransform.localScale;
-			tempScale.y = tempY;
+			tempScale.y = defScaleY * 0.75f;
 			myTransform.localScale = tempScale;
 			
-			var tempX = defScaleX * 0.75f;
 			tempScale = myTransform.localScale;
-			tempScale.x = tempX;
+			tempScale.x = defScaleX * 0.75f;
 			myTransform.localScale = tempScale;
 			
 			new OTTween(mySprite, 0.5f, OTEasing.Linear)
@@ -98,14 +93,12 @@ public class enemyFunctions : MonoBehaviour {
 		{
 			myCollider.enabled = false;
 			
-			var tempY = defScaleY * 0.5f;
 			var tempScale = myTransform.localScale;
-			tempScale.y = tempY;
+			tempScale.y = defScaleY * 0.5f;
 			myTransform.localScale = tempScale;
 			
-			var tempX = defScaleX * 0.5f;
 			tempScale = myTransform.localScale;
-			tempScale.x = tempX;
+			tempScale.x = defScaleX * 0.5f;
 			myTransform.localScale = tempScale;
 			
 			new OTTween(mySprite, 0.5f, OTEasing.Linear)
@@ -116,9 +109,8 @@ public class enemyFunctions : MonoBehaviour {
 		shadowSprite.position = new Vector2(posX, posY);
 		shadowSprite.depth = -1;
 		
-		var tempZcol = 0;
 		var tempLocalPosCol = myCollider.transform.localPosition;
-		tempLocalPosCol.z = tempZcol;
+		tempLocalPosCol.z = 0;
 		myCollider.transform.localPosition = tempLocalPosCol;
 		
 		if(speed < 0.25f)
@@ -127,28 +119,25 @@ public class enemyFunctions : MonoBehaviour {
 			mySprite.PlayOnce("Idle"+Random.Range(1,4));
 			shadowSprite.Stop();
 			
-			var tempZshadow = -0.98f;
 			var tempPosShadow = shadow.transform.position;
-			tempPosShadow.z = tempZshadow;
+			tempPosShadow.z = -0.98f;
 			shadow.transform.position = tempPosShadow;
 			
 			if(colliderCenterIdle != Vector2.zero)
 			{
-				var tempCenterX = colliderCenterIdle.x;
 				var tempColCenter = myCollider.center;
-				tempColCenter.x = tempCenterX;
+				tempColCenter.x = colliderCenterIdle.x;
 				myCollider.center = tempColCenter;
 				
-				var tempCenterY = colliderCenterIdle.y;
 				tempColCenter = myCollider.center;
-				tempColCenter.y = tempCenterY;
+				tempColCenter.y = colliderCenterIdle.y;
 				myCollider.center = tempColCenter;
 			}
 			
 			var tempXshadow = mySprite.position.x + direction * shadowIdleDifX;
-			var tempPosSeriliz = shadowSprite.position;
-			tempPosSeriliz.x = tempXshadow;
-			shadowSprite.position = tempPosSeriliz;
+			var tempShadowSpritePos = shadowSprite.position;
+			tempShadowSpritePos.x = tempXshadow;
+			shadowSprite.position = tempShadowSpritePos;
 		}else
 		{
 			mySprite.PlayLoop("Move");
@@ -156,14 +145,12 @@ public class enemyFunctions : MonoBehaviour {
 			
 			if(colliderCenterMove != Vector2.zero)
 			{
-				var tempCenterX = colliderCenterMove.x;
 				var tempColCenter = myCollider.center;
-				tempColCenter.x = tempCenterX;
+				tempColCenter.x = colliderCenterMove.x;
 				myCollider.center = tempColCenter;
 				
-				var tempCenterY = colliderCenterMove.y;
 				tempColCenter = myCollider.center;
-				tempColCenter.y = tempCenterY;
+				tempColCenter.y = colliderCenterMove.y;
 				myCollider.center = tempColCenter;
 			}
 			
@@ -216,9 +203,9 @@ public class enemyFunctions : MonoBehaviour {
 			deathIsOn = true;
 			
 			var tempXshadow = mySprite.position.x + direction * shadowDeathDifX;
-			var tempPosSeriliz = shadowSprite.position;
-			tempPosSeriliz.x = tempXshadow;
-			shadowSprite.position = tempPosSeriliz;
+			var tempShadowSpritePos = shadowSprite.position;
+			tempShadowSpritePos.x = tempXshadow;
+			shadowSprite.position = tempShadowSpritePos;
 		}else if(speed > 0)
 		{
 			if(forceToMove)
@@ -237,9 +224,9 @@ public class enemyFunctions : MonoBehaviour {
 			}
 			
 			var tempXshadow = mySprite.position.x + direction * shadowMoveDifX;
-			var tempPosSeriliz = shadowSprite.position;
-			tempPosSeriliz.x = tempXshadow;
-			shadowSprite.position = tempPosSeriliz;
+			var tempShadowSpritePos = shadowSprite.position;
+			tempShadowSpritePos.x = tempXshadow;
+			shadowSprite.position = tempShadowSpritePos;
 		}else if(forceToMove)
 		{
 			var tempX = mySprite.position.x + 1;
@@ -249,9 +236,9 @@ public class enemyFunctions : MonoBehaviour {
 			forceToMove = false;
 			
 			var tempXshadow = mySprite.position.x + direction * shadowIdleDifX;
-			var tempPosSeriliz = shadowSprite.position;
-			tempPosSeriliz.x = tempXshadow;
-			shadowSprite.position = tempPosSeriliz;
+			var tempShadowSpritePos = shadowSprite.position;
+			tempShadowSpritePos.x = tempXshadow;
+			shadowSprite.position = tempShadowSpritePos;
 		}
 	}
 	

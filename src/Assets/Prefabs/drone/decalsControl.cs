@@ -13,7 +13,7 @@ public class decalsControl : MonoBehaviour {
 	[System.NonSerialized]
 	public static decalsControl Instance;
 	
-	GameObject obstacle;
+	GameObject decal;
 	float posX;
 	
 	public virtual void Start()
@@ -25,11 +25,11 @@ public class decalsControl : MonoBehaviour {
 		if(itemId == 0)
 			itemId = decalsDown[Random.Range(0, decalsDown.Length)];
 			
-		obstacle = OT.CreateObject("Decal_"+itemId);
-		obstacle.transform.parent = layer;
+		decal = OT.CreateObject("Decal_"+itemId);
+		decal.transform.parent = layer;
 		
 		posX = mainCamera.position.x - 1.5f;
-		((OTSprite)obstacle.GetComponent(typeof(OTSprite))).position = new Vector2(posX, ((OTSprite)obstacle.GetComponent(typeof(OTSprite))).position.y);
+		((OTSprite)decal.GetComponent(typeof(OTSprite))).position = new Vector2(posX, ((OTSprite)decal.GetComponent(typeof(OTSprite))).position.y);
 	}
 
 	public virtual void myCreateDecalUp(int itemId)
@@ -37,11 +37,11 @@ public class decalsControl : MonoBehaviour {
 		if(itemId == 0)
 			itemId = decalsUp[Random.Range(0, decalsUp.Length)];
 			
-		obstacle = OT.CreateObject("DecalCeil_"+itemId);
-		obstacle.transform.parent = layer;
+		decal = OT.CreateObject("DecalCeil_"+itemId);
+		decal.transform.parent = layer;
 		
 		posX = mainCamera.position.x - 1.5f;
-		((OTSprite)obstacle.GetComponent(typeof(OTSprite))).position = new Vector2(posX, ((OTSprite)obstacle.GetComponent(typeof(OTSprite))).position.y);
+		((OTSprite)decal.GetComponent(typeof(OTSprite))).position = new Vector2(posX, ((OTSprite)decal.GetComponent(typeof(OTSprite))).position.y);
 	}
 	
 	public static void CreateDecalDown(int itemId)

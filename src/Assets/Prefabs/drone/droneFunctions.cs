@@ -29,8 +29,7 @@ public class droneFunctions : MonoBehaviour {
 		
 		mysmoothTime = smoothTime * 2;
 		
-		var tempY = Random.Range(0,2);
-		if(tempY != 0)
+		if(Random.Range(0,2) != 0)
 			rotationBack = true;
 		else
 			rotationBack = false;
@@ -40,9 +39,8 @@ public class droneFunctions : MonoBehaviour {
 		plaffSprite.gameObject.active = false;
 		sprite.position = new Vector2(posX, posY);
 		
-		var tempZ = -2;
 		var tempLocalPos = myTransform.localPosition;
-		tempLocalPos.z = tempZ;
+		tempLocalPos.z = -2;
 		myTransform.localPosition = tempLocalPos;
 		
 		sprite.depth = -2;

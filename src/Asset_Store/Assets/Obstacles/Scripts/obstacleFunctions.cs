@@ -18,9 +18,8 @@ public class obstacleFunctions : MonoBehaviour {
 		spritePos.x = (float) posX;
 		sprite.position = spritePos;
 		sprite.depth = -1;
-		int z = -1;
 		Vector3 pos = myTransform.position;
-		pos.z = z;
+		pos.z = -1;
 		myTransform.position = pos;
 		if (myCollider) myCollider.enabled = true;
 		if ((!gameControl.obstacleTurnOn) && (status != gameControl.obstacleTurnOn) && (!playerControl.flashMan)){

@@ -23,9 +23,8 @@ public class obstacleFunctions2 : MonoBehaviour {
 		spritePos.x = (float) posX;
 		downSprite.position = spritePos;
 		downSprite.depth = -1;
-		int z = -1;
 		Vector3 pos = myTransform.position;
-		pos.z = z;
+		pos.z = -1;
 		myTransform.position = pos;
 		myCollider.enabled = true;
 		if ((!gameControl.obstacleTurnOn) && (status != gameControl.obstacleTurnOn) && (!playerControl.flashMan)){

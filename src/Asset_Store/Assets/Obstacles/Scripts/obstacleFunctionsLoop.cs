@@ -21,9 +21,8 @@ public class obstacleFunctionsLoop : MonoBehaviour {
 		spritePos.x = (float) posX;
 		sprite.position = spritePos;
 		sprite.depth = -1;
-		int z = -1;
 		Vector3 pos = myTransform.position;
-		pos.z = z;
+		pos.z = -1;
 		myTransform.position = pos;
 		if (first) sprite.InitCallBacks(this);
 		if (myCollider) myCollider.enabled = true;
