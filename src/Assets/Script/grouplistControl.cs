@@ -18,10 +18,10 @@ public class grouplistControl : MonoBehaviour {
 		groupList = privateGroupList;
 		int i = 0;
 		int k = 0;
-		TextAsset load = null as TextAsset;
-		TextAsset loadRead = null as TextAsset;
+		TextAsset load = null;
+		TextAsset loadRead = null;
 		string subfolder = string.Empty;
-		string[] list = null as string[];
+		string[] list = null;
 		
 		for (i = 0; i < 3; i++) { // WHICH OBSTACLE SELECTED: NORMAL - ROCKETER - DESZIKA
 			
@@ -35,7 +35,7 @@ public class grouplistControl : MonoBehaviour {
 			
 			for (k = 0; k < 3; k++) {
 				
-				load = Resources.Load("Grouplist/list" + subfolder + "_" + (k + 1) as string, typeof(TextAsset)) as TextAsset;
+				load = Resources.Load("Grouplist/list" + subfolder + "_" + (k + 1), typeof(TextAsset)) as TextAsset;
 				
 				list = load.text.Split("\n"[0]);
 								
@@ -56,7 +56,7 @@ public class grouplistControl : MonoBehaviour {
 					
 					if (list[j] == string.Empty) { continue; }
 					
-					loadRead = Resources.Load("Grouplist/" + list[j] as string, typeof(TextAsset)) as TextAsset;
+					loadRead = Resources.Load("Grouplist/" + list[j], typeof(TextAsset)) as TextAsset;
 					
 					switch (k) {
 						case 0: {

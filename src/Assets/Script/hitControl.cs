@@ -113,7 +113,7 @@ public class hitControl : MonoBehaviour {
 		}
 		if (i < maximumInstance) {
 			enemyHitInstances[i].enabled = true;
-			enemyHitInstances[i].Initialize(position, layer, null as AudioClip);
+			enemyHitInstances[i].Initialize(position, layer, null);
 		}
 	}
 

@@ -59,7 +59,7 @@ public class itemControl : MonoBehaviour {
 				posY = Random.Range(minHeight, maxHeight);
 			}
 			
-			item = OT.CreateObject("Item" + rand as string);
+			item = OT.CreateObject("Item" + rand);
 			item.transform.parent = layer;
 			
 			(item.GetComponent(typeof(itemFunction)) as itemFunction).Initialize(mainCamera.position.x - 2.5f, posY);

@@ -26,8 +26,8 @@ public class itemFunction : MonoBehaviour {
 				Vector2 direction = new Vector2(playerTransform.position.x - myTransform.position.x, playerTransform.position.y - myTransform.position.y);
 				myTransform.Translate((Vector3) direction.normalized * Time.smoothDeltaTime * gameControl.Magnet.power * (1 / (direction.magnitude + 0.2f)));
 			} else {
-				float direction = Mathf.MoveTowards(sprite.position.y, targetY, speed * Time.deltaTime);
-				sprite.position = new Vector2 (sprite.position.x, direction);
+				float newY = Mathf.MoveTowards(sprite.position.y, targetY, speed * Time.deltaTime);
+				sprite.position = new Vector2 (sprite.position.x, newY);
 				
 				if (Mathf.Abs(sprite.position.y - targetY) < 0.01f) {
 					if (targetY == maxY) {

@@ -32,10 +32,10 @@ public class playerFunctions : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		headSprite = (OTAnimatingSprite)(UnityEngine.GameObject.Find(gameObject.name + "/Player_Head").GetComponent("OTAnimatingSprite") as OTAnimatingSprite);
-		handSprite = (OTAnimatingSprite)(UnityEngine.GameObject.Find(gameObject.name + "/Player_Hand").GetComponent("OTAnimatingSprite") as OTAnimatingSprite);
-		footSprite = (OTAnimatingSprite)(UnityEngine.GameObject.Find(gameObject.name + "/Player_Foot").GetComponent("OTAnimatingSprite") as OTAnimatingSprite);
-		godSprite = (OTAnimatingSprite)(UnityEngine.GameObject.Find(gameObject.name + "/Player_God").GetComponent("OTAnimatingSprite") as OTAnimatingSprite);
+		headSprite = UnityEngine.GameObject.Find(gameObject.name + "/Player_Head").GetComponent("OTAnimatingSprite") as OTAnimatingSprite;
+		handSprite = UnityEngine.GameObject.Find(gameObject.name + "/Player_Hand").GetComponent("OTAnimatingSprite") as OTAnimatingSprite;
+		footSprite = UnityEngine.GameObject.Find(gameObject.name + "/Player_Foot").GetComponent("OTAnimatingSprite") as OTAnimatingSprite;
+		godSprite = UnityEngine.GameObject.Find(gameObject.name + "/Player_God").GetComponent("OTAnimatingSprite") as OTAnimatingSprite;
 		myTransform = transform;
 	}
 
@@ -49,9 +49,9 @@ public class playerFunctions : MonoBehaviour
 	{
 		audio1.volume = Settings.soundVolume;
 		audio2.volume = Settings.soundVolume;
-		this.headSprite.InitCallBacks((Component)this);
-		this.handSprite.InitCallBacks((Component)this);
-		this.footSprite.InitCallBacks((Component)this);
+		this.headSprite.InitCallBacks(this);
+		this.handSprite.InitCallBacks(this);
+		this.footSprite.InitCallBacks(this);
 		maxHeightValue = myTransform.position.y;
 		loadSoundIsDone = true;
 	}
@@ -405,14 +405,14 @@ public class playerFunctions : MonoBehaviour
 		}
 		if (playerControl.publicCanMove && gameControl.Speed != 0f)
 		{
-			var tx = myTransform.position.x + Time.smoothDeltaTime * gameControl.Speed;
-			var mp1 = myTransform.position;
-			mp1.x = tx;
-			myTransform.position = mp1;
-			var tx1 = myTransform.position.x;
-			var sp1 = shadowSprite.position;
-			sp1.x = tx1;
-			shadowSprite.position = sp1;
+			var newX = myTransform.position.x + Time.smoothDeltaTime * gameControl.Speed;
+			var pos = myTransform.position;
+			pos.x = newX;
+			myTransform.position = pos;
+			var playerX = myTransform.position.x;
+			var shadowPos = shadowSprite.position;
+			shadowPos.x = playerX;
+			shadowSprite.position = shadowPos;
 		}
 
 	}
@@ -421,8 +421,8 @@ public class playerFunctions : MonoBehaviour
 	{
 		if (fanActive)
 		{
-			float num = Mathf.Lerp(fanForce + (gameControl.Speed - gameControl.gameModes[0].startSpeed) * 24f, 0f, (float)fanDirection * (myTransform.position.y - fanTransform.position.y) / 3f);
-			rigidbody.AddForce(new Vector3(0f, (float)fanDirection * num, 0f));
+			float force = Mathf.Lerp(fanForce + (gameControl.Speed - gameControl.gameModes[0].startSpeed) * 24f, 0f, fanDirection * (myTransform.position.y - fanTransform.position.y) / 3f);
+			rigidbody.AddForce(new Vector3(0f, fanDirection * force, 0f));
 		}
 	}
 
@@ -432,6 +432,6 @@ public class playerFunctions : MonoBehaviour
 
 	public virtual AudioClip getAudioClip(int id)
 	{
-		return !loadSoundIsDone ? null : sounds[id].audio[UnityEngine.Random.Range(0, ((System.Array)(sounds[id].audio)).Length)];
+		return !loadSoundIsDone ? null : sounds[id].audio[UnityEngine.Random.Range(0, sounds[id].audio.Length)];
 	}
 }

@@ -8,7 +8,7 @@ public class playerPuffFunction : MonoBehaviour
 
 	public virtual void Start()
 	{
-		sprite.InitCallBacks((Component)this);
+		sprite.InitCallBacks(this);
 	}
 
 	public virtual void OnEnable()

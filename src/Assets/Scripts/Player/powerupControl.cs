@@ -35,12 +35,12 @@ public class powerupControl : MonoBehaviour
 
 	public virtual float getDistance(Distance dist)
 	{
-		var v1 = default(float);
-		v1 = gameControl.gameModes[playMode].distance;
-		float num = (gameControl.Speed - gameControl.gameModes[playerControl.playMode].startSpeed) / (gameControl.gameModes[playerControl.playMode].actmaxSpeed() - gameControl.gameModes[playerControl.playMode].startSpeed);
+		var result = default(float);
+		result = gameControl.gameModes[playMode].distance;
+		float speedFraction = (gameControl.Speed - gameControl.gameModes[playerControl.playMode].startSpeed) / (gameControl.gameModes[playerControl.playMode].actmaxSpeed() - gameControl.gameModes[playerControl.playMode].startSpeed);
 
-		v1 += UnityEngine.Random.Range(Mathf.Lerp(dist.min1, dist.min2, num), Mathf.Lerp(dist.max1, dist.max2, num));
-		return v1;
+		result += UnityEngine.Random.Range(Mathf.Lerp(dist.min1, dist.min2, speedFraction), Mathf.Lerp(dist.max1, dist.max2, speedFraction));
+		return result;
 	}
 
 	public virtual void CheckPlayMode()
@@ -67,7 +67,7 @@ public class powerupControl : MonoBehaviour
 		}
 		else
 		{
-			rand = UnityEngine.Random.Range(0, ((System.Array)PowerUps).Length);
+			rand = UnityEngine.Random.Range(0, PowerUps.Length);
 		}
 		if (PowerUps[rand].transform)
 		{

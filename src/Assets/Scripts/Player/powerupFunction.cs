@@ -28,10 +28,10 @@ public class powerupFunction : MonoBehaviour
 		if (!(myTransform.position.y <= 1.2f))
 		{
 
-			var mty1 = Mathf.MoveTowards(myTransform.position.y, targetY, speed * Time.deltaTime);
-			var mp1 = myTransform.position;
-			mp1.y = mty1;
-			myTransform.position = mp1;
+			var newY = Mathf.MoveTowards(myTransform.position.y, targetY, speed * Time.deltaTime);
+			var pos = myTransform.position;
+			pos.y = newY;
+			myTransform.position = pos;
 			if (Mathf.Abs(myTransform.position.y - targetY) < 0.01f)
 			{
 				if (targetY == maxY)
@@ -53,18 +53,17 @@ public class powerupFunction : MonoBehaviour
 		maxY = posY + 0.05f;
 		targetY = maxY;
 		sprite.depth = -2;
-		int num1 = -2;
-		Vector3 mp1 = myTransform.localPosition;
-		mp1.z = num1;
-		myTransform.localPosition = mp1;
+		Vector3 pos = myTransform.localPosition;
+		pos.z = -2;
+		myTransform.localPosition = pos;
 	}
 
 	public virtual void Delete()
 	{
 		var xPos = sprite.position.x - 5;
-		var sp1 = sprite.position;
-		sp1.x = xPos;
-		sprite.position = sp1;
+		var pos = sprite.position;
+		pos.x = xPos;
+		sprite.position = pos;
 	}
 
 	public virtual void OnBecameInvisible()

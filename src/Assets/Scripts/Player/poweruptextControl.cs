@@ -28,13 +28,13 @@ public class poweruptextControl : MonoBehaviour
 	{
 		Instance = this;
 		float xPos = gameControl.cameraRight / 2;
-		Vector3 mp1 = powerupText.transform.position;
-		mp1.x = xPos;
-		powerupText.transform.position = mp1;
+		Vector3 textPos = powerupText.transform.position;
+		textPos.x = xPos;
+		powerupText.transform.position = textPos;
 		var xP = gameControl.cameraRight / 2;
-		var mp2 = powerupSprite.transform.position;
-		mp2.x = xP;
-		powerupSprite.transform.position = mp2;
+		var spritePos = powerupSprite.transform.position;
+		spritePos.x = xP;
+		powerupSprite.transform.position = spritePos;
 	}
 
 	public virtual void charSizeUpdateCallBack(float val)
@@ -51,10 +51,9 @@ public class poweruptextControl : MonoBehaviour
 	{
 		if (!string.IsNullOrEmpty(TextModes[id].sprite))
 		{
-			int num1 = -200;
-			var mpy1 = powerupSprite.transform.localPosition;
-			mpy1.y = num1;
-			powerupSprite.transform.localPosition = mpy1;
+			var spritePos = powerupSprite.transform.localPosition;
+			spritePos.y = -200;
+			powerupSprite.transform.localPosition = spritePos;
 			powerupSprite.spriteName = TextModes[id].sprite;
 			powerupSprite.MakePixelPerfect();
 			iTween.MoveTo(powerupSprite.gameObject, iTween.Hash(new object[]{
@@ -73,9 +72,9 @@ public class poweruptextControl : MonoBehaviour
 		}
 		else
 		{
-			var sp2 = powerupText.transform.position;
-			sp2.y = defaultYpos;
-			powerupText.transform.position = sp2;
+			var textPos = powerupText.transform.position;
+			textPos.y = defaultYpos;
+			powerupText.transform.position = textPos;
 			powerupText.characterSize = defaultSize;
 			powerupText.text = TextModes[id].txt;
 			iTween.MoveTo(powerupText.gameObject, iTween.Hash(new object[]{

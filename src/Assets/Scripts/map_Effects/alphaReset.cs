@@ -7,7 +7,7 @@ public class alphaReset : MonoBehaviour
 
 	public virtual void Start()
 	{
-		sprite = (OTSprite)(gameObject.GetComponent(typeof(OTSprite)) as OTSprite);
+		sprite = gameObject.GetComponent(typeof(OTSprite)) as OTSprite;
 	}
 
 	public virtual void OnEnable()

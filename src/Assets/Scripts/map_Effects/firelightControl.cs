@@ -9,8 +9,7 @@ public class firelightControl : MonoBehaviour
 
 	public virtual void Update()
 	{
-		var num = Mathf.PerlinNoise(random, Time.time);
-		light.intensity = Mathf.Lerp(minIntensity, maxIntensity, num);
+		light.intensity = Mathf.Lerp(minIntensity, maxIntensity, Mathf.PerlinNoise(random, Time.time));
 	}
 
 	public virtual void Main()

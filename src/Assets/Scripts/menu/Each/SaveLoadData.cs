@@ -52,15 +52,11 @@ public class SaveLoadData : MonoBehaviour {
 	// ** Conv funcs **
 	
 	public static string CreateSaveDataFromData(string data) {
-		string tReturn;
-		tReturn = DecodeData(CryptData(EncodeData(data)));
-		return tReturn;
+		return DecodeData(CryptData(EncodeData(data)));
 	}
 	
 	public static string CreateDataFromSaveData(string data) {
-		string tReturn;
-		tReturn = DecodeData(DecryptData(EncodeData(data)));
-		return tReturn;
+		return DecodeData(DecryptData(EncodeData(data)));
 	}
 
 	public static byte[] EncodeData(string saveData) {
