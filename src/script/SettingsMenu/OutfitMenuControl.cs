@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -28,9 +27,9 @@ public class OutfitMenuControl : MonoBehaviour
 	{
 		int index = 0;
 		OutfitItemClass[] items = outfits;
-		while (index < Extensions.get_length((System.Array)items))
+		while (index < items.Length)
 		{
-			items[index].shopId = RuntimeServices.op_Addition(RuntimeServices.op_Addition(items[index].type, "_"), items[index].id);
+			items[index].shopId = items[index].type + "_" + items[index].id;
 			index++;
 		}
 	}
@@ -45,7 +44,7 @@ public class OutfitMenuControl : MonoBehaviour
 			if (entries[0] == Settings.ApplicationName)
 			{
 				int j;
-				for (j = 1; j < Extensions.get_length((System.Array)entries) - 1; j++)
+				for (j = 1; j < entries.Length - 1; j++)
 				{
 					string[] pair = entries[j].Split("="[0]);
 					if (pair[0] == "SelectedHead")
@@ -66,10 +65,10 @@ public class OutfitMenuControl : MonoBehaviour
 		publicOutfits = outfits;
 		GameObject gameObject = null;
 		skinItemFunctions itemFunctions = null;
-		for (i = 0; i < Extensions.get_length((System.Array)outfits); i++)
+		for (i = 0; i < outfits.Length; i++)
 		{
 			gameObject = NGUITools.AddChild(listRoot, itemPrefab);
-			gameObject.name = RuntimeServices.op_Addition("Item - ", outfits[i].name);
+			gameObject.name = "Item - " + outfits[i].name;
 			itemFunctions = (gameObject.GetComponent("skinItemFunctions") as skinItemFunctions);
 			itemFunctions.type = outfits[i].type;
 			itemFunctions.id = outfits[i].id;
@@ -97,23 +96,23 @@ public class OutfitMenuControl : MonoBehaviour
 			{
 				screenWidth = 1136;
 			}
-			gameObject = GameObject.Find(RuntimeServices.op_Addition(this.gameObject.name, "/btnBack"));
+			gameObject = GameObject.Find(this.gameObject.name + "/btnBack");
 			int backX = -1 * (screenWidth / 2 - 10);
 			Vector3 localPosition = gameObject.transform.localPosition;
 			localPosition.x = backX;
 			gameObject.transform.localPosition = localPosition;
-			gameObject = GameObject.Find(RuntimeServices.op_Addition(this.gameObject.name, "/Coin"));
+			gameObject = GameObject.Find(this.gameObject.name + "/Coin");
 			int coinX = screenWidth / 2 - 10;
 			localPosition = gameObject.transform.localPosition;
 			localPosition.x = coinX;
 			gameObject.transform.localPosition = localPosition;
-			gameObject = GameObject.Find(RuntimeServices.op_Addition(this.gameObject.name, "/Scrollbar"));
+			gameObject = GameObject.Find(this.gameObject.name + "/Scrollbar");
 			int scrollbarX = screenWidth / 2 - 10;
 			localPosition = gameObject.transform.localPosition;
 			localPosition.x = scrollbarX;
 			gameObject.transform.localPosition = localPosition;
 			initialize = false;
-			((UnityEngine.Component)this).gameObject.SetActiveRecursively(false);
+			this.gameObject.SetActiveRecursively(false);
 		}
 		if (requestSave)
 		{
@@ -149,21 +148,21 @@ public class OutfitMenuControl : MonoBehaviour
 			Vector3 position = mainCam.transform.position;
 			position.x = cameraX;
 			mainCam.transform.position = position;
-			((UnityEngine.Component)this).gameObject.SetActiveRecursively(false);
+			this.gameObject.SetActiveRecursively(false);
 		}
-		((UnityEngine.Component)this).gameObject.SendMessageUpwards("PlaySound", "Button");
+		this.gameObject.SendMessageUpwards("PlaySound", "Button");
 	}
 
 	public virtual void Purchased(string id)
 	{
 		int index = 0;
 		OutfitItemClass[] items = outfits;
-		while (index < Extensions.get_length((System.Array)items))
+		while (index < items.Length)
 		{
 			if (items[index].shopId == id)
 			{
 				items[index].purchased = true;
-				((UnityEngine.Component)this).gameObject.SendMessageUpwards("RequestChecking");
+				this.gameObject.SendMessageUpwards("RequestChecking");
 				break;
 			}
 			index++;
@@ -174,7 +173,7 @@ public class OutfitMenuControl : MonoBehaviour
 	{
 		int index = 0;
 		OutfitItemClass[] items = outfits;
-		while (index < Extensions.get_length((System.Array)items))
+		while (index < items.Length)
 		{
 			if (items[index].shopId == id)
 			{
@@ -187,16 +186,16 @@ public class OutfitMenuControl : MonoBehaviour
 
 	public virtual void Save()
 	{
-		string text = RuntimeServices.op_Addition(Settings.ApplicationName, "|");
-		text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(RuntimeServices.op_Addition("SelectedHead=", Settings.playerHead), "|"));
-		text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(RuntimeServices.op_Addition("SelectedBody=", Settings.playerBody), "|"));
+		string text = Settings.ApplicationName + "|";
+		text = text + ("SelectedHead=" + Settings.playerHead + "|");
+		text = text + ("SelectedBody=" + Settings.playerBody + "|");
 		int index = 0;
 		OutfitItemClass[] items = outfits;
-		while (index < Extensions.get_length((System.Array)items))
+		while (index < items.Length)
 		{
 			if (items[index].purchased)
 			{
-				text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(items[index].shopId, "=true|"));
+				text = text + (items[index].shopId + "=true|");
 			}
 			index++;
 		}

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -48,18 +47,18 @@ public class SettingsMenuControl : MonoBehaviour
 			{
 				screenWidth = 1136;
 			}
-			gameObject = GameObject.Find(RuntimeServices.op_Addition(this.gameObject.name, "/btnBack"));
+			gameObject = GameObject.Find(this.gameObject.name + "/btnBack");
 			int offsetX = -1 * (screenWidth / 2 - 10);
 			Vector3 localPosition = gameObject.transform.localPosition;
 			localPosition.x = offsetX;
 			gameObject.transform.localPosition = localPosition;
-			gameObject = GameObject.Find(RuntimeServices.op_Addition(this.gameObject.name, "/Coin"));
+			gameObject = GameObject.Find(this.gameObject.name + "/Coin");
 			offsetX = screenWidth / 2 - 10;
 			localPosition = gameObject.transform.localPosition;
 			localPosition.x = offsetX;
 			gameObject.transform.localPosition = localPosition;
 			initialize = false;
-			((UnityEngine.Component)this).gameObject.SetActiveRecursively(false);
+			this.gameObject.SetActiveRecursively(false);
 		}
 		if (restoreButton != null && restoreButton.active)
 		{
@@ -75,12 +74,12 @@ public class SettingsMenuControl : MonoBehaviour
 			Vector3 position = mainCam.transform.position;
 			position.x = menuX;
 			mainCam.transform.position = position;
-			((UnityEngine.Component)this).gameObject.SetActiveRecursively(false);
+			this.gameObject.SetActiveRecursively(false);
 		}
 		else if (type == "Restore")
 		{
 		}
-		((UnityEngine.Component)this).gameObject.SendMessageUpwards("PlaySound", "Button");
+		this.gameObject.SendMessageUpwards("PlaySound", "Button");
 	}
 
 	public virtual void OnSliderSoundVolume(float val)

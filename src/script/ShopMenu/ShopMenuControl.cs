@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class ShopMenuControl : MonoBehaviour
@@ -43,36 +41,36 @@ public class ShopMenuControl : MonoBehaviour
 			{
 				screenWidth = 1136;
 			}
-			gameObject = GameObject.Find(RuntimeServices.op_Addition(this.gameObject.name, "/btnBack"));
+			gameObject = GameObject.Find(this.gameObject.name + "/btnBack");
 			int backX = -1 * (screenWidth / 2 - 10);
 			Vector3 localPosition = gameObject.transform.localPosition;
 			localPosition.x = backX;
 			gameObject.transform.localPosition = localPosition;
-			gameObject = GameObject.Find(RuntimeServices.op_Addition(this.gameObject.name, "/Coin"));
+			gameObject = GameObject.Find(this.gameObject.name + "/Coin");
 			int coinX = screenWidth / 2 - 10;
 			localPosition = gameObject.transform.localPosition;
 			localPosition.x = coinX;
 			gameObject.transform.localPosition = localPosition;
-			gameObject = GameObject.Find(RuntimeServices.op_Addition(this.gameObject.name, "/Scrollbar"));
+			gameObject = GameObject.Find(this.gameObject.name + "/Scrollbar");
 			int scrollbarX = screenWidth / 2 - 10;
 			localPosition = gameObject.transform.localPosition;
 			localPosition.x = scrollbarX;
 			gameObject.transform.localPosition = localPosition;
 			initialize = false;
-			((UnityEngine.Component)this).gameObject.SetActiveRecursively(false);
+			this.gameObject.SetActiveRecursively(false);
 		}
 	}
 
 	public virtual void CreateList()
 	{
-		Debug.Log((object)"Lista keszitese!");
+		Debug.Log("Lista keszitese!");
 		publicshopItem = shopItem;
 		GameObject gameObject = null;
 		shopItemFunctions itemFunctions = null;
-		for (int i = 0; i < Extensions.get_length((System.Array)shopItem); i++)
+		for (int i = 0; i < shopItem.Length; i++)
 		{
 			gameObject = NGUITools.AddChild(listRoot, itemPrefab);
-			gameObject.name = RuntimeServices.op_Addition("Item - ", shopItem[i].Name);
+			gameObject.name = "Item - " + shopItem[i].Name;
 			itemFunctions = (gameObject.GetComponent("shopItemFunctions") as shopItemFunctions);
 			itemFunctions.Name = shopItem[i].Name;
 			itemFunctions.type = shopItem[i].type;
@@ -97,9 +95,9 @@ public class ShopMenuControl : MonoBehaviour
 			Vector3 position = mainCam.transform.position;
 			position.x = cameraX;
 			mainCam.transform.position = position;
-			((UnityEngine.Component)this).gameObject.SetActiveRecursively(false);
+			this.gameObject.SetActiveRecursively(false);
 		}
-		((UnityEngine.Component)this).gameObject.SendMessageUpwards("PlaySound", "Button");
+		this.gameObject.SendMessageUpwards("PlaySound", "Button");
 	}
 
 	public virtual void Purchased(string id)

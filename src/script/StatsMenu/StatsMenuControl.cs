@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -64,14 +63,14 @@ public class StatsMenuControl : MonoBehaviour
 		statItemFunctions itemFunctions = null;
 		int tableIndex = default(int);
 		bool average = false;
-		for (int j = 0; j < ((System.Array)itemList).Length; j++)
+		for (int j = 0; j < itemList.Length; j++)
 		{
 			gameObject = NGUITools.AddChild(listRoot, headerPrefab);
-			gameObject.name = RuntimeServices.op_Addition("Header - ", j);
+			gameObject.name = "Header - " + j;
 			Vector3 localPosition = gameObject.transform.localPosition;
 			localPosition.y = posY;
 			gameObject.transform.localPosition = localPosition;
-			titleLabel = (GameObject.Find(RuntimeServices.op_Addition(gameObject.name, "/Title")).GetComponent(typeof(UILabel)) as UILabel);
+			titleLabel = (GameObject.Find(gameObject.name + "/Title").GetComponent(typeof(UILabel)) as UILabel);
 			titleLabel.text = itemList[j].text;
 			posY -= headerHeight;
 			if (itemList[j].id == -1)
@@ -84,10 +83,10 @@ public class StatsMenuControl : MonoBehaviour
 				tableIndex = itemList[j].id;
 				average = false;
 			}
-			for (int k = 0; k < Extensions.get_length((System.Array)PlayerStat.StatsDb[tableIndex].data); k++)
+			for (int k = 0; k < PlayerStat.StatsDb[tableIndex].data.Length; k++)
 			{
 				gameObject = NGUITools.AddChild(listRoot, itemPrefab);
-				gameObject.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Item - ", j), " - "), k);
+				gameObject.name = "Item - " + j + " - " + k;
 				localPosition = gameObject.transform.localPosition;
 				localPosition.y = posY;
 				gameObject.transform.localPosition = localPosition;
@@ -103,7 +102,7 @@ public class StatsMenuControl : MonoBehaviour
 				itemFunctions.initialize = true;
 			}
 			gameObject = NGUITools.AddChild(listRoot, bottomPrefab);
-			gameObject.name = RuntimeServices.op_Addition("Bottom - ", j);
+			gameObject.name = "Bottom - " + j;
 			localPosition = gameObject.transform.localPosition;
 			localPosition.y = posY;
 			gameObject.transform.localPosition = localPosition;
@@ -140,27 +139,27 @@ public class StatsMenuControl : MonoBehaviour
 			{
 				screenWidth = 1136;
 			}
-			gameObject = GameObject.Find(RuntimeServices.op_Addition(this.gameObject.name, "/btnBack"));
+			gameObject = GameObject.Find(this.gameObject.name + "/btnBack");
 			int backX = -1 * (screenWidth / 2 - 10);
 			Vector3 localPosition = gameObject.transform.localPosition;
 			localPosition.x = backX;
 			gameObject.transform.localPosition = localPosition;
-			gameObject = GameObject.Find(RuntimeServices.op_Addition(this.gameObject.name, "/Coin"));
+			gameObject = GameObject.Find(this.gameObject.name + "/Coin");
 			int coinX = screenWidth / 2 - 10;
 			localPosition = gameObject.transform.localPosition;
 			localPosition.x = coinX;
 			gameObject.transform.localPosition = localPosition;
-			gameObject = GameObject.Find(RuntimeServices.op_Addition(this.gameObject.name, "/Scrollbar"));
+			gameObject = GameObject.Find(this.gameObject.name + "/Scrollbar");
 			int scrollbarX = screenWidth / 2 - 10;
 			localPosition = gameObject.transform.localPosition;
 			localPosition.x = scrollbarX;
 			gameObject.transform.localPosition = localPosition;
 			initialize = false;
-			((UnityEngine.Component)this).gameObject.SetActiveRecursively(false);
+			this.gameObject.SetActiveRecursively(false);
 		}
 		if (PlayerStat.resetIsDone)
 		{
-			((UnityEngine.Component)this).BroadcastMessage("Checking", UnityBuiltins.parseInt(PlayerStat.getValue("player", "coin")));
+			this.BroadcastMessage("Checking", UnityBuiltins.parseInt(PlayerStat.getValue("player", "coin")));
 			PlayerStat.resetIsDone = false;
 		}
 	}
@@ -173,7 +172,7 @@ public class StatsMenuControl : MonoBehaviour
 			Vector3 position = mainCam.transform.position;
 			position.x = menuX;
 			mainCam.transform.position = position;
-			((UnityEngine.Component)this).gameObject.SetActiveRecursively(false);
+			this.gameObject.SetActiveRecursively(false);
 		}
 		else if (type == "Reset")
 		{
@@ -188,7 +187,7 @@ public class StatsMenuControl : MonoBehaviour
 			PlayerStat.ResetDB();
 			popupObj.SetActiveRecursively(false);
 		}
-		((UnityEngine.Component)this).gameObject.SendMessageUpwards("PlaySound", "Button");
+		this.gameObject.SendMessageUpwards("PlaySound", "Button");
 	}
 
 	public virtual void Main()

@@ -18,13 +18,13 @@ public class StatsResetFunctions : MonoBehaviour
 		int gameCount = UnityBuiltins.parseInt(PlayerStat.getValue("sum", "game"));
 		if (gameCount != 0)
 		{
-			((UnityEngine.Component)this).collider.enabled = true;
-			TweenColor.Begin(((UnityEngine.Component)this).gameObject, 0.5f, new Color(1f, 1f, 1f, 1f));
+			this.collider.enabled = true;
+			TweenColor.Begin(this.gameObject, 0.5f, new Color(1f, 1f, 1f, 1f));
 		}
 		else
 		{
-			((UnityEngine.Component)this).collider.enabled = false;
-			TweenColor.Begin(((UnityEngine.Component)this).gameObject, 0.5f, new Color(0.5f, 0.5f, 0.5f, 0.5f));
+			this.collider.enabled = false;
+			TweenColor.Begin(this.gameObject, 0.5f, new Color(0.5f, 0.5f, 0.5f, 0.5f));
 		}
 	}
 

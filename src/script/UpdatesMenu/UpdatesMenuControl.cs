@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class UpdatesMenuControl : MonoBehaviour
@@ -28,9 +26,9 @@ public class UpdatesMenuControl : MonoBehaviour
 	{
 		int index = 0;
 		OutfitItemClass[] items = itemlist;
-		while (index < Extensions.get_length((System.Array)items))
+		while (index < items.Length)
 		{
-			items[index].shopId = RuntimeServices.op_Addition(RuntimeServices.op_Addition(items[index].type, "_"), items[index].id);
+			items[index].shopId = items[index].type + "_" + items[index].id;
 			index++;
 		}
 	}
@@ -44,7 +42,7 @@ public class UpdatesMenuControl : MonoBehaviour
 			string[] entries = data.Split("|"[0]);
 			if (entries[0] == Settings.ApplicationName)
 			{
-				for (int j = 1; j < Extensions.get_length((System.Array)entries) - 1; j++)
+				for (int j = 1; j < entries.Length - 1; j++)
 				{
 					string[] pair = entries[j].Split("="[0]);
 					if (pair[1] == "true")
@@ -57,10 +55,10 @@ public class UpdatesMenuControl : MonoBehaviour
 		publicUpdates = itemlist;
 		GameObject gameObject = null;
 		updatesItemFunctions itemFunctions = null;
-		for (i = 0; i < Extensions.get_length((System.Array)itemlist); i++)
+		for (i = 0; i < itemlist.Length; i++)
 		{
 			gameObject = NGUITools.AddChild(listRoot, itemPrefab);
-			gameObject.name = RuntimeServices.op_Addition("Item - ", itemlist[i].name);
+			gameObject.name = "Item - " + itemlist[i].name;
 			itemFunctions = (gameObject.GetComponent("updatesItemFunctions") as updatesItemFunctions);
 			itemFunctions.type = itemlist[i].type;
 			itemFunctions.id = itemlist[i].id;
@@ -89,23 +87,23 @@ public class UpdatesMenuControl : MonoBehaviour
 			{
 				screenWidth = 1136;
 			}
-			gameObject = GameObject.Find(RuntimeServices.op_Addition(this.gameObject.name, "/btnBack"));
+			gameObject = GameObject.Find(this.gameObject.name + "/btnBack");
 			int backX = -1 * (screenWidth / 2 - 10);
 			Vector3 localPosition = gameObject.transform.localPosition;
 			localPosition.x = backX;
 			gameObject.transform.localPosition = localPosition;
-			gameObject = GameObject.Find(RuntimeServices.op_Addition(this.gameObject.name, "/Coin"));
+			gameObject = GameObject.Find(this.gameObject.name + "/Coin");
 			int coinX = screenWidth / 2 - 10;
 			localPosition = gameObject.transform.localPosition;
 			localPosition.x = coinX;
 			gameObject.transform.localPosition = localPosition;
-			gameObject = GameObject.Find(RuntimeServices.op_Addition(this.gameObject.name, "/Scrollbar"));
+			gameObject = GameObject.Find(this.gameObject.name + "/Scrollbar");
 			int scrollbarX = screenWidth / 2 - 10;
 			localPosition = gameObject.transform.localPosition;
 			localPosition.x = scrollbarX;
 			gameObject.transform.localPosition = localPosition;
 			initialize = false;
-			((UnityEngine.Component)this).gameObject.SetActiveRecursively(false);
+			this.gameObject.SetActiveRecursively(false);
 		}
 		if (requestSave)
 		{
@@ -141,16 +139,16 @@ public class UpdatesMenuControl : MonoBehaviour
 			Vector3 position = mainCam.transform.position;
 			position.x = cameraX;
 			mainCam.transform.position = position;
-			((UnityEngine.Component)this).gameObject.SetActiveRecursively(false);
+			this.gameObject.SetActiveRecursively(false);
 		}
-		((UnityEngine.Component)this).gameObject.SendMessageUpwards("PlaySound", "Button");
+		this.gameObject.SendMessageUpwards("PlaySound", "Button");
 	}
 
 	public virtual void Purchased(string id)
 	{
 		int index = 0;
 		OutfitItemClass[] items = itemlist;
-		while (index < Extensions.get_length((System.Array)items))
+		while (index < items.Length)
 		{
 			if (items[index].shopId == id)
 			{
@@ -175,7 +173,7 @@ public class UpdatesMenuControl : MonoBehaviour
 				{
 					gameControl.magnetZoneUpdate = items[index].id;
 				}
-				((UnityEngine.Component)this).gameObject.SendMessageUpwards("RequestChecking");
+				this.gameObject.SendMessageUpwards("RequestChecking");
 				break;
 			}
 			index++;
@@ -186,7 +184,7 @@ public class UpdatesMenuControl : MonoBehaviour
 	{
 		int index = 0;
 		OutfitItemClass[] items = itemlist;
-		while (index < Extensions.get_length((System.Array)items))
+		while (index < items.Length)
 		{
 			if (items[index].shopId == id)
 			{
@@ -219,14 +217,14 @@ public class UpdatesMenuControl : MonoBehaviour
 
 	public virtual void Save()
 	{
-		string text = RuntimeServices.op_Addition(Settings.ApplicationName, "|");
+		string text = Settings.ApplicationName + "|";
 		OutfitItemClass[] items = itemlist;
 		int index = 0;
-		while (index < Extensions.get_length((System.Array)items))
+		while (index < items.Length)
 		{
 			if (items[index].purchased)
 			{
-				text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(items[index].shopId, "=true|"));
+				text = text + (items[index].shopId + "=true|");
 			}
 			index++;
 		}

@@ -50,7 +50,7 @@ public class achiItemFunctions : MonoBehaviour {
 			
 			float tempProgress = float.Parse(PlayerStat.getValue(refDb,refId));
 			
-			float barIo = Mathf.Lerp(0.01f,79,tempProgress/(float)targetValue);
+			float barIo = Mathf.Lerp(0.01f,79,tempProgress/targetValue);
 			Vector3 temp = barObj.transform.localScale;
 			temp.y = barIo;
 			barObj.transform.localScale = temp;
@@ -78,7 +78,7 @@ public class achiItemFunctions : MonoBehaviour {
 		{
 			float tempProgress = float.Parse(PlayerStat.getValue(refDb,refId));
 			
-			float barIo = Mathf.Lerp(0.01f,79,tempProgress/(float)targetValue);
+			float barIo = Mathf.Lerp(0.01f,79,tempProgress/targetValue);
 			Vector3 temp = barObj.transform.localScale;
 			temp.y = barIo;
 			barObj.transform.localScale = temp;

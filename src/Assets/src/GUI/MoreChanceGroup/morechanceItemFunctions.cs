@@ -100,7 +100,7 @@ public class morechanceItemFunctions : MonoBehaviour {
 	
 		if(MoreChance.getValue(shopId) != 0){
 			
-			int countItem = (int)MoreChance.getValue(shopId);
+			int countItem = MoreChance.getValue(shopId);
 			
 			if(pack == false){
 				normalMask.active = false;

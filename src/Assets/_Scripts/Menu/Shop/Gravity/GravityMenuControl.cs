@@ -29,19 +29,19 @@ public class GravityMenuControl : MonoBehaviour {
 		int count = 0;
 		string loadedData = Settings.loadedData.GetData("Shoes");
 		if(loadedData != string.Empty) {
-			var temp = loadedData.Split("|"[0]);
+			var entries = loadedData.Split("|"[0]);
 			
-			if(temp[0] == Settings.ApplicationName) {
+			if(entries[0] == Settings.ApplicationName) {
 				count = 1;	//start with index 1
 				//validate the selected editor content/items
-				for(count=1; count<temp.Length-1; count++) {
-					var temp2 = temp[count].Split("="[0]);
-					if(temp2[0] == "SelectedFoot") {
-						Settings.playerFoot = int.Parse(temp2[1]);
+				for(count=1; count<entries.Length-1; count++) {
+					var pair = entries[count].Split("="[0]);
+					if(pair[0] == "SelectedFoot") {
+						Settings.playerFoot = int.Parse(pair[1]);
 					}
 					else {					
-						if(temp2[1] == "true") {
-							setValue(temp2[0], true);
+						if(pair[1] == "true") {
+							setValue(pair[0], true);
 						}
 					}
 				}
