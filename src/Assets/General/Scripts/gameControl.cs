@@ -91,7 +91,7 @@ public class gameControl : MonoBehaviour
     private float nextGroupCreateDistance;
 
     private float nextItemCreateDistance;
-    private float nextPictureCreateDistance;
+    private float nextPictureTime;
 
     private bool groupCreated;
     private string playerLife = "1";
@@ -498,24 +498,20 @@ public class gameControl : MonoBehaviour
                 OT.DestroyObject(go.GetComponent("OTSprite"));
             }
 
-		float tempX = 7.5f;
 		Vector3 transformPosition = layer1Helper.position;
-		transformPosition.x = tempX;
+		transformPosition.x = 7.5f;
 		layer1Helper.position = transformPosition;
 
-		float tempX2 = 7.5f;
 		Vector3 transformPosition2 = layer2Helper.position;
-		transformPosition2.x = tempX2;
+		transformPosition2.x = 7.5f;
 		layer2Helper.position = transformPosition2;
 
-		float tempX3 = 7.5f;
 		Vector3 transformPosition3 = layer3Helper.position;
-		transformPosition3.x = tempX3;
+		transformPosition3.x = 7.5f;
 		layer3Helper.position = transformPosition3;
 
-		float tempX4 = 7.5f;
 		Vector3 transformPosition4 = layer4Helper.position;
-		transformPosition4.x = tempX4;
+		transformPosition4.x = 7.5f;
 		layer4Helper.position = transformPosition4;
             clearBgs = false;
         }
@@ -580,12 +576,12 @@ public class gameControl : MonoBehaviour
             }
             if (takePicture)
             {
-                if (this.nextPictureCreateDistance - 5 < Time.time) {
-                    nextPictureCreateDistance = Time.time + 0.1f;
+                if (this.nextPictureTime - 5 < Time.time) {
+                    nextPictureTime = Time.time + 0.1f;
                     takePicture = false;
                 }
             }
-            if ((nextPictureCreateDistance < Time.time || Input.GetKeyUp("p")))
+            if ((nextPictureTime < Time.time || Input.GetKeyUp("p")))
             {
                 if (resizeDone == false)
                 {
@@ -602,7 +598,7 @@ public class gameControl : MonoBehaviour
                 RenderTexture.active = renderTexture;
                 photoCam.Render();
                 RenderTexture.active = null;
-                nextPictureCreateDistance = Time.time + UnityEngine.Random.Range(8, 15);
+                nextPictureTime = Time.time + UnityEngine.Random.Range(8, 15);
             }
             takePicture = false;
             if (stopper == false)
