@@ -1,5 +1,5 @@
 // Stand-in for the UnityScript/Boo runtime the decompiled scripts call (UnityScript.Lang.Array, UnityBuiltins,
-// Extensions, Boo.Lang.Runtime.RuntimeServices), with UnityScript's meaning.
+// Boo.Lang.Runtime.RuntimeServices), with UnityScript's meaning.
 using System.Collections.Generic;
 using System.Globalization;
 
@@ -34,26 +34,12 @@ namespace UnityScript.Lang
 		}
 		public static float parseFloat(float f) { return f; }
 	}
-
-	public static class Extensions
-	{
-		public static int get_length(System.Array a) { return a.Length; }
-		public static int get_length(string s) { return s.Length; }
-	}
-}
-
-namespace Boo.Lang
-{
-	public class Hash : System.Collections.Hashtable { }
 }
 
 namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		public static string op_Addition(string a, string b) { return a + b; }
-		public static string op_Addition(string a, object b) { return a + b; }
-		public static string op_Addition(object a, string b) { return a + b; }
 		public static bool ToBool(object o)
 		{
 			if (o == null) return false;
