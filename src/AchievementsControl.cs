@@ -18,12 +18,10 @@ public class AchievementsControl : MonoBehaviour {
 		
 		Debug.Log("achievementsLoaded");
 		
-		GameCenterAchievement achievement = null;
 		var foundid = 0;
 		
-		foreach (GameCenterAchievement item in achievements)
+		foreach (GameCenterAchievement achievement in achievements)
 		{			
-			achievement = item;
 			if (achievement.completed) {
 				foundid = 0;
 				while (foundid < Achievements.Length) {

@@ -131,11 +131,9 @@ public class playerControl : MonoBehaviour
 		else
 			if (Screen.height > 640)
 				pauseZone = new Vector2(77, 77);
-		GameObject newPlayer = null;
-		newPlayer = ((GameObject) (UnityEngine.Object.Instantiate(playerPrefab, new Vector3(6, .88f, - 2), Quaternion.identity)));
+		GameObject newPlayer = ((GameObject) (UnityEngine.Object.Instantiate(playerPrefab, new Vector3(6, .88f, - 2), Quaternion.identity)));
 		newPlayer.name = "Player";
-		GameObject pShadow = null;
-		pShadow = ((GameObject) (UnityEngine.Object.Instantiate(shadowPrefab, new Vector3(6, .58f, - 1), Quaternion.identity)));
+		GameObject pShadow = ((GameObject) (UnityEngine.Object.Instantiate(shadowPrefab, new Vector3(6, .58f, - 1), Quaternion.identity)));
 		{
 			Vector3 shadowPosition = pShadow.transform.position;
 			shadowPosition.y = .58f;

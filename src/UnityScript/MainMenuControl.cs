@@ -75,7 +75,7 @@ public class MainMenuControl : MonoBehaviour
     public virtual void LateUpdate() {
         if (disableExitDialog) {
             showExitDialog = false;
-            disableExitDialog = new Boolean();
+            disableExitDialog = false;
         }
 
         //Get Menu camera position, for opnening from another screens

@@ -61,7 +61,7 @@ public class StatsMenuControl : MonoBehaviour
 		GameObject gameObject = null;
 		UILabel titleLabel = null;
 		statItemFunctions itemFunctions = null;
-		int tableIndex = default(int);
+		int tableIndex = 0;
 		bool average = false;
 		for (int j = 0; j < itemList.Length; j++)
 		{

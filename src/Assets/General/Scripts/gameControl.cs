@@ -385,68 +385,58 @@ public class gameControl : MonoBehaviour
         {
 
             GameObject[] gos;
-            GameObject go = null;
             gos = GameObject.FindGameObjectsWithTag("Obstacle");
 
-            foreach (GameObject gm in gos)
+            foreach (GameObject go in gos)
             {
-                go = gm;
                 OT.DestroyObject(go.GetComponent("OTSprite"));
             }
             gos = GameObject.FindGameObjectsWithTag("Obstacle");
 
-            foreach (GameObject gm1 in gos)
+            foreach (GameObject go in gos)
             {
-                go = gm1;
                 OT.DestroyObject(go.GetComponent("OTAnimatingSprite"));
             }
             gos = GameObject.FindGameObjectsWithTag("EnergySphere");
 
-            foreach (GameObject gm2 in gos)
+            foreach (GameObject go in gos)
             {
-                go = gm2;
                 OT.DestroyObject(go.GetComponent("OTAnimatingSprite"));
             }
             gos = GameObject.FindGameObjectsWithTag("Coin");
 
-            foreach (GameObject gm3 in gos)
+            foreach (GameObject go in gos)
             {
-                go = gm3;
                 OT.DestroyObject(go.GetComponent("OTAnimatingSprite"));
             }
             gos = GameObject.FindGameObjectsWithTag("Item");
 
-            foreach (GameObject gm4 in gos)
+            foreach (GameObject go in gos)
             {
-                go = gm4;
                 OT.DestroyObject(go.GetComponent("OTSprite"));
             }
             gos = GameObject.FindGameObjectsWithTag("PowerUp");
 
-            foreach (GameObject gm5 in gos)
+            foreach (GameObject go in gos)
             {
-                go = gm5;
                 OT.DestroyObject(go.GetComponent("OTSprite"));
             }
             gos = GameObject.FindGameObjectsWithTag("Enemy");
 
-            foreach (GameObject gm6 in gos)
+            foreach (GameObject go in gos)
             {
-                go = gm6;
                 OT.DestroyObject(go.GetComponent("OTAnimatingSprite"));
             }
             gos = GameObject.FindGameObjectsWithTag("Drone");
 
-            foreach (GameObject gm7 in gos)
+            foreach (GameObject go in gos)
             {
-                go = gm7;
                 OT.DestroyObject(go.GetComponent("OTAnimatingSprite"));
             }
             gos = GameObject.FindGameObjectsWithTag("Shadow");
 
-            foreach (GameObject gm8 in gos)
+            foreach (GameObject go in gos)
             {
-                go = gm8;
                 OT.DestroyObject(go.GetComponent("OTAnimatingSprite"));
             }
             clearScene = false;
@@ -455,46 +445,39 @@ public class gameControl : MonoBehaviour
         {
 
             GameObject[] gos;
-            GameObject go = null;
             gos = GameObject.FindGameObjectsWithTag("startScreen");
-            foreach (GameObject gm in gos)
+            foreach (GameObject go in gos)
             {
-                go = gm;
                 go.SetActiveRecursively(false);
             }
             gos = GameObject.FindGameObjectsWithTag("bgStarSprite");
 
-            foreach (GameObject gm1 in gos)
+            foreach (GameObject go in gos)
             {
-                go = gm1;
                 OT.DestroyObject(go.GetComponent("OTFilledSprite"));
             }
             gos = GameObject.FindGameObjectsWithTag("bgLayer1Sprite");
 
-            foreach (GameObject gm2 in gos)
+            foreach (GameObject go in gos)
             {
-                go = gm2;
                 OT.DestroyObject(go.GetComponent("OTSprite"));
             }
             gos = GameObject.FindGameObjectsWithTag("bgLayer2Sprite");
 
-            foreach (GameObject gm3 in gos)
+            foreach (GameObject go in gos)
             {
-                go = gm3;
                 OT.DestroyObject(go.GetComponent("OTSprite"));
             }
             gos = GameObject.FindGameObjectsWithTag("bgLayer3Sprite");
 
-            foreach (GameObject gm4 in gos)
+            foreach (GameObject go in gos)
             {
-                go = gm4;
                 OT.DestroyObject(go.GetComponent("OTSprite"));
             }
             gos = GameObject.FindGameObjectsWithTag("bgSprite");
 
-            foreach (GameObject gm5 in gos)
+            foreach (GameObject go in gos)
             {
-                go = gm5;
                 OT.DestroyObject(go.GetComponent("OTSprite"));
             }
 
@@ -928,7 +911,6 @@ public class gameControl : MonoBehaviour
         if (szorzo == 0)
             szorzo = 1;
         float distance;
-        distance = default(float);
         distance = gameModes[playMode].distance;
         if (!Boo.Lang.Runtime.RuntimeServices.ToBool(start))
         {

@@ -35,8 +35,7 @@ public class powerupControl : MonoBehaviour
 
 	public virtual float getDistance(Distance dist)
 	{
-		var result = default(float);
-		result = gameControl.gameModes[playMode].distance;
+		float result = gameControl.gameModes[playMode].distance;
 		float speedFraction = (gameControl.Speed - gameControl.gameModes[playerControl.playMode].startSpeed) / (gameControl.gameModes[playerControl.playMode].actmaxSpeed() - gameControl.gameModes[playerControl.playMode].startSpeed);
 
 		result += UnityEngine.Random.Range(Mathf.Lerp(dist.min1, dist.min2, speedFraction), Mathf.Lerp(dist.max1, dist.max2, speedFraction));
